@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -26,8 +27,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 Console.Error.WriteLine("Użycie: SynchronizatorECommerce2Ksiegowy.exe KATALOG_PROFILU [" + string.Join("|", Polecenia) + "]");
                 return 2;
             }
-            Konfiguracja.Wczytaj(args[0]);
-            WczytajWtyczki(Path.GetDirectoryName(typeof(Program).Assembly.Location));
+            Uruchom(args[0]);
             if (args.Length == 1)
             {
                 Application.EnableVisualStyles();
@@ -48,6 +48,15 @@ namespace SynchronizatorECommerce2Ksiegowy
             {
                 foreach (var provider in Providerzy.Values) provider.Dispose();
             }
+        }
+
+        /// <summary>Wczytuje profil i wtyczki leżące obok programu.</summary>
+        public static void Uruchom(string katalogProfilu)
+        {
+            // Program i wtyczki liczą na polskie ustawienia regionalne (przecinek dziesiętny).
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("pl-PL");
+            Konfiguracja.Wczytaj(katalogProfilu);
+            WczytajWtyczki(AppDomain.CurrentDomain.BaseDirectory);
         }
 
         /// <summary>Rejestruje dostawców i sklep z bibliotek DLL leżących w katalogu programu.</summary>

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using SynchronizatorECommerce2Ksiegowy;
-using EcommerceSynchronizatorERP.Autoryzacje;
-using EcommerceSynchronizatorERP;
-using EcommerceSynchronizatorERP.Pomoc;
 using Newtonsoft.Json;
 using HtmlAgilityPack;
 

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using SynchronizatorECommerce2Ksiegowy;
-using EcommerceSynchronizatorERP.Autoryzacje;
-using EcommerceSynchronizatorERP;
-using EcommerceSynchronizatorERP.Pomoc;
 using Newtonsoft.Json;
 using HtmlAgilityPack;
 

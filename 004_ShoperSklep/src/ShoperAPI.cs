@@ -35,12 +35,26 @@ namespace ShoperSklep
                 // Deserializing to object gives Dictionary<string, object> for JSON objects,
                 // object[] for arrays and int for small whole numbers. Callers choose their path
                 // by testing for exactly these types.
-                return js.Deserialize<object>(input);
+                return TabliceJakoObject(js.Deserialize<object>(input));
             }
             catch (Exception ex)
             {
                 throw new Exception(string.Format("Nie udało się zdeserializować odpowiedzi serwera w formacie JSON. Zwrócono: {0}. Błąd: {1}", input, ex.Message, ex));
             }
+        }
+
+        /// <summary>
+        /// Mono's JavaScriptSerializer gives ArrayList for JSON arrays; they become object[] here, as
+        /// the callers expect.
+        /// </summary>
+        private static object TabliceJakoObject(object wartosc)
+        {
+            if (wartosc is System.Collections.ArrayList)
+                return ((System.Collections.ArrayList)wartosc).Cast<object>().Select(TabliceJakoObject).ToArray();
+            var slownik = wartosc as Dictionary<string, object>;
+            if (slownik != null)
+                foreach (var klucz in slownik.Keys.ToList()) slownik[klucz] = TabliceJakoObject(slownik[klucz]);
+            return wartosc;
         }
 
         public static string ToJson(object input)

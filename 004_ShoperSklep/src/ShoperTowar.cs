@@ -5,6 +5,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using System.Windows.Forms;
 using SynchronizatorECommerce2Ksiegowy;
+using Extensions = SynchronizatorECommerce2Ksiegowy.Extensions;
 
 
 

@@ -263,7 +263,7 @@ namespace ShoperSklep
                     Cdata(o.billingAddress.country),
                     Cdata(o.email),
                     produkty,
-                    "",
+                    ShippingTotalRoundedNetto,
                     o.shipping_cost,
                     Cdata(typDostawy), Tekst(typPlatnosci),
                     Cdata(o.notes),

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using System.Windows.Forms;
 using SynchronizatorECommerce2Ksiegowy;
+using Extensions = SynchronizatorECommerce2Ksiegowy.Extensions;
 
 
 

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SynchronizatorECommerce2Ksiegowy;
-using EcommerceSynchronizatorERP;
-using EcommerceSynchronizatorERP.Script.iSOTE;
-using EcommerceSynchronizatorERP.Pomoc;
 using Newtonsoft.Json;
 
 namespace ShoperSklep.Dostawy

@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using SynchronizatorECommerce2Ksiegowy;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Program")]
+    public class ShoperTests
+    {
+        static Towar Towar(int id, string symbol, decimal brutto, decimal stan, string grupa, string rodzina = null, params (string, string)[] pola)
+        {
+            return new Towar
+            {
+                ID = id, Provider = "Test", Symbol = symbol, NazwaTowaru = "Towar " + symbol, NazwaGrupy = grupa, Rodzina = rodzina,
+                CenaBrutto = brutto, CenaNetto = decimal.Round(brutto / 1.23m, 2), StawkaVAT = 23.00m, StanDostepnyTowaru = stan,
+                ProducentNazwa = "Acme", PodstawowyKodKreskowy = "5901234123457", Opis = "Opis " + symbol, Masa = 1,
+                PolaWlasne = pola.Select(p => new KeyValuePair<string, string>(p.Item1, p.Item2)).ToList()
+            };
+        }
+
+        static DictionaryExt<int, Towar> Paczka(params Towar[] towary)
+        {
+            var paczka = new DictionaryExt<int, Towar>();
+            foreach (var t in towary) paczka.Add(t.ID.Value, t);
+            return paczka;
+        }
+
+        [Fact]
+        public void PelnaPaczkaZakladaTowaryKategorieIWarianty_DrugaAktualizuje()
+        {
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, ("DomyslnaJednostkaMiary", "1"));
+                Directory.CreateDirectory(Path.Combine(profil, "Test_zdjecia"));
+                File.WriteAllBytes(Path.Combine(profil, "Test_zdjecia", "KUB-1.jpg"), new byte[] { 1, 2, 3 });
+                var kubek = Towar(1, "KUB-1", 50m, 10, "Dom\\Kuchnia;", null, ("Kolor", "Biały"));
+                kubek.Zdjęcia.Add("KUB-1.jpg");
+                var paczka = Paczka(kubek,
+                    Towar(2, "KOSZ-M", 80m, 3, "Odzież\\Koszule;", "Koszula", ("Rozmiar", "M")),
+                    Towar(3, "KOSZ-L", 80m, 0, "Odzież\\Koszule;", "Koszula", ("Rozmiar", "L")),
+                    Towar(4, "TALERZ", 20m, 5, "Dom\\Kuchnia;"));
+                var sklepowy = Program.ProviderSklepowy;
+                sklepowy.ZaimportujDużąPaczkęNaSklepie(sklepowy.ITranslacjaDuzaPaczka(), paczka);
+
+                var produkty = sklep.Tabela("product");
+                Assert.Equal(new[] { "KUB-1", "Koszula", "TALERZ" }, produkty.Select(p => (string)p["code"]).Select(c => c.StartsWith("Koszula") ? "Koszula" : c).OrderBy(c => c, System.StringComparer.Ordinal));
+                var nazwyKategorii = sklep.Tabela("category").Select(k => (string)k.SelectToken("translations.pl_PL.name")).ToList();
+                Assert.Equal(new[] { "Dom", "Koszule", "Kuchnia", "Odzież" }, nazwyKategorii.OrderBy(n => n, System.StringComparer.Ordinal));
+                var kubekSklep = produkty.Single(p => (string)p["code"] == "KUB-1");
+                Assert.Equal(1, (int)kubekSklep["tax_id"]);
+                Assert.Equal(1, (int)kubekSklep["unit_id"]);
+                Assert.Equal("Acme", (string)sklep.Tabela("producer").Single()["name"]);
+                Assert.Single(sklep.Tabela("image"));
+                Assert.Equal(new[] { "KOSZ-L", "KOSZ-M" }, sklep.Tabela("variant").Select(w => (string)w["code"]).OrderBy(c => c, System.StringComparer.Ordinal));
+                Assert.Equal("Biały", ((JObject)kubekSklep["attributes"]).Properties().Single().Value);
+
+                var talerz = produkty.Single(p => (string)p["code"] == "TALERZ");
+                talerz["edit_date"] = "bez zmian";
+                paczka[1].CenaBrutto = 55m;
+                paczka[1].CenaNetto = 44.72m;
+                sklepowy.ZaimportujDużąPaczkęNaSklepie(sklepowy.ITranslacjaDuzaPaczka(), paczka);
+                Assert.Equal(3, produkty.Count);
+                Assert.Equal("bez zmian", (string)talerz["edit_date"]);
+                Assert.Equal(4, sklep.Tabela("category").Count);
+                Assert.Single(sklep.Tabela("image"));
+                Assert.Equal(2, sklep.Tabela("variant").Count);
+                Assert.Equal(55m, (decimal)kubekSklep["stock"]["price"]);
+            }
+        }
+    
+        [Fact]
+        public void MalaPaczkaZmieniaStanyICeny()
+        {
+            using (var sklep = Pomoc.Sklep())
+            {
+                Pomoc.ProfilZeSklepem(sklep);
+                var paczka = Paczka(Towar(1, "KUB-1", 50m, 10, "Dom;"));
+                Program.ProviderSklepowy.ZaimportujDużąPaczkęNaSklepie("", paczka);
+                paczka[1].StanDostepnyTowaru = 4;
+                paczka[1].CenaBrutto = 45.5m;
+                Program.ProviderSklepowy.ZaimportujMałąPaczkęNaSklepie("", paczka);
+                var stan = sklep.Tabela("product").Single()["stock"];
+                Assert.Equal((4m, 45.5m), ((decimal)stan["stock"], (decimal)stan["price"]));
+            }
+        }
+
+        [Fact]
+        public void ZamowieniaNoweOdOstatniegoTrafiajaDoPliku_BezSymboluPominiete()
+        {
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, ("OstatnieZaimportowaneZamowienie", 4));
+                Program.ProviderSklepowy.PobierzZamowienia();
+                var zamowienia = ObslugaZamowien.WczytajZamowienia(Path.Combine(profil, "zamowienia.xml"));
+                var o = zamowienia.Single();
+                Assert.Equal(("5", "Firma", "1234567890", "Przelew", "Proszę dzwonić"), (o.Numer, o.Klient.Firma, o.Klient.NIP, o.PlatnoscNazwa, o.Uwagi));
+                var kubek = o.Towary[0];
+                Assert.Equal(("KUB-1", 2m, 45m, 36.59m), (kubek.Symbol, kubek.Ilosc, kubek.CenaBrutto, kubek.CenaNetto));
+                Assert.Equal(("Kurier", true, 15m), (o.Towary[1].Symbol, o.Towary[1].Dostawa, o.Towary[1].CenaBrutto));
+                Assert.Equal("Kraków", o.AdresDostawy.Miasto);
+                Assert.Contains("Zamówienie o ID 6 zawiera produkt, który nie ma symbolu", File.ReadAllText(Path.Combine(profil, "log.txt")));
+
+                Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie = 6;
+                Program.ProviderSklepowy.PobierzZamowienia();
+                Assert.Empty(ObslugaZamowien.WczytajZamowienia(Path.Combine(profil, "zamowienia.xml")));
+            }
+        }
+
+        [Fact]
+        public void PoleceniaUsunOprozniajaSklep()
+        {
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep);
+                Directory.CreateDirectory(Path.Combine(profil, "Test_zdjecia"));
+                File.WriteAllBytes(Path.Combine(profil, "Test_zdjecia", "KUB-1.jpg"), new byte[] { 1 });
+                var kubek = Towar(1, "KUB-1", 50m, 10, "Dom\\Kuchnia;");
+                kubek.Zdjęcia.Add("KUB-1.jpg");
+                Program.ProviderSklepowy.ZaimportujDużąPaczkęNaSklepie("", Paczka(kubek));
+                Assert.Single(sklep.Tabela("image"));
+                Program.WykonajPolecenie("usun-zdjecia");
+                Assert.Empty(sklep.Tabela("image"));
+                foreach (var (polecenie, tabela) in new[] { ("usun-towary", "product"), ("usun-kategorie", "category"), ("usun-producentow", "producer") })
+                {
+                    Assert.NotEmpty(sklep.Tabela(tabela));
+                    Program.WykonajPolecenie(polecenie);
+                    Assert.Empty(sklep.Tabela(tabela));
+                }
+            }
+        }
+    }
+}
