@@ -11,7 +11,7 @@ namespace Evrotec
 {
     public static class DifficultyLevels
     {
-        public enum Difficulty { Basic, Intermediate, Advanced }
+        public enum Difficulty { Basic, Intermediate, Advanced, Beginner, ExpertsOnly }
     }
 
     /// <summary>

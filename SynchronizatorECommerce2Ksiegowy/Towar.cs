@@ -16,6 +16,8 @@ namespace SynchronizatorECommerce2Ksiegowy
         public decimal StanDostepnyTowaru { get; set; }
         public decimal CenaNetto { get; set; }
         public decimal CenaBrutto { get; set; }
+        public decimal CenaPromocyjnaNetto { get; set; }
+        public decimal CenaPromocyjnaBrutto { get; set; }
         public decimal StawkaVAT { get; set; }
         public string Opis { get; set; }
         public Dictionary<string, string> DodatkoweOpisy { get; set; } = new Dictionary<string, string>();
@@ -29,6 +31,8 @@ namespace SynchronizatorECommerce2Ksiegowy
         public string PodstawowyKodKreskowy { get; set; }
         public List<KeyValuePair<string, string>> PolaWlasne { get; set; }
         public List<string> Zdjęcia { get; set; } = new List<string>();
+        /// <summary>Nazwa pobranego pliku zdjęcia -> adres, spod którego pochodzi.</summary>
+        public Dictionary<string, string> HttpZdjęcia { get; set; } = new Dictionary<string, string>();
 
         // pozycja zamówienia
         public decimal Ilosc { get; set; }

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using ShoperApi;
 using SynchronizatorECommerce2Ksiegowy;
 
@@ -28,6 +31,56 @@ namespace Tests
         public static string ProfilZeSklepem(SerwerSklepu sklep, params (string klucz, object wartosc)[] ustawienia)
         {
             return NowyProfil(new[] { ("AdresSklepu", (object)sklep.Adres), ("LoginFTP", "api"), ("HasloFTP", "tajne") }.Concat(ustawienia).ToArray());
+        }
+    }
+
+    /// <summary>
+    /// Plain HTTP file server on 127.0.0.1 for the wholesaler's feeds: serves a copy of a test data
+    /// folder in which {ADRES} is replaced by its own address.
+    /// </summary>
+    sealed class SerwerPlikow : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        public string Katalog { get; }
+        public string Adres { get; }
+
+        public SerwerPlikow(string daneTestowe)
+        {
+            var wolny = new TcpListener(IPAddress.Loopback, 0);
+            wolny.Start();
+            Adres = "http://127.0.0.1:" + ((IPEndPoint)wolny.LocalEndpoint).Port + "/";
+            wolny.Stop();
+            Katalog = Path.Combine(Path.GetTempPath(), "pliki_" + Guid.NewGuid().ToString("N"));
+            foreach (var plik in Directory.GetFiles(Path.Combine(Pomoc.Katalog, "dane", daneTestowe), "*", SearchOption.AllDirectories))
+            {
+                var cel = Path.Combine(Katalog, plik.Substring(Path.Combine(Pomoc.Katalog, "dane", daneTestowe).Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(cel));
+                if (plik.EndsWith(".xml")) File.WriteAllText(cel, File.ReadAllText(plik).Replace("{ADRES}", Adres));
+                else File.Copy(plik, cel);
+            }
+            listener.Prefixes.Add(Adres);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext k;
+                    try { k = listener.GetContext(); } catch (Exception) { return; }
+                    var plik = Path.Combine(Katalog, Uri.UnescapeDataString(k.Request.Url.AbsolutePath.TrimStart('/')));
+                    if (File.Exists(plik))
+                    {
+                        var bajty = File.ReadAllBytes(plik);
+                        k.Response.OutputStream.Write(bajty, 0, bajty.Length);
+                    }
+                    else k.Response.StatusCode = 404;
+                    k.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
         }
     }
 }

@@ -3,14 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using ServiceStack.Text;
-using SolEx.SYNC.Core;
-using SolEx.SYNC.PluginManager;
-using SolEx.Sync.Synchronizator;
 using SynchronizatorECommerce2Ksiegowy;
-using SynchronizatorECommerce2Ksiegowy.Model;
-using SynchronizatorECommerce2Ksiegowy.Plugin;
-using ServiceStack.Common.Extensions;
 using Newtonsoft.Json;
 using System.Drawing.Imaging;
 using System.Security.Cryptography;
@@ -84,7 +77,8 @@ namespace HurtowniaProvider
                     ProducentNazwa = item.Marka,
                     PodstawowyKodKreskowy = item.KodKreskowy,
                     StawkaVAT = item.VAT,
-                    Masa = item.Waga
+                    Masa = item.Waga,
+                    Provider = SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.Prowajder
                 };
                 // Skips a product with no brand when any brand is excluded, and a product whose
                 // brand is marked NieEksportuj. The progress counter still advances so the status

@@ -1,15 +1,9 @@
 using System;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using SolEx.Sync.Synchronizator;
 using SynchronizatorECommerce2Ksiegowy;
-using SynchronizatorECommerce2Ksiegowy.Model;
-using SynchronizatorECommerce2Ksiegowy.Plugin;
-using CheckComboBox;
 using System.Dynamic;
-using ServiceStack.Text;
 using HurtowniaProvider.Model;
-using ServiceStack.Common.Extensions;
 
 namespace HurtowniaProvider
 {
@@ -19,6 +13,8 @@ namespace HurtowniaProvider
     /// </summary>
     public static class Konfiguracja
     {
+        public static SynchronizatorECommerce2Ksiegowy.Konfiguracja Instancja { get { return SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja; } }
+
         public static string LinkDoProduktow
         {
             get { return SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.PobierzUstawienie<string>(SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.Prowajder + "_AdresProdukty", ""); }

@@ -57,18 +57,18 @@ namespace HurtowniaProvider {
             this.treeListCenyIndywidualne = new BrightIdeasSoftware.TreeListView();
             this.olvColumnCenyIndSymbol = ((BrightIdeasSoftware.OLVColumn)(new BrightIdeasSoftware.OLVColumn()));
             this.olvColumnCenyIndRabat = ((BrightIdeasSoftware.OLVColumn)(new BrightIdeasSoftware.OLVColumn()));
-            this.Hurtownia_SposóbLiczeniaCen = new Solex.CustomComboBox();
-            this.Hurtownia_KiedyWieleKategorii = new Solex.CustomComboBox();
+            this.Hurtownia_SposóbLiczeniaCen = new Evrotec.CustomComboBox();
+            this.Hurtownia_KiedyWieleKategorii = new Evrotec.CustomComboBox();
             this.Hurtownia_NieWysylajBezKategorii = new System.Windows.Forms.CheckBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.Hurtownia_NIP = new Solex.CustomTextBox();
+            this.Hurtownia_NIP = new Evrotec.CustomTextBox();
             this.button1 = new System.Windows.Forms.Button();
-            this.Hurtownia_BazaLogin = new Solex.CustomTextBox();
-            this.Hurtownia_AdresCenDetalicznych = new Solex.CustomTextBox();
-            this.Hurtownia_AdresCenKlienta = new Solex.CustomTextBox();
-            this.Hurtownia_AdresStany = new Solex.CustomTextBox();
-            this.Hurtownia_AdresProdukty = new Solex.CustomTextBox();
-            this.Hurtownia_NazwaPodmiotu = new Solex.CustomComboBox();
+            this.Hurtownia_BazaLogin = new Evrotec.CustomTextBox();
+            this.Hurtownia_AdresCenDetalicznych = new Evrotec.CustomTextBox();
+            this.Hurtownia_AdresCenKlienta = new Evrotec.CustomTextBox();
+            this.Hurtownia_AdresStany = new Evrotec.CustomTextBox();
+            this.Hurtownia_AdresProdukty = new Evrotec.CustomTextBox();
+            this.Hurtownia_NazwaPodmiotu = new Evrotec.CustomComboBox();
             this.treeColumnCenyIndSymbol = new Aga.Controls.Tree.TreeColumn();
             this.treeColumnCenyIndRabat = new Aga.Controls.Tree.TreeColumn();
             this.menuPPMFiltr = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -94,7 +94,7 @@ namespace HurtowniaProvider {
             this._nodeTextBox = new Aga.Controls.Tree.NodeControls.NodeTextBox();
             this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
             this.nodeIlosc = new Aga.Controls.Tree.NodeControls.NodeTextBox();
-            this.groupbox = new Solex.CustomComboBox();
+            this.groupbox = new Evrotec.CustomComboBox();
             this.tableLayoutPanel1.SuspendLayout();
             this.tabControl1.SuspendLayout();
             this.tabPage1.SuspendLayout();
@@ -557,7 +557,7 @@ namespace HurtowniaProvider {
             this.tableLayoutPanel1.SetColumnSpan(this.Hurtownia_SposóbLiczeniaCen, 2);
             this.Hurtownia_SposóbLiczeniaCen.CustomWidth = 360;
             this.Hurtownia_SposóbLiczeniaCen.DefaultValue = null;
-            this.Hurtownia_SposóbLiczeniaCen.DifficultyLevel = Solex.DifficultyLevels.Difficulty.ExpertsOnly;
+            this.Hurtownia_SposóbLiczeniaCen.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.ExpertsOnly;
             this.Hurtownia_SposóbLiczeniaCen.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Hurtownia_SposóbLiczeniaCen.IsRequired = true;
             this.Hurtownia_SposóbLiczeniaCen.Label = "Sposób liczenia cen";
@@ -576,7 +576,7 @@ namespace HurtowniaProvider {
             this.tableLayoutPanel1.SetColumnSpan(this.Hurtownia_KiedyWieleKategorii, 2);
             this.Hurtownia_KiedyWieleKategorii.CustomWidth = 150;
             this.Hurtownia_KiedyWieleKategorii.DefaultValue = null;
-            this.Hurtownia_KiedyWieleKategorii.DifficultyLevel = Solex.DifficultyLevels.Difficulty.ExpertsOnly;
+            this.Hurtownia_KiedyWieleKategorii.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.ExpertsOnly;
             this.Hurtownia_KiedyWieleKategorii.IsRequired = true;
             this.Hurtownia_KiedyWieleKategorii.Label = "W przypadku gdy towar jest w wielu kategoriach wybierz cenę";
             this.Hurtownia_KiedyWieleKategorii.Location = new System.Drawing.Point(445, 440);
@@ -626,7 +626,7 @@ namespace HurtowniaProvider {
             // 
             this.Hurtownia_NIP.CustomWidth = 300;
             this.Hurtownia_NIP.DefaultValue = null;
-            this.Hurtownia_NIP.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.Hurtownia_NIP.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.Hurtownia_NIP.IsDecimal = true;
             this.Hurtownia_NIP.IsPath = false;
             this.Hurtownia_NIP.IsRequired = true;
@@ -661,7 +661,7 @@ namespace HurtowniaProvider {
             | System.Windows.Forms.AnchorStyles.Right)));
             this.Hurtownia_BazaLogin.CustomWidth = 400;
             this.Hurtownia_BazaLogin.DefaultValue = null;
-            this.Hurtownia_BazaLogin.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.Hurtownia_BazaLogin.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.Hurtownia_BazaLogin.IsDecimal = false;
             this.Hurtownia_BazaLogin.IsPath = false;
             this.Hurtownia_BazaLogin.IsRequired = false;
@@ -682,7 +682,7 @@ namespace HurtowniaProvider {
             this.Hurtownia_AdresCenDetalicznych.AutoSize = true;
             this.Hurtownia_AdresCenDetalicznych.CustomWidth = 470;
             this.Hurtownia_AdresCenDetalicznych.DefaultValue = null;
-            this.Hurtownia_AdresCenDetalicznych.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.Hurtownia_AdresCenDetalicznych.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.Hurtownia_AdresCenDetalicznych.IsDecimal = false;
             this.Hurtownia_AdresCenDetalicznych.IsPath = false;
             this.Hurtownia_AdresCenDetalicznych.IsRequired = false;
@@ -702,7 +702,7 @@ namespace HurtowniaProvider {
             // 
             this.Hurtownia_AdresCenKlienta.CustomWidth = 470;
             this.Hurtownia_AdresCenKlienta.DefaultValue = null;
-            this.Hurtownia_AdresCenKlienta.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.Hurtownia_AdresCenKlienta.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.Hurtownia_AdresCenKlienta.IsDecimal = false;
             this.Hurtownia_AdresCenKlienta.IsPath = false;
             this.Hurtownia_AdresCenKlienta.IsRequired = false;
@@ -722,7 +722,7 @@ namespace HurtowniaProvider {
             // 
             this.Hurtownia_AdresStany.CustomWidth = 470;
             this.Hurtownia_AdresStany.DefaultValue = null;
-            this.Hurtownia_AdresStany.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.Hurtownia_AdresStany.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.Hurtownia_AdresStany.IsDecimal = false;
             this.Hurtownia_AdresStany.IsPath = false;
             this.Hurtownia_AdresStany.IsRequired = false;
@@ -743,7 +743,7 @@ namespace HurtowniaProvider {
             this.Hurtownia_AdresProdukty.Cursor = System.Windows.Forms.Cursors.Default;
             this.Hurtownia_AdresProdukty.CustomWidth = 470;
             this.Hurtownia_AdresProdukty.DefaultValue = null;
-            this.Hurtownia_AdresProdukty.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.Hurtownia_AdresProdukty.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.Hurtownia_AdresProdukty.IsDecimal = false;
             this.Hurtownia_AdresProdukty.IsPath = false;
             this.Hurtownia_AdresProdukty.IsRequired = false;
@@ -764,7 +764,7 @@ namespace HurtowniaProvider {
             this.Hurtownia_NazwaPodmiotu.BlockVisibility = false;
             this.Hurtownia_NazwaPodmiotu.CustomWidth = 300;
             this.Hurtownia_NazwaPodmiotu.DefaultValue = null;
-            this.Hurtownia_NazwaPodmiotu.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.Hurtownia_NazwaPodmiotu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.Hurtownia_NazwaPodmiotu.IsRequired = true;
             this.Hurtownia_NazwaPodmiotu.Label = "Wybór hurtowni";
             this.Hurtownia_NazwaPodmiotu.Location = new System.Drawing.Point(9, 19);
@@ -991,7 +991,7 @@ namespace HurtowniaProvider {
             this.groupbox.BlockVisibility = false;
             this.groupbox.CustomWidth = 90;
             this.groupbox.DefaultValue = null;
-            this.groupbox.DifficultyLevel = Solex.DifficultyLevels.Difficulty.Beginner;
+            this.groupbox.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Beginner;
             this.groupbox.IsRequired = false;
             this.groupbox.Label = "Sumowanie ilości dla wszystkich magazynów";
             this.groupbox.Location = new System.Drawing.Point(385, 164);
@@ -1037,7 +1037,7 @@ namespace HurtowniaProvider {
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private Solex.CustomComboBox groupbox;
+        private Evrotec.CustomComboBox groupbox;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
         private Aga.Controls.Tree.NodeControls.NodeTextBox _nodeTextBox;
         private Aga.Controls.Tree.NodeControls.NodeCheckBox _nodeCheckBox;
@@ -1064,8 +1064,8 @@ namespace HurtowniaProvider {
         private Aga.Controls.Tree.NodeControls.NodeTextBox nodeTextBox3;
         private Aga.Controls.Tree.NodeControls.NodeNumericUpDown nodeNumericUpDown2;
         private Aga.Controls.Tree.NodeControls.NodeComboBox nodeComboBox1;
-        private Solex.CustomComboBox Hurtownia_SposóbLiczeniaCen;
-        private Solex.CustomComboBox Hurtownia_KiedyWieleKategorii;
+        private Evrotec.CustomComboBox Hurtownia_SposóbLiczeniaCen;
+        private Evrotec.CustomComboBox Hurtownia_KiedyWieleKategorii;
         private System.Windows.Forms.CheckBox Hurtownia_NieWysylajBezKategorii;
         private System.Windows.Forms.CheckBox Hurtownia_NieWysylajBezZdjec;
         private BrightIdeasSoftware.TreeListView treeListView;
@@ -1097,14 +1097,14 @@ namespace HurtowniaProvider {
         private BrightIdeasSoftware.OLVColumn olvColumnCenyIndRabat;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.Button button1;
-        private Solex.CustomTextBox Hurtownia_BazaLogin;
-        private Solex.CustomTextBox Hurtownia_AdresCenDetalicznych;
-        private Solex.CustomTextBox Hurtownia_AdresCenKlienta;
-        private Solex.CustomTextBox Hurtownia_AdresStany;
-        private Solex.CustomTextBox Hurtownia_AdresProdukty;
-        private Solex.CustomComboBox Hurtownia_NazwaPodmiotu;
+        private Evrotec.CustomTextBox Hurtownia_BazaLogin;
+        private Evrotec.CustomTextBox Hurtownia_AdresCenDetalicznych;
+        private Evrotec.CustomTextBox Hurtownia_AdresCenKlienta;
+        private Evrotec.CustomTextBox Hurtownia_AdresStany;
+        private Evrotec.CustomTextBox Hurtownia_AdresProdukty;
+        private Evrotec.CustomComboBox Hurtownia_NazwaPodmiotu;
         private BrightIdeasSoftware.OLVColumn kategorieHurtowniaKolumnaKopiujCeny;
         private BrightIdeasSoftware.OLVColumn kolumnaProducenciKopiowanieCeny;
-        private Solex.CustomTextBox Hurtownia_NIP;
+        private Evrotec.CustomTextBox Hurtownia_NIP;
     }
 }

@@ -8,7 +8,7 @@ using System.Text;
 using System.Xml.Linq;
 using HurtowniaProvider.Model;
 using SynchronizatorECommerce2Ksiegowy;
-using ServiceStack;
+using Extensions = SynchronizatorECommerce2Ksiegowy.Extensions;
 using BrightIdeasSoftware;
 using System.Drawing;
 
@@ -202,14 +202,14 @@ namespace HurtowniaProvider {
         private bool TestowanieWszystkichKontrolek(Testowanie testowanie, Control.ControlCollection controls) {
             foreach (Control kontrolka in controls) {
                 try {
-                    if (kontrolka is Solex.CustomTextBox)
-                        ((Solex.CustomTextBox)kontrolka).Valitate();
+                    if (kontrolka is Evrotec.CustomTextBox)
+                        ((Evrotec.CustomTextBox)kontrolka).Valitate();
                     else
-                        if (kontrolka is Solex.CustomCheckBoxComboBox)
-                        ((Solex.CustomCheckBoxComboBox)kontrolka).Validate();
+                        if (kontrolka is Evrotec.CustomCheckBoxComboBox)
+                        ((Evrotec.CustomCheckBoxComboBox)kontrolka).Validate();
                     else
-                        if (kontrolka is Solex.CustomComboBox)
-                        ((Solex.CustomComboBox)kontrolka).Validate();
+                        if (kontrolka is Evrotec.CustomComboBox)
+                        ((Evrotec.CustomComboBox)kontrolka).Validate();
                     else
                         if (kontrolka.HasChildren) {
                         if (!TestowanieWszystkichKontrolek(testowanie,kontrolka.Controls)) {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ServiceStack.Common;
-using ServiceStack.Common.Extensions;
 using System.Xml.Serialization;
 
 namespace HurtowniaProvider.Model

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
 using SynchronizatorECommerce2Ksiegowy;
+using Extensions = SynchronizatorECommerce2Ksiegowy.Extensions;
 
 namespace HurtowniaProvider.Model
 {
@@ -145,7 +146,7 @@ namespace HurtowniaProvider.Model
                     
                     // The key is lowercased, while the lookup by symbolTowaru in ObliczNowąCenę
                     // uses the given case.
-                    KategorieModel.ListaCen.Add(sLine[0].ToLower(), tr);
+                    KategorieModel.ListaCen[sLine[0].ToLower()] = tr;
                   
                 }
                 file.Close();

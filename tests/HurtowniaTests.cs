@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using System.IO;
+using HurtowniaProvider.Model;
+using System.Linq;
+using SynchronizatorECommerce2Ksiegowy;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Program")]
+    public class HurtowniaTests
+    {
+        public HurtowniaTests()
+        {
+            // Reguły cen są statyczne w wtyczce; każdy test zaczyna od plików swojego profilu.
+            KategorieModel.ListaKategorii.Clear();
+            KategorieModel.ListaProducentów.Clear();
+            KategorieModel.ListaCen.Clear();
+        }
+
+        static (string, object)[] Hurtownia(SerwerPlikow feed, params (string, object)[] inne)
+        {
+            return new (string, object)[]
+            {
+                ("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna"), ("Hurtownia_BazaLogin", "token"),
+                ("Hurtownia_AdresProdukty", feed.Adres + "produkty.xml"), ("Hurtownia_AdresStany", feed.Adres + "stany.xml"),
+                ("Hurtownia_AdresCenKlienta", feed.Adres + "cenyklienta.xml"), ("Hurtownia_AdresCenDetalicznych", feed.Adres + "cenydetaliczne.xml")
+            }.Concat(inne).ToArray();
+        }
+
+        [Fact]
+        public void PelnaZHurtowniNaSklep()
+        {
+            using (var feed = new SerwerPlikow("hurtownia"))
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, Hurtownia(feed));
+                Assert.Equal(0, Program.Main(new[] { profil, "pelna" }));
+                var produkty = sklep.Tabela("product");
+                Assert.Equal(new[] { "KUB-1", "LAMP-1", "TAL-1" }, produkty.Select(p => (string)p["code"]).OrderBy(c => c, System.StringComparer.Ordinal));
+                var kubek = produkty.Single(p => (string)p["code"] == "KUB-1");
+                Assert.Equal((12.30m, 12m), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"]));
+                Assert.True(File.Exists(Path.Combine(profil, "hurtownia_zdjecia", "kub-1.jpg")));
+                Assert.Single(sklep.Tabela("image"));
+                Assert.Equal(new[] { "Dom", "Kuchnia", "Oświetlenie" }, sklep.Tabela("category").Select(k => (string)k.SelectToken("translations.pl_PL.name")).OrderBy(n => n, System.StringComparer.Ordinal));
+            }
+        }
+    
+        [Fact]
+        public void MalaZHurtowniZmieniaStanyICeny()
+        {
+            using (var feed = new SerwerPlikow("hurtownia"))
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, Hurtownia(feed));
+                Assert.Equal(0, Program.Main(new[] { profil, "pelna" }));
+                File.WriteAllText(Path.Combine(feed.Katalog, "stany.xml"), File.ReadAllText(Path.Combine(feed.Katalog, "stany.xml")).Replace("<ilosc>12</ilosc>", "<ilosc>7</ilosc>"));
+                File.WriteAllText(Path.Combine(feed.Katalog, "cenyklienta.xml"), File.ReadAllText(Path.Combine(feed.Katalog, "cenyklienta.xml")).Replace("12,30 PLN", "14,76 PLN"));
+                Assert.Equal(0, Program.Main(new[] { profil, "mala" }));
+                var kubek = sklep.Tabela("product").Single(p => (string)p["code"] == "KUB-1");
+                Assert.Equal((14.76m, 7m), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"]));
+            }
+        }
+
+        static DictionaryExt<int, Towar> Pelna(SerwerPlikow feed, params (string, object)[] ustawienia)
+        {
+            return Pelna(feed, null, ustawienia);
+        }
+
+        static DictionaryExt<int, Towar> Pelna(SerwerPlikow feed, string cenyTowarow, params (string, object)[] ustawienia)
+        {
+            var profil = Pomoc.NowyProfil(Hurtownia(feed, ustawienia));
+            if (cenyTowarow != null) File.WriteAllText(Path.Combine(profil, "hurtownia_ceny.csv"), cenyTowarow);
+            File.WriteAllText(Path.Combine(profil, "hurtownia_kategorie.xml"), @"<kategorie>
+	<kategoria opcje=""procent"" cena=""10"" zaokraglanie=""False"" poziomCeny=""mojej"" kategoriaNaSklepie=""Sklep / Naczynia"">
+		<nazwa><![CDATA[Dom]]></nazwa>
+		<podkategoria1 opcje=""procent"" cena=""10"" zaokraglanie=""False"" poziomCeny=""mojej"" kategoriaNaSklepie=""Sklep / Naczynia"">
+			<nazwa><![CDATA[Kuchnia]]></nazwa>
+		</podkategoria1>
+	</kategoria>
+</kategorie>");
+            File.WriteAllText(Path.Combine(profil, "hurtownia_producenci.xml"), @"<producenci>
+	<producent opcje=""złotych"" cena=""5"" nieEksportuj=""False"" zaokraglanie=""False"" poziomCeny=""mojej""><nazwa><![CDATA[Acme]]></nazwa></producent>
+	<producent opcje=""procent"" cena=""0"" nieEksportuj=""True"" zaokraglanie=""False"" poziomCeny=""mojej""><nazwa><![CDATA[Betax]]></nazwa></producent>
+</producenci>");
+            var towary = new DictionaryExt<int, Towar>();
+            Program.Providerzy["Hurtownia"].SaveFullXML(ref towary);
+            return towary;
+        }
+
+        [Fact]
+        public void RegulyCenWgSposobuLiczenia()
+        {
+            using (var feed = new SerwerPlikow("hurtownia"))
+            {
+                // Kubek (Acme, Dom / Kuchnia), 12,30 brutto: kategoria +10% = 13,53, producent +5 zł = 17,30.
+                var oczekiwane = new Dictionary<int, decimal> { { 0, 13.53m }, { 1, 17.30m }, { 2, 13.53m }, { 3, 17.30m } };
+                foreach (var sposob in oczekiwane)
+                    Assert.Equal(sposob.Value, Pelna(feed, ("Hurtownia_SposóbLiczeniaCen", sposob.Key), ("Hurtownia_KiedyWieleKategorii", "1"))[101].CenaBrutto);
+                // Lampa: jej kategoria nie ma reguły w pliku, więc cena zostaje ceną klienta.
+                Assert.Equal(108m, Pelna(feed, ("Hurtownia_SposóbLiczeniaCen", 1))[103].CenaBrutto);
+                // Reguła towaru wygrywa z regułami kategorii i producenta: +2 zł od ceny klienta.
+                var kubek = Pelna(feed, "KUB-1;0;2;mojej;złotych;False\n")[101];
+                Assert.Equal((14.30m, 9.24m), (kubek.CenaBrutto, kubek.CenaNetto));
+            }
+        }
+
+        [Fact]
+        public void ZmianyCenyIZaokraglanie()
+        {
+            var kategoria = new Kategorie("K", 1);
+            kategoria.PrzeliczanieCen = new ZmianaCenyProduktu("procent", 10, false, "mojej");
+            Assert.Equal(13.53m, kategoria.ObliczNowąCenę(12.30m));
+            kategoria.PrzeliczanieCen = new ZmianaCenyProduktu("procent", 10, true, "mojej");
+            Assert.Equal(14m, kategoria.ObliczNowąCenę(12.30m));
+            kategoria.PrzeliczanieCen = new ZmianaCenyProduktu("złotych", -20, false, "mojej");
+            Assert.Equal(12.30m, kategoria.ObliczNowąCenę(12.30m));
+            kategoria.PrzeliczanieCen = new ZmianaCenyProduktu("sztywna", 9.99m, false, "mojej");
+            Assert.Equal(9.99m, kategoria.ObliczNowąCenę(12.30m));
+        }
+
+        [Fact]
+        public void FiltryTowarowHurtowni()
+        {
+            using (var feed = new SerwerPlikow("hurtownia"))
+            {
+                // Betax nie jest eksportowany; bez kategorii na sklepie odpada lampa (Oświetlenie nieprzypisane).
+                var towary = Pelna(feed, ("Hurtownia_NieWysylajBezKategorii", true));
+                Assert.Equal(new[] { 101 }, towary.Keys);
+                Assert.Equal("Sklep / Naczynia", towary[101].NazwaGrupy);
+                Assert.Equal(new[] { 101, 103 }, Pelna(feed).Keys.OrderBy(k => k));
+                Assert.Equal(new[] { 101 }, Pelna(feed, ("Hurtownia_NieWysylajBezZdjec", true)).Keys);
+                Assert.Empty(Pelna(feed, ("Filtry", "Kolor:Szary")).Keys);
+                Assert.Equal(new[] { 101 }, Pelna(feed, ("Filtry", "Kolor:Biały")).Keys);
+            }
+        }
+    }
+}
