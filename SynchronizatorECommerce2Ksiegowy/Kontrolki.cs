@@ -15,13 +15,15 @@ namespace Evrotec
     }
 
     /// <summary>
-    /// Wspólna część kontrolek ustawień: etykieta po lewej, pole po prawej. Nazwa kontrolki jest kluczem ustawienia.
+    /// Wspólna część kontrolek ustawień: etykieta po lewej, pole o szerokości CustomWidth po prawej. Nazwa kontrolki jest kluczem ustawienia.
     /// </summary>
     public class CustomControl : UserControl
     {
-        protected readonly Label etykieta = new Label { Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true };
+        protected readonly Label etykieta = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true };
         readonly ToolTip podpowiedz = new ToolTip();
         string toolTip;
+        Control pole;
+        int customWidth;
 
         public CustomControl()
         {
@@ -32,13 +34,18 @@ namespace Evrotec
 
         protected void DodajPole(Control pole)
         {
-            pole.Dock = DockStyle.Fill;
+            this.pole = pole;
+            pole.Dock = DockStyle.Right;
+            pole.Width = customWidth;
             Controls.Add(pole);
-            pole.BringToFront();
         }
 
         public string Label { get { return etykieta.Text; } set { etykieta.Text = value; } }
-        public int CustomWidth { get { return etykieta.Width; } set { etykieta.Width = value; } }
+        public int CustomWidth
+        {
+            get { return customWidth; }
+            set { customWidth = value; if (pole != null) pole.Width = value; }
+        }
         public string ToolTip { get { return toolTip; } set { toolTip = value; podpowiedz.SetToolTip(etykieta, value); } }
         public DifficultyLevels.Difficulty DifficultyLevel { get; set; }
         public bool IsRequired { get; set; }

@@ -34,7 +34,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 DodajPrzycisk(polecenie, () => Program.WykonajPolecenie(polecenie), true);
             Log.NowyWpis += DopiszDoDziennika;
             Log.ZmianaPostepu += PokazPostep;
-            FormClosed += (s, e) => { Log.NowyWpis -= DopiszDoDziennika; Log.ZmianaPostepu -= PokazPostep; };
+            Disposed += (s, e) => { Log.NowyWpis -= DopiszDoDziennika; Log.ZmianaPostepu -= PokazPostep; };
             ZbudujZakladki();
         }
 
@@ -76,9 +76,13 @@ namespace SynchronizatorECommerce2Ksiegowy
             IProviderKsiegowy provider = null;
             if (Program.Providerzy.ContainsKey(Konfiguracja.Instancja.SystemKsiegowy))
                 provider = Program.WybranyProvider();
-            if (provider != null)
-                foreach (var tab in provider.PobierzTabyKonfiguracja())
-                    DodajZakladke(provider.Nazwa(), tab, provider.Nazwa());
+            try
+            {
+                if (provider != null)
+                    foreach (var tab in provider.PobierzTabyKonfiguracja())
+                        DodajZakladke(provider.Nazwa(), tab, provider.Nazwa());
+            }
+            catch (Exception ex) { Log.Error("Nie udało się utworzyć zakładek " + provider.Nazwa() + ": " + ex.Message, ex, true); }
             if (Program.ProviderSklepowy != null)
                 foreach (var kontrolka in Program.ProviderSklepowy.PobierzListeUstawien())
                     DodajZakladke(Program.ProviderSklepowy.NazwaSklepu(), kontrolka, null);
@@ -179,12 +183,12 @@ namespace SynchronizatorECommerce2Ksiegowy
 
         static CustomTextBox Pole(string klucz, string etykieta, bool katalog = false)
         {
-            return new CustomTextBox { Name = klucz, Label = etykieta, IsPath = katalog, CustomWidth = 250 };
+            return new CustomTextBox { Name = klucz, Label = etykieta, IsPath = katalog, CustomWidth = 300 };
         }
 
         Control ZakladkaProgramu()
         {
-            var system = new CustomComboBox { Name = "SystemKsiegowy", Label = "System księgowy", IsRequired = true, CustomWidth = 250 };
+            var system = new CustomComboBox { Name = "SystemKsiegowy", Label = "System księgowy", IsRequired = true, CustomWidth = 300 };
             foreach (var nazwa in Program.Providerzy.Keys) system.AddItem(new WpisUstawienia(nazwa, nazwa));
             return Panel(system,
                 Pole("PrefixZamówienZeSklepu", "Prefiks numeru zamówienia ze sklepu"),
@@ -205,7 +209,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 var formy = provider.FormyPlatnosci();
                 foreach (var platnosc in Program.ProviderSklepowy.PobierzPlatnosci())
                 {
-                    var lista = new CustomComboBox { Name = Helpers.KluczPlatnosci(platnosc), Label = platnosc, CustomWidth = 250 };
+                    var lista = new CustomComboBox { Name = Helpers.KluczPlatnosci(platnosc), Label = platnosc, CustomWidth = 300 };
                     lista.AddItem(new WpisUstawienia("(nazwa ze sklepu)", ""));
                     foreach (var forma in formy) lista.AddItem(new WpisUstawienia(forma.Value, forma.Value));
                     kontrolki.Add(lista);

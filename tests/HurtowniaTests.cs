@@ -134,5 +134,26 @@ namespace Tests
                 Assert.Equal(new[] { 101 }, Pelna(feed, ("Filtry", "Kolor:Biały")).Keys);
             }
         }
+    
+        static string TestZakladki(params (string, object)[] ustawienia)
+        {
+            Pomoc.NowyProfil(new (string, object)[] { ("SystemKsiegowy", "Hurtownia") }.Concat(ustawienia).ToArray());
+            using (var okno = new OknoGlowne())
+            {
+                var zakladka = Pomoc.Kontrolki(okno).OfType<ITabTest>().Single();
+                var testowanie = new Testowanie();
+                Assert.False(zakladka.TestujCechyIPola(testowanie));
+                return testowanie.Log;
+            }
+        }
+
+        [Fact]
+        public void TestZakladkiHurtowniOdmawia()
+        {
+            Assert.Contains("Musisz wybrać z listy jedną hurtownię!", TestZakladki());
+            Assert.Contains("Musisz podać token do API!", TestZakladki(("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna")));
+            Assert.Contains("Adres do pobierania produktów musi zawierać przedrostek http://", TestZakladki(("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna"),
+                ("Hurtownia_BazaLogin", "token"), ("Hurtownia_NIP", "1234567890"), ("Hurtownia_AdresProdukty", "ftp://127.0.0.1/produkty.xml")));
+        }
     }
 }

@@ -23,6 +23,15 @@ namespace Tests
             return profil;
         }
 
+        public static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Kontrolki(System.Windows.Forms.Control rodzic)
+        {
+            foreach (System.Windows.Forms.Control k in rodzic.Controls)
+            {
+                yield return k;
+                foreach (var dziecko in Kontrolki(k)) yield return dziecko;
+            }
+        }
+
         public static SerwerSklepu Sklep()
         {
             return new SerwerSklepu(0, "api", "tajne", Path.Combine(Katalog, "dane", "sklep.json"));

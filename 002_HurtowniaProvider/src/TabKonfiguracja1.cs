@@ -327,7 +327,7 @@ namespace HurtowniaProvider {
                         }
 
                         if (innerNode == null)
-                            innerNode = new Kategorie(s1, IDKategorii++);
+                            innerNode = new Kategorie(s1, IDKategorii++) { Parent = p };
 
                         if (p.Dzieci.Where(a => a.Nazwa == s1).Count() == 0)
                             p.Dzieci.Add(innerNode);

@@ -15,11 +15,11 @@ namespace ShoperSklep
             {
                 Pole("AdresSklepu", "Adres sklepu (z / na końcu)", true),
                 Pole("LoginFTP", "Login do API sklepu", true),
-                new CustomTextBox { Name = "HasloFTP", Label = "Hasło do API sklepu", IsRequired = true, PasswordChar = '*', CustomWidth = 250, Width = 600 },
+                new CustomTextBox { Name = "HasloFTP", Label = "Hasło do API sklepu", IsRequired = true, PasswordChar = '*', CustomWidth = 300, Width = 600 },
                 Pole("SerwerFTP", "Serwer FTP na zdjęcia", false),
                 Pole("DomyslnaJednostkaMiary", "Domyślna jednostka miary (ID w sklepie)", false),
                 Pole("DomyslnyCzasDosatwy", "Domyślny czas dostawy (ID w sklepie)", false),
-                new CustomTextBox { Name = "DomyślnaWaga", Label = "Domyślna waga towaru", IsDecimal = true, CustomWidth = 250, Width = 600 },
+                new CustomTextBox { Name = "DomyślnaWaga", Label = "Domyślna waga towaru", IsDecimal = true, CustomWidth = 300, Width = 600 },
                 Opcja("MatchowaniePoSymbolu", "Przy następnej pełnej paczce dopasuj towary sklepu po symbolu"),
                 Opcja("SynchronizujTylkoStany", "Mała paczka aktualizuje tylko stany (bez cen)"),
                 Opcja("UsuwajBrakujaceZdjecia", "Usuwaj ze sklepu zdjęcia, których towar już nie ma"),
@@ -37,7 +37,7 @@ namespace ShoperSklep
 
         static CustomTextBox Pole(string klucz, string etykieta, bool wymagane)
         {
-            return new CustomTextBox { Name = klucz, Label = etykieta, IsRequired = wymagane, CustomWidth = 250, Width = 600 };
+            return new CustomTextBox { Name = klucz, Label = etykieta, IsRequired = wymagane, CustomWidth = 300, Width = 600 };
         }
 
         static CheckBox Opcja(string klucz, string tekst)

@@ -76,7 +76,7 @@ namespace BrightIdeasSoftware
         public object Model { get { return Item.RowObject; } }
     }
 
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, System.ComponentModel.ISupportInitialize
     {
         public enum CellEditActivateMode { None, SingleClick, DoubleClick, F2Only }
         public enum ColumnSelectBehaviour { None, InlineMenu, Submenu, ModelDialog }
@@ -113,6 +113,9 @@ namespace BrightIdeasSoftware
 
         public OLVListItem SelectedItem { get { return SelectedItems.Count == 0 ? null : (OLVListItem)SelectedItems[0]; } }
         public object SelectedObject { get { return SelectedItem == null ? null : SelectedItem.RowObject; } }
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public virtual void AddObject(object model)
         {
