@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using SqlServer;
@@ -27,6 +28,12 @@ namespace Tests
             }.Concat(inne).ToArray();
         }
 
+        public WFMagTests()
+        {
+            // Połączenie WF-Mag jest statyczne we wtyczce; każdy test łączy się ze swoim serwerem.
+            new WFMagProvider.Provider().ZresetujProgram();
+        }
+
         static DictionaryExt<int, Towar> Towary(SerwerSql baza, params (string, object)[] inne)
         {
             Pomoc.NowyProfil(WFMag(baza, inne));
@@ -45,7 +52,55 @@ namespace Tests
                 Assert.Equal(("KUB-1", "Kubek", 40.65m, 50m, 23m, 12m), (kubek.Symbol, kubek.NazwaTowaru, kubek.CenaNetto, kubek.CenaBrutto, kubek.StawkaVAT, kubek.StanDostepnyTowaru));
                 Assert.Equal(("Acme", "5901234123457", "Sklep\\Kuchnia"), (kubek.ProducentNazwa, kubek.PodstawowyKodKreskowy, kubek.NazwaGrupy));
                 Assert.Equal("Biały", kubek.PolaWlasne.Single(p => p.Key == "Kolor").Value);
-                Assert.Equal(2, towary.Count);
+                Assert.Equal(3, towary.Count);
+            }
+        }
+    
+        static object Zapytanie(SerwerSql baza, string sql)
+        {
+            using (var polaczenie = new SqlConnection("Data Source=" + baza.Adres + ";Initial Catalog=WFMAG_TEST;User ID=sa;Password=tajne"))
+            {
+                polaczenie.Open();
+                return new SqlCommand(sql, polaczenie).ExecuteScalar();
+            }
+        }
+
+        [Fact]
+        public void ZamowieniaZeSklepuJakoFakturaWWFMag()
+        {
+            using (var baza = Baza())
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza, ("OstatnieZaimportowaneZamowienie", 4), ("PrefixZamówienZeSklepu", "WWW")));
+                Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
+                var log = File.ReadAllText(Path.Combine(profil, "log.txt"));
+                Assert.Contains("Zamówienie 5 zapisano jako dokument FV 1/", log);
+                Assert.Equal("jan@example.com", Zapytanie(baza, "SELECT ADRES_EMAIL FROM KONTRAHENT WHERE NAZWA = 'Firma'"));
+                Assert.Equal(105m, Zapytanie(baza, "SELECT WARTOSC_BRUTTO FROM DOKUMENT_HANDLOWY WHERE ZATWIERDZONY = 1"));
+                Assert.Equal(5, Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie);
+                Assert.Empty(ObslugaZamowien.ListaIDBrakujacychZamowienINT);
+            }
+        }
+    
+        [Fact]
+        public void ZamowienieOdKlientaIBrakujacyTowar()
+        {
+            using (var baza = Baza())
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza, ("OstatnieZaimportowaneZamowienie", 4), ("WFMag_TypDokumentuWstawianegoDoSystemu", "Zamowienie")));
+                Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
+                Assert.Equal("ZO 1/" + System.DateTime.Now.Year, Zapytanie(baza, "SELECT NUMER FROM ZAMOWIENIE WHERE ZATWIERDZONE = 1"));
+                Assert.Equal(2L, System.Convert.ToInt64(Zapytanie(baza, "SELECT COUNT(*) FROM POZYCJA_ZAMOWIENIA")));
+
+                // Faktura z towarem, którego nie ma w WF-Mag, przy ustawieniu "przerwij": nic nie zostaje, zamówienie wraca do pobrania.
+                Zapytanie(baza, "DELETE FROM ARTYKUL WHERE ID_ARTYKULU = 12");
+                Konfiguracja.Instancja.ZapiszUstawienie("WFMag_TypDokumentuWstawianegoDoSystemu", "Faktura");
+                Konfiguracja.Instancja.ZapiszUstawienie("WFMag_JesliBrakujacyTowarPrzerwijZamowienie", true);
+                Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie = 4;
+                Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
+                Assert.Equal(0L, System.Convert.ToInt64(Zapytanie(baza, "SELECT COUNT(*) FROM DOKUMENT_HANDLOWY")));
+                Assert.Equal(new[] { 5 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
             }
         }
     }

@@ -308,8 +308,11 @@ namespace WFMagProvider
         /// </summary>
         public static void KillWfMag()
         {
-            // Only the data context is dropped. The shared SqlConnection is kept.
+            // The data context, the shared SqlConnection and the connection string are dropped, so
+            // the next call connects with the current settings.
             db = null;
+            _dbsql = null;
+            ConnectionString = string.Empty;
         }
 
         internal static void StartExportDuzy(ref DictionaryExt<int,Towar> listaTowarow)

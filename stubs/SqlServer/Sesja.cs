@@ -27,6 +27,7 @@ namespace SqlServer
         readonly SqliteConnection baza;
         readonly Tokeny t = new Tokeny();
         byte tokenWyniku = 0xFD;
+        string biezacySelect = "";
 
         public Sesja(SerwerSql serwer, SqliteConnection baza) { this.serwer = serwer; this.baza = baza; }
 
@@ -104,11 +105,14 @@ namespace SqlServer
                 {
                     foreach (var p in parametry)
                         polecenie.Parameters.Add(new SqliteParameter(p.Nazwa, Tsql.DoSqlite(p.Wartosc)));
+                    var selecty = zapytanie.Split(new[] { ";\n" }, StringSplitOptions.None).Where(i => Regex.IsMatch(i, @"^\s*SELECT\b", RegexOptions.IgnoreCase)).ToList();
+                    int numer = 0;
                     using (var czytnik = polecenie.ExecuteReader())
                     {
                         do
                         {
                             if (czytnik.FieldCount == 0) continue;
+                            biezacySelect = numer < selecty.Count ? selecty[numer++] : "";
                             var wiersze = new List<object[]>();
                             while (czytnik.Read())
                             {
@@ -132,6 +136,7 @@ namespace SqlServer
             {
                 string typ = "";
                 try { typ = czytnik.GetDataTypeName(i); } catch (Exception) { }
+                if (string.IsNullOrEmpty(typ)) typ = Tsql.TypWyrazenia(biezacySelect, i, baza);
                 var przyklad = wiersze.Select(w => w[i]).FirstOrDefault(v => v != null && v != DBNull.Value);
                 kolumny.Add(Kolumna.ZSchematu(czytnik.GetName(i), typ, przyklad));
             }

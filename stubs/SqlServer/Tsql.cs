@@ -95,16 +95,39 @@ namespace SqlServer
             throw new FormatException("Niezamknięty nawias w: " + s);
         }
 
-        /// <summary>Select items written as 'Alias'=expr or Alias = expr become expr AS [Alias].</summary>
-        static string Aliasy(string s)
+        /// <summary>
+        /// Declared type of the i-th select item when SQLite gives none: CAST(... AS type), or
+        /// MAX/MIN/SUM/IFNULL over a column, whose type comes from the schema.
+        /// </summary>
+        public static string TypWyrazenia(string select, int i, Mono.Data.Sqlite.SqliteConnection baza)
         {
-            var select = Regex.Match(s, @"^SELECT\s+", RegexOptions.IgnoreCase);
-            if (!select.Success) return s;
+            var elementy = ElementySelect(select, out int koniec);
+            if (i >= elementy.Count) return "";
+            var e = Regex.Replace(elementy[i].Trim(), @"\s+AS\s+\[?\w+\]?$", "", RegexOptions.IgnoreCase);
+            var rzutowanie = Regex.Match(e, @"^CAST\s*\(.*\s+AS\s+([\w\s(),]+)\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (rzutowanie.Success) return rzutowanie.Groups[1].Value;
+            var kolumna = Regex.Match(e, @"^(?:(?:MAX|MIN|SUM|IFNULL|COALESCE)\s*\(\s*)*(?:\[?\w+\]?\.)?\[?(\w+)\]?", RegexOptions.IgnoreCase);
+            if (!kolumna.Success) return "";
+            var tabele = new List<string>();
+            using (var p = new Mono.Data.Sqlite.SqliteCommand("SELECT name FROM sqlite_master WHERE type = 'table'", baza))
+            using (var r = p.ExecuteReader()) while (r.Read()) tabele.Add(r.GetString(0));
+            foreach (var tabela in tabele)
+                using (var p = new Mono.Data.Sqlite.SqliteCommand("PRAGMA table_info([" + tabela + "])", baza))
+                using (var r = p.ExecuteReader())
+                    while (r.Read())
+                        if (string.Equals(r.GetString(1), kolumna.Groups[1].Value, StringComparison.OrdinalIgnoreCase)) return r.GetString(2);
+            return "";
+        }
+
+        static List<string> ElementySelect(string s, out int i)
+        {
+            var elementy = new List<string>();
+            var select = Regex.Match(s, @"^\s*SELECT\s+(DISTINCT\s+)?", RegexOptions.IgnoreCase);
+            i = 0;
+            if (!select.Success) return elementy;
             int glebokosc = 0, poczatek = select.Length;
             bool wTekscie = false;
-            var elementy = new List<string>();
-            int i = poczatek;
-            for (; i < s.Length; i++)
+            for (i = poczatek; i < s.Length; i++)
             {
                 var z = s[i];
                 if (z == '\'') wTekscie = !wTekscie;
@@ -115,6 +138,15 @@ namespace SqlServer
                 else if (glebokosc == 0 && Regex.IsMatch(s.Substring(i), @"^\sFROM\b", RegexOptions.IgnoreCase)) break;
             }
             elementy.Add(s.Substring(poczatek, i - poczatek));
+            return elementy;
+        }
+
+        /// <summary>Select items written as 'Alias'=expr or Alias = expr become expr AS [Alias].</summary>
+        static string Aliasy(string s)
+        {
+            var select = Regex.Match(s, @"^SELECT\s+(DISTINCT\s+)?", RegexOptions.IgnoreCase);
+            if (!select.Success) return s;
+            var elementy = ElementySelect(s, out int i);
             var zmienione = elementy.Select(e =>
             {
                 var m = Regex.Match(e, @"^\s*(?:'(\w+)'|\[(\w+)\]|([A-Za-z_]\w*))\s*=(?!=)\s*(.+)$", RegexOptions.Singleline);
