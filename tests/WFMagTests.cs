@@ -103,5 +103,68 @@ namespace Tests
                 Assert.Equal(new[] { 5 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
             }
         }
+    
+        [Fact]
+        public void PelnaIMalaZWFMagNaSklep()
+        {
+            using (var baza = Baza())
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza));
+                Assert.Equal(0, Program.Main(new[] { profil, "pelna" }));
+                Assert.Equal(new[] { "KUB-1", "TAL-1" }, sklep.Tabela("product").Select(p => (string)p["code"]).OrderBy(c => c, System.StringComparer.Ordinal));
+                Zapytanie(baza, "UPDATE ARTYKUL SET STAN = 4 WHERE ID_ARTYKULU = 10");
+                Zapytanie(baza, "UPDATE CENA_ARTYKULU SET CENA_BRUTTO = 55 WHERE ID_ARTYKULU = 10 AND ID_CENY = 1");
+                Assert.Equal(0, Program.Main(new[] { profil, "mala" }));
+                var kubek = sklep.Tabela("product").Single(p => (string)p["code"] == "KUB-1");
+                Assert.Equal((55m, 4m), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"]));
+            }
+        }
+
+        [Fact]
+        public void RegulyOdczytuWFMag()
+        {
+            using (var baza = Baza())
+            {
+                // Początek kategorii: tylko ścieżki pod nim, bez niego.
+                var towary = Towary(baza, ("WFMag_PoczatekKategoriiDoEksportu", "Sklep"));
+                Assert.Equal(("Kuchnia", ""), (towary[10].NazwaGrupy, towary[11].NazwaGrupy));
+                // Cena promocyjna artykułu zamiast ceny z listy cen.
+                Assert.Equal((8.13m, 10m), (Towary(baza, ("WFMag_NazwaCeny", "CENA_PROMOCJI"))[10].CenaNetto, Towary(baza, ("WFMag_NazwaCeny", "CENA_PROMOCJI"))[10].CenaBrutto));
+                Assert.Equal(36.90m, Towary(baza, ("WFMag_NazwaCeny", "2"))[10].CenaBrutto);
+            }
+            // Rodzaj dokumentu: wielkość liter bez znaczenia.
+            Pomoc.NowyProfil(("SystemKsiegowy", "WFMag"), ("WFMag_TypDokumentuWstawianegoDoSystemu", "faktura"));
+            Assert.Equal(WFMagProvider.WfMagLib.RodzajDokumentu.Faktura, WFMagProvider.WfMagLib.PobierzRodzajDokumentu());
+            Konfiguracja.Instancja.ZapiszUstawienie("WFMag_TypDokumentuWstawianegoDoSystemu", "ZAMOWIENIE");
+            Assert.Equal(WFMagProvider.WfMagLib.RodzajDokumentu.Zamowienie, WFMagProvider.WfMagLib.PobierzRodzajDokumentu());
+        }
+    
+        static (bool, string) TestZakladki(params (string, object)[] ustawienia)
+        {
+            Pomoc.NowyProfil(ustawienia);
+            using (var okno = new OknoGlowne())
+            {
+                var zakladka = Pomoc.Kontrolki(okno).OfType<ITabTest>().Single();
+                var testowanie = new Testowanie();
+                return (zakladka.TestujCechyIPola(testowanie), testowanie.Log);
+            }
+        }
+
+        [Fact]
+        public void TestZakladkiWFMag()
+        {
+            using (var baza = Baza())
+            {
+                var (wynik, log) = TestZakladki(("SystemKsiegowy", "WFMag"), ("WFMag_BazaSerwer", baza.Adres), ("WFMag_BazaLogin", "sa"), ("WFMag_BazaHaslo", "złe"), ("WFMag_NazwaPodmiotu", "WFMAG_TEST"), ("WFMag_NazwaFirmy", "Firma"));
+                Assert.False(wynik);
+                Assert.Contains("Problem z bazą danych", log);
+                (wynik, log) = TestZakladki(WFMag(baza, ("WFMag_NazwaCeny", "")));
+                Assert.False(wynik);
+                Assert.Contains("Cena eksportowana na sklep", log);
+                (wynik, log) = TestZakladki(WFMag(baza));
+                Assert.True(wynik, log);
+            }
+        }
     }
 }

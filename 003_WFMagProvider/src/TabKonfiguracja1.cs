@@ -91,7 +91,6 @@ namespace WFMagProvider
                 dostawca.TestujKonfiguracjeBazaDanych();
                 nazwaCeny.Clear();
                 foreach (var c in dostawca.NazwyCen()) nazwaCeny.AddItem(new WpisUstawienia(c.Value, c.Key));
-                nazwaCeny.AddItem(new WpisUstawienia("Cena promocyjna", WfMagLib.CenaPromocji));
                 magazyn.Clear();
                 foreach (var m in dostawca.SymboleMagazynow()) magazyn.AddItem(new WpisUstawienia(m.Value, m.Key));
                 poleSymbolu.Clear();
@@ -144,7 +143,7 @@ namespace WFMagProvider
                     return false;
                 }
             }
-            if (!dostawca.NazwyCen().ContainsKey(nazwaCeny.SelectedItem) && nazwaCeny.SelectedItem != WfMagLib.CenaPromocji)
+            if (!dostawca.NazwyCen().ContainsKey(nazwaCeny.SelectedItem))
             {
                 testowanie.Log = "W bazie danych nie ma wybranej ceny. Proszę wybrać inną.";
                 testowanie.Fail();
