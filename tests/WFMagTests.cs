@@ -166,5 +166,26 @@ namespace Tests
                 Assert.True(wynik, log);
             }
         }
+    
+        [Fact]
+        public void SlownikiINipZWFMag()
+        {
+            using (var baza = Baza())
+            {
+                Pomoc.NowyProfil(WFMag(baza));
+                var wfmag = Program.WybranyProvider();
+                Assert.Equal("1234567890", wfmag.GetNIP());
+                Assert.Equal(32, wfmag.GetSerialNumber().Length);
+                Assert.Equal("Przelew", wfmag.FormyPlatnosci()["1"]);
+                Assert.Equal("Kurier", wfmag.FormyDostawy()["K"]);
+                Assert.Equal("MAG", wfmag.SymboleMagazynow()["1"]);
+                Assert.Contains("Kolor", wfmag.Pola().Values);
+                Assert.Empty(wfmag.CechyKontrahentow());
+                Assert.True(wfmag.CzyDostawaIstnieje("Kurier"));
+                Assert.False(wfmag.CzyDostawaIstnieje("Poczta"));
+                Konfiguracja.Instancja.ZapiszUstawienie("WFMag_TypDokumentuWstawianegoDoSystemu", "Zamowienie");
+                Assert.Empty(wfmag.FormyPlatnosci());
+            }
+        }
     }
 }
