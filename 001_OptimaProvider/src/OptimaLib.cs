@@ -1,6 +1,5 @@
 namespace OptimaProvider
 {
-    using CaptainsLog;
     using SynchronizatorECommerce2Ksiegowy;
     using System;
     using System.Collections.Generic;

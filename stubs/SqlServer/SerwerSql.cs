@@ -3,7 +3,8 @@
 // PRELOGIN (no encryption), LOGIN7 (checking the login and password it was started with), SQL
 // batches and RPC calls (sp_executesql and the stored procedures in Procedury.cs), turning the
 // T-SQL the code sends into SQLite (Tsql.cs). One SQLite file per Initial Catalog in the given
-// folder; a new catalog is created from the schema scripts in schematy/.
+// folder; a new catalog is created from its schema script in schematy/ (optima.sql for CDN_*,
+// wfmag.sql for the rest).
 // By hand: mono bin/SqlServer.exe PORT LOGIN PASSWORD DB_FOLDER [DATA_SCRIPT.sql CATALOG]
 using System;
 using System.Collections.Generic;
@@ -60,9 +61,10 @@ namespace SqlServer
             polaczenie.Open();
             if (nowa)
             {
-                var schematy = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schematy");
-                foreach (var schemat in Directory.GetFiles(schematy, "*.sql").OrderBy(s => s))
-                    using (var polecenie = new SqliteCommand(File.ReadAllText(schemat), polaczenie)) polecenie.ExecuteNonQuery();
+                // Optima's company databases are named CDN_<firma>; every other catalog is WF-Mag's.
+                var schemat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schematy",
+                    (katalog ?? "").StartsWith("CDN_", StringComparison.OrdinalIgnoreCase) ? "optima.sql" : "wfmag.sql");
+                using (var polecenie = new SqliteCommand(File.ReadAllText(schemat), polaczenie)) polecenie.ExecuteNonQuery();
             }
             return polaczenie;
         }

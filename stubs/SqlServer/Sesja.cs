@@ -138,7 +138,11 @@ namespace SqlServer
                 try { typ = czytnik.GetDataTypeName(i); } catch (Exception) { }
                 if (string.IsNullOrEmpty(typ)) typ = Tsql.TypWyrazenia(biezacySelect, i, baza);
                 var przyklad = wiersze.Select(w => w[i]).FirstOrDefault(v => v != null && v != DBNull.Value);
-                kolumny.Add(Kolumna.ZSchematu(czytnik.GetName(i), typ, przyklad));
+                var kolumna = Kolumna.ZSchematu(czytnik.GetName(i), typ, przyklad);
+                if (string.IsNullOrEmpty(typ) && kolumna.Rodzaj == Rodzaj.Decimal)
+                    kolumna.Skala = wiersze.Select(w => w[i]).Where(v => v != null && v != DBNull.Value)
+                        .Select(v => (decimal.GetBits(Convert.ToDecimal(v, CultureInfo.InvariantCulture))[3] >> 16) & 0xFF).DefaultIfEmpty(0).Max();
+                kolumny.Add(kolumna);
             }
             WynikKolumn(kolumny, wiersze);
         }

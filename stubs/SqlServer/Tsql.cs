@@ -53,10 +53,34 @@ namespace SqlServer
             s = Regex.Replace(s, @"\b(SCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY)", "last_insert_rowid()", RegexOptions.IgnoreCase);
             s = Konwersje(s);
             s = Aliasy(s);
-            var top = Regex.Match(s, @"^SELECT\s+(DISTINCT\s+)?TOP\s*\(?\s*(\d+)\s*\)?\s+", RegexOptions.IgnoreCase);
-            if (top.Success)
-                s = "SELECT " + top.Groups[1].Value + s.Substring(top.Length) + " LIMIT " + top.Groups[2].Value;
-            return s;
+            // Integer literals as divisors: SQLite would divide integers as integers.
+            s = Regex.Replace(s, @"/\s*(\d+)(?![\d.])", "/ $1.0");
+            return Top(s);
+        }
+
+        /// <summary>SELECT TOP n becomes LIMIT n at the end of that select (the statement or its parenthesised subquery).</summary>
+        static string Top(string s)
+        {
+            while (true)
+            {
+                var top = Regex.Match(s, @"\bSELECT\s+(DISTINCT\s+)?TOP\s*\(?\s*(\d+)\s*\)?\s+", RegexOptions.IgnoreCase);
+                if (!top.Success) return s;
+                int koniec = s.Length;
+                var przed = s.Substring(0, top.Index).TrimEnd();
+                if (przed.EndsWith("("))
+                {
+                    int glebokosc = 0;
+                    bool wTekscie = false;
+                    for (int i = top.Index; i < s.Length; i++)
+                    {
+                        if (s[i] == '\'') wTekscie = !wTekscie;
+                        if (wTekscie) continue;
+                        if (s[i] == '(') glebokosc++;
+                        else if (s[i] == ')') { if (glebokosc == 0) { koniec = i; break; } glebokosc--; }
+                    }
+                }
+                s = s.Substring(0, top.Index) + "SELECT " + top.Groups[1].Value + s.Substring(top.Index + top.Length, koniec - top.Index - top.Length) + " LIMIT " + top.Groups[2].Value + s.Substring(koniec);
+            }
         }
 
         /// <summary>CONVERT(type, expr[, style]) becomes CAST(expr AS type).</summary>

@@ -43,8 +43,8 @@ namespace SqlServer
         {
             if (v is long || v is int || v is short || v is byte || v is bool)
                 return Convert.ToInt64(v) > int.MaxValue || Convert.ToInt64(v) < int.MinValue ? Rodzaj.BigInt : Rodzaj.Int;
-            if (v is double || v is float) return Rodzaj.Float;
-            if (v is decimal) return Rodzaj.Decimal;
+            // Numeric expressions over decimal columns are decimal in SQL Server; SQLite hands them as REAL.
+            if (v is double || v is float || v is decimal) return Rodzaj.Decimal;
             if (v is byte[]) return Rodzaj.VarBinary;
             if (v is DateTime) return Rodzaj.DateTime;
             return Rodzaj.NVarChar;

@@ -1,0 +1,92 @@
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using SqlServer;
+using SynchronizatorECommerce2Ksiegowy;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Program")]
+    public class OptimaTests
+    {
+        public OptimaTests()
+        {
+            // Sesja Optimy i kontekst bazy są statyczne we wtyczce; każdy test łączy się ze swoim serwerem.
+            OptimaProvider.OptimaApp.KillAll();
+        }
+
+        static SerwerSql Baza()
+        {
+            var serwer = new SerwerSql(0, "sa", "tajne", Path.Combine(Path.GetTempPath(), "bazy_" + System.Guid.NewGuid().ToString("N")));
+            serwer.Wykonaj("CDN_TEST", File.ReadAllText(Path.Combine(Pomoc.Katalog, "dane", "optima.sql")));
+            return serwer;
+        }
+
+        /// <summary>Install folder of the Optima stand-in: its interop DLL and its data file.</summary>
+        static string Instalacja()
+        {
+            var katalog = Path.Combine(Path.GetTempPath(), "optima_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(katalog, "Interop"));
+            File.Copy(Path.Combine(Pomoc.Katalog, "ICDNBase.dll"), Path.Combine(katalog, "Interop", "ICDNBase.dll"));
+            new XElement("optima",
+                new XElement("operator", new XAttribute("kod", "ADMIN"), new XAttribute("haslo", "op")),
+                new XElement("formaPlatnosci", new XAttribute("id", 1), new XAttribute("nazwa", "Przelew")),
+                new XElement("definicja", new XAttribute("id", 1), new XAttribute("symbol", "FA"))).Save(Path.Combine(katalog, "optima.xml"));
+            return katalog;
+        }
+
+        static (string, object)[] Optima(SerwerSql baza, string instalacja, params (string, object)[] inne)
+        {
+            return new (string, object)[]
+            {
+                ("SystemKsiegowy", "Optima"), ("Optima_BazaSerwer", baza.Adres), ("Optima_BazaLogin", "sa"), ("Optima_BazaHaslo", "tajne"),
+                ("Optima_NazwaPodmiotu", "TEST"), ("Optima_NazwaFirmy", "TEST"), ("Optima_Uzytkownik", "ADMIN"), ("Optima_Haslo", "op"),
+                ("Optima_Katalog", instalacja), ("Optima_NazwaCeny", "2"), ("Optima_NazwaMagazynu", "1"), ("Optima_StanyTowarowZRezerwacja", "Nie"),
+                ("Optima_TypDokumentuWstawianegoDoSystemu", "FA:302"), ("Optima_StatusDokumentu", "1"), ("Optima_FormatujNIP", "1"), ("Optima_AutomatyczneTworzenieNowychProduktow", "2")
+            }.Concat(inne).ToArray();
+        }
+
+        static DictionaryExt<int, Towar> Towary(SerwerSql baza, params (string, object)[] inne)
+        {
+            Pomoc.NowyProfil(Optima(baza, Instalacja(), inne));
+            OptimaProvider.OptimaApp.KillAll();
+            var towary = new DictionaryExt<int, Towar>();
+            Program.WybranyProvider().SaveFullXML(ref towary);
+            return towary;
+        }
+
+        [Fact]
+        public void PelnaZOptimy()
+        {
+            using (var baza = Baza())
+            {
+                var towary = Towary(baza, ("Optima_PolaWlasneIRozszerzone", "KOLOR"), ("Optima_PoleProducent", "PRODUCENT"));
+                var kubek = towary[1];
+                Assert.Equal(("KUB-1", 40.65m, 50m, 23m, 12m), (kubek.Symbol, kubek.CenaNetto, kubek.CenaBrutto, kubek.StawkaVAT, kubek.StanDostepnyTowaru));
+                Assert.Equal(("Grupy \\ Kuchnia;", "Acme", "Biały"), (kubek.NazwaGrupy, kubek.ProducentNazwa, kubek.PolaWlasne.Single().Value));
+                var talerz = towary[2];
+                Assert.Equal((20m, 21.60m), (talerz.CenaNetto, talerz.CenaBrutto));
+            }
+        }
+    
+        [Fact]
+        public void ZamowieniaZeSklepuDoOptimy()
+        {
+            using (var baza = Baza())
+            using (var sklep = Pomoc.Sklep())
+            {
+                var instalacja = Instalacja();
+                var profil = Pomoc.ProfilZeSklepem(sklep, Optima(baza, instalacja, ("OstatnieZaimportowaneZamowienie", 4), ("PrefixZamówienZeSklepu", "WWW-"), ("Optima_PrefixSymboluKontrahenta", "S")));
+                Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
+                Assert.Contains("Zamówienie 5 zapisano jako dokument FA 1/", File.ReadAllText(Path.Combine(profil, "log.txt")));
+                var dane = XDocument.Load(Path.Combine(instalacja, "optima.xml")).Root;
+                var kontrahent = dane.Elements("kontrahent").Single();
+                Assert.Equal(("SFirma", "123-456-78-90", "jan@example.com"), ((string)kontrahent.Attribute("kod"), (string)kontrahent.Attribute("nip"), (string)kontrahent.Attribute("email")));
+                var dokument = dane.Elements("dokument").Single();
+                Assert.Equal(("WWW-5", "Przelew", "1"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci"), (string)dokument.Attribute("towar") ?? (string)dokument.Element("element").Attribute("towar")));
+            }
+        }
+    }
+}
