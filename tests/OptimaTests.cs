@@ -88,5 +88,60 @@ namespace Tests
                 Assert.Equal(("WWW-5", "Przelew", "1"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci"), (string)dokument.Attribute("towar") ?? (string)dokument.Element("element").Attribute("towar")));
             }
         }
+    
+        [Fact]
+        public void PelnaIMalaZOptimyNaSklep()
+        {
+            using (var baza = Baza())
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, Optima(baza, Instalacja(), ("Optima_PoleProducent", "PRODUCENT"), ("Optima_PoleZdjecia", "ZDJECIE")));
+                Assert.Equal(0, Program.Main(new[] { profil, "pelna" }));
+                Assert.Equal(new[] { "KUB-1" }, sklep.Tabela("product").Select(p => (string)p["code"]));
+                Assert.True(File.Exists(Path.Combine(profil, "Optima_zdjecia", "KUB-1_3.jpg")));
+                using (var polaczenie = new SqlConnection("Data Source=" + baza.Adres + ";Initial Catalog=CDN_TEST;User ID=sa;Password=tajne"))
+                {
+                    polaczenie.Open();
+                    new SqlCommand("UPDATE TwrCeny SET TwC_Wartosc = 60 WHERE TwC_TwrID = 1; UPDATE TwrIlosci SET TwI_Ilosc = 7 WHERE TwI_TwrId = 1", polaczenie).ExecuteNonQuery();
+                }
+                Assert.Equal(0, Program.Main(new[] { profil, "mala" }));
+                var kubek = sklep.Tabela("product").Single();
+                Assert.Equal((60m, 7m), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"]));
+            }
+        }
+
+        [Fact]
+        public void SlownikiINipZOptimy()
+        {
+            using (var baza = Baza())
+            {
+                Pomoc.NowyProfil(Optima(baza, Instalacja()));
+                var optima = Program.WybranyProvider();
+                Assert.Equal("9876543210", optima.GetNIP());
+                Assert.Equal(32, optima.GetSerialNumber().Length);
+                Assert.Equal(new[] { "Przelew" }, optima.FormyPlatnosci().Keys);
+                Assert.Equal("2", optima.NazwyCen()["Detaliczna"]);
+                Assert.Equal("Magazyn główny", optima.SymboleMagazynow()["1"]);
+                Assert.Equal("Zatwierdzone", optima.StatusyDokumentow()["0"]);
+                Assert.Equal("308", optima.FormyDokumentow()["RO"]);
+                Assert.True(optima.CzyDostawaIstnieje("KUB-1"));
+                Assert.False(optima.CzyDostawaIstnieje("Kurier"));
+                optima.TestujKonfiguracjeBazaDanych();
+                optima.TestujKonfiguracjeSystemKsiegowy();
+            }
+        }
+
+        [Fact]
+        public void RegulyKategoriiIKoduKlienta()
+        {
+            using (var baza = Baza())
+            {
+                // Początek kategorii: ścieżka bez niego; towary spoza niego bez kategorii.
+                Assert.Equal("Kuchnia;", Towary(baza, ("Optima_PoczatekKategoriiDoEksportu", "GRUPY"))[1].NazwaGrupy);
+                Assert.Equal("", Towary(baza, ("Optima_PoczatekKategoriiDoEksportu", "INNE"))[1].NazwaGrupy);
+            }
+            // Wolny kod klienta: zajęty kod dostaje kolejny numer od wartości początkowej licznika.
+            Assert.Equal("Kowalski12345678901", OptimaProvider.OptimaApp.DopasujAkronimDo20Znakow("Kowalski1234567890123", 1));
+        }
     }
 }

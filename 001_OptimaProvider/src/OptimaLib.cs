@@ -534,7 +534,7 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
                         ProducentNazwa = nazwaProducenta,
                         ProducentWWW = adresWWW,
                         SymbolUDostawcy = symbolUDostawcy,
-                        PolaWlasne = !String.IsNullOrEmpty(defsAtrybutu) ? GenerujAtrybuty(t.ID, defsAtrybutu).ToList() : null,
+                        PolaWlasne = !String.IsNullOrEmpty(defsAtrybutu) ? GenerujAtrybuty(t.ID, defsAtrybutu).ToList() : new List<KeyValuePair<string, string>>(),
                         PodstawowyKodKreskowy = t.Ean,
                         ProducentID = producentId,
                         Zdjęcia = listaZdjęć,

@@ -173,6 +173,7 @@ namespace ShoperApi
                         var kod = (string)produkt["code"];
                         if (string.IsNullOrWhiteSpace(kod)) return Odrzuc("Produkt: kod jest wymagany");
                         if (Tabela("product").Any(p => (string)p["code"] == kod)) return Odrzuc("Produkt: kod " + kod + " już istnieje");
+                        if (produkt["producer_id"] != null && Znajdz("producer", "producer_id", (int)produkt["producer_id"]) == null) return Odrzuc("Produkt: nie ma producenta " + produkt["producer_id"]);
                         var id = Dodaj("product", "product_id", produkt);
                         produkt["categories"] = new JArray((int?)produkt["category_id"] ?? 0);
                         produkt["add_date"] = produkt["edit_date"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
