@@ -143,5 +143,34 @@ namespace Tests
             // Wolny kod klienta: zajęty kod dostaje kolejny numer od wartości początkowej licznika.
             Assert.Equal("Kowalski12345678901", OptimaProvider.OptimaApp.DopasujAkronimDo20Znakow("Kowalski1234567890123", 1));
         }
+    
+        static string TestZakladki((string, object)[] ustawienia)
+        {
+            Pomoc.NowyProfil(ustawienia);
+            OptimaProvider.OptimaApp.KillAll();
+            using (var okno = new OknoGlowne())
+            {
+                var zakladka = Pomoc.Kontrolki(okno).OfType<ITabTest>().Single();
+                var testowanie = new Testowanie();
+                Assert.False(zakladka.TestujCechyIPola(testowanie));
+                return testowanie.Log;
+            }
+        }
+
+        [Fact]
+        public void TestZakladkiOptimyOdmawia()
+        {
+            using (var baza = Baza())
+            {
+                var gotowe = new (string, object)[] { ("Optima_PoleProducent", "PRODUCENT"), ("Optima_PoleZdjecia", "ZDJECIE"), ("Optima_PolaWlasneIRozszerzone", "KOLOR"), ("Optima_WyrazenieRegularneZGrup", "x") };
+                // Bez połączenia zakładka pokazuje okno z błędem listy, więc odmowę bazy sprawdza sam test połączenia, który wywołuje zakładka.
+                Pomoc.NowyProfil(Optima(baza, Instalacja(), ("Optima_BazaHaslo", "złe")));
+                OptimaProvider.OptimaApp.KillAll();
+                Assert.Contains("Problem z bazą danych", Assert.ThrowsAny<System.Exception>(() => Program.WybranyProvider().TestujKonfiguracjeBazaDanych()).Message);
+                Assert.Contains("Nie znaleziono programu CDN Optima w podanym katalogu!", TestZakladki(Optima(baza, Path.GetTempPath())));
+                Assert.Contains("Musisz wybrać jeden z dostępnych magazynów!", TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaMagazynu", "") }).ToArray())));
+                Assert.Contains("W bazie danych znaleziono wybranej ceny głównej", TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaCeny", "9") }).ToArray())));
+            }
+        }
     }
 }
