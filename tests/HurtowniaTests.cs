@@ -135,25 +135,13 @@ namespace Tests
             }
         }
     
-        static string TestZakladki(params (string, object)[] ustawienia)
-        {
-            Pomoc.NowyProfil(new (string, object)[] { ("SystemKsiegowy", "Hurtownia") }.Concat(ustawienia).ToArray());
-            using (var okno = new OknoGlowne())
-            {
-                var zakladka = Pomoc.Kontrolki(okno).OfType<ITabTest>().Single();
-                var testowanie = new Testowanie();
-                Assert.False(zakladka.TestujCechyIPola(testowanie));
-                return testowanie.Log;
-            }
-        }
-
         [Fact]
         public void TestZakladkiHurtowniOdmawia()
         {
-            Assert.Contains("Musisz wybrać z listy jedną hurtownię!", TestZakladki());
-            Assert.Contains("Musisz podać token do API!", TestZakladki(("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna")));
-            Assert.Contains("Adres do pobierania produktów musi zawierać przedrostek http://", TestZakladki(("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna"),
-                ("Hurtownia_BazaLogin", "token"), ("Hurtownia_NIP", "1234567890"), ("Hurtownia_AdresProdukty", "ftp://127.0.0.1/produkty.xml")));
+            Assert.Contains("Musisz wybrać z listy jedną hurtownię!", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia")).log);
+            Assert.Contains("Musisz podać token do API!", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna")).log);
+            Assert.Contains("Adres do pobierania produktów musi zawierać przedrostek http://", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna"),
+                ("Hurtownia_BazaLogin", "token"), ("Hurtownia_NIP", "1234567890"), ("Hurtownia_AdresProdukty", "ftp://127.0.0.1/produkty.xml")).log);
         }
     }
 }

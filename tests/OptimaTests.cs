@@ -85,7 +85,18 @@ namespace Tests
                 var kontrahent = dane.Elements("kontrahent").Single();
                 Assert.Equal(("SFirma", "123-456-78-90", "jan@example.com"), ((string)kontrahent.Attribute("kod"), (string)kontrahent.Attribute("nip"), (string)kontrahent.Attribute("email")));
                 var dokument = dane.Elements("dokument").Single();
-                Assert.Equal(("WWW-5", "Przelew", "1"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci"), (string)dokument.Attribute("towar") ?? (string)dokument.Element("element").Attribute("towar")));
+                Assert.Equal(("WWW-5", "Przelew", "1"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci"), (string)dokument.Element("element").Attribute("towar")));
+                // "FA:302": definicja FA, rodzaj 302000 i typ 302; status z ustawień (bufor).
+                Assert.Equal(("FA", "302000", "302", "1", "Proszę dzwonić"), ((string)dokument.Attribute("definicja"), (string)dokument.Attribute("rodzaj"), (string)dokument.Attribute("typ"), (string)dokument.Attribute("bufor"), (string)dokument.Attribute("uwagi")));
+
+                // Bez formy płatności o tej nazwie zamówienie jest odrzucone i wraca do pobrania.
+                dane.Elements("formaPlatnosci").Remove();
+                dane.Document.Save(Path.Combine(instalacja, "optima.xml"));
+                Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie = 4;
+                Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
+                Assert.Contains("Nie można odnaleźć płatności w Optimie o nazwie Przelew", File.ReadAllText(Path.Combine(profil, "log.txt")));
+                Assert.Single(XDocument.Load(Path.Combine(instalacja, "optima.xml")).Root.Elements("dokument"));
+                Assert.Equal(new[] { 5 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
             }
         }
     
@@ -139,24 +150,14 @@ namespace Tests
                 // Początek kategorii: ścieżka bez niego; towary spoza niego bez kategorii.
                 Assert.Equal("Kuchnia;", Towary(baza, ("Optima_PoczatekKategoriiDoEksportu", "GRUPY"))[1].NazwaGrupy);
                 Assert.Equal("", Towary(baza, ("Optima_PoczatekKategoriiDoEksportu", "INNE"))[1].NazwaGrupy);
+                // Stany z rezerwacją: ilość pomniejszona o rezerwacje (12 - 2), nigdy poniżej zera (1 - 3).
+                var zRezerwacja = Towary(baza, ("Optima_StanyTowarowZRezerwacja", "Tak"));
+                Assert.Equal((10m, 0m), (zRezerwacja[1].StanDostepnyTowaru, zRezerwacja[2].StanDostepnyTowaru));
             }
             // Wolny kod klienta: zajęty kod dostaje kolejny numer od wartości początkowej licznika.
             Assert.Equal("Kowalski12345678901", OptimaProvider.OptimaApp.DopasujAkronimDo20Znakow("Kowalski1234567890123", 1));
         }
     
-        static string TestZakladki((string, object)[] ustawienia)
-        {
-            Pomoc.NowyProfil(ustawienia);
-            OptimaProvider.OptimaApp.KillAll();
-            using (var okno = new OknoGlowne())
-            {
-                var zakladka = Pomoc.Kontrolki(okno).OfType<ITabTest>().Single();
-                var testowanie = new Testowanie();
-                Assert.False(zakladka.TestujCechyIPola(testowanie));
-                return testowanie.Log;
-            }
-        }
-
         [Fact]
         public void TestZakladkiOptimyOdmawia()
         {
@@ -167,9 +168,12 @@ namespace Tests
                 Pomoc.NowyProfil(Optima(baza, Instalacja(), ("Optima_BazaHaslo", "złe")));
                 OptimaProvider.OptimaApp.KillAll();
                 Assert.Contains("Problem z bazą danych", Assert.ThrowsAny<System.Exception>(() => Program.WybranyProvider().TestujKonfiguracjeBazaDanych()).Message);
-                Assert.Contains("Nie znaleziono programu CDN Optima w podanym katalogu!", TestZakladki(Optima(baza, Path.GetTempPath())));
-                Assert.Contains("Musisz wybrać jeden z dostępnych magazynów!", TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaMagazynu", "") }).ToArray())));
-                Assert.Contains("W bazie danych znaleziono wybranej ceny głównej", TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaCeny", "9") }).ToArray())));
+                OptimaProvider.OptimaApp.KillAll();
+                Assert.Contains("Nie znaleziono programu CDN Optima w podanym katalogu!", Pomoc.TestZakladki(Optima(baza, Path.GetTempPath())).log);
+                OptimaProvider.OptimaApp.KillAll();
+                Assert.Contains("Musisz wybrać jeden z dostępnych magazynów!", Pomoc.TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaMagazynu", "") }).ToArray())).log);
+                OptimaProvider.OptimaApp.KillAll();
+                Assert.Contains("W bazie danych znaleziono wybranej ceny głównej", Pomoc.TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaCeny", "9") }).ToArray())).log);
             }
         }
     }

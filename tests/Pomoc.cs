@@ -32,6 +32,19 @@ namespace Tests
             }
         }
 
+        /// <summary>Opens the main window on a new profile and runs the test of the accounting system's settings tab.</summary>
+        public static (bool wynik, string log) TestZakladki(params (string klucz, object wartosc)[] ustawienia)
+        {
+            NowyProfil(ustawienia);
+            Program.WybranyProvider().ZresetujProgram();
+            using (var okno = new OknoGlowne())
+            {
+                var zakladka = Kontrolki(okno).OfType<ITabTest>().Single();
+                var testowanie = new Testowanie();
+                return (zakladka.TestujCechyIPola(testowanie), testowanie.Log);
+            }
+        }
+
         public static SerwerSklepu Sklep()
         {
             return new SerwerSklepu(0, "api", "tajne", Path.Combine(Katalog, "dane", "sklep.json"));

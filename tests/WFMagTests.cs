@@ -140,29 +140,18 @@ namespace Tests
             Assert.Equal(WFMagProvider.WfMagLib.RodzajDokumentu.Zamowienie, WFMagProvider.WfMagLib.PobierzRodzajDokumentu());
         }
     
-        static (bool, string) TestZakladki(params (string, object)[] ustawienia)
-        {
-            Pomoc.NowyProfil(ustawienia);
-            using (var okno = new OknoGlowne())
-            {
-                var zakladka = Pomoc.Kontrolki(okno).OfType<ITabTest>().Single();
-                var testowanie = new Testowanie();
-                return (zakladka.TestujCechyIPola(testowanie), testowanie.Log);
-            }
-        }
-
         [Fact]
         public void TestZakladkiWFMag()
         {
             using (var baza = Baza())
             {
-                var (wynik, log) = TestZakladki(("SystemKsiegowy", "WFMag"), ("WFMag_BazaSerwer", baza.Adres), ("WFMag_BazaLogin", "sa"), ("WFMag_BazaHaslo", "złe"), ("WFMag_NazwaPodmiotu", "WFMAG_TEST"), ("WFMag_NazwaFirmy", "Firma"));
+                var (wynik, log) = Pomoc.TestZakladki(("SystemKsiegowy", "WFMag"), ("WFMag_BazaSerwer", baza.Adres), ("WFMag_BazaLogin", "sa"), ("WFMag_BazaHaslo", "złe"), ("WFMag_NazwaPodmiotu", "WFMAG_TEST"), ("WFMag_NazwaFirmy", "Firma"));
                 Assert.False(wynik);
                 Assert.Contains("Problem z bazą danych", log);
-                (wynik, log) = TestZakladki(WFMag(baza, ("WFMag_NazwaCeny", "")));
+                (wynik, log) = Pomoc.TestZakladki(WFMag(baza, ("WFMag_NazwaCeny", "")));
                 Assert.False(wynik);
                 Assert.Contains("Cena eksportowana na sklep", log);
-                (wynik, log) = TestZakladki(WFMag(baza));
+                (wynik, log) = Pomoc.TestZakladki(WFMag(baza));
                 Assert.True(wynik, log);
             }
         }
