@@ -10,7 +10,6 @@ namespace SynchronizatorECommerce2Ksiegowy
     {
         public static event Action<string> NowyWpis;
         public static event Action<int, int> ZmianaPostepu;
-        public static int LiczbaBledow { get; private set; }
         static int maksimum;
         static readonly object blokada = new object();
 
@@ -21,7 +20,6 @@ namespace SynchronizatorECommerce2Ksiegowy
 
         public static void Error(string tekst, Exception ex = null, bool szczegoly = false)
         {
-            LiczbaBledow++;
             if (szczegoly && ex != null) tekst += Environment.NewLine + ex;
             Zapisz("BŁĄD", tekst, true);
         }

@@ -7,7 +7,6 @@ namespace SynchronizatorECommerce2Ksiegowy
 {
     public class Adres
     {
-        public string Nazwa { get; set; }
         public string Ulica { get; set; }
         public string KodPocztowy { get; set; }
         public string Miasto { get; set; }
@@ -30,15 +29,10 @@ namespace SynchronizatorECommerce2Ksiegowy
     public class ZamowienieGlobal
     {
         public string Numer { get; set; }
-        public string MagazynDocelowy { get; set; }
-        public decimal KwotaBrutto { get; set; }
-        public decimal KwotaNetto { get; set; }
         public Klient Klient { get; set; } = new Klient();
-        public Adres AdresDostawy { get; set; }
         public List<Towar> Towary { get; set; } = new List<Towar>();
         public string PlatnoscNazwa { get; set; }
         public string Uwagi { get; set; }
-        public string TypDokumentu { get; set; }
         /// <summary>Numer dokumentu, który system księgowy nadał zamówieniu.</summary>
         public string NowyDokument { get; set; }
     }
@@ -87,8 +81,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         {
             return new Adres
             {
-                Nazwa = T(e, "nazwa"),
-                Ulica = T(e, "ulica").Length > 0 ? T(e, "ulica") : T(e, "adres"),
+                Ulica = T(e, "adres"),
                 KodPocztowy = T(e, "kod_pocztowy"),
                 Miasto = T(e, "miasto"),
                 Panstwo = T(e, "panstwo"),
@@ -103,14 +96,9 @@ namespace SynchronizatorECommerce2Ksiegowy
             var o = new ZamowienieGlobal
             {
                 Numer = T(z, "numer"),
-                MagazynDocelowy = T(z, "magazyn_docelowy"),
-                KwotaBrutto = D(z, "kwota_brutto"),
-                KwotaNetto = D(z, "kwota_netto"),
                 Klient = new Klient { Firma = T(klient, "firma"), NIP = T(klient, "nip"), ImieNazwisko = T(klient, "imie_nazwisko"), Adres = WczytajAdres(klient) },
-                AdresDostawy = z.Element("adres_dostawy") == null ? null : WczytajAdres(z.Element("adres_dostawy")),
                 PlatnoscNazwa = T(z, "platnosc_nazwa"),
-                Uwagi = T(z, "uwagi"),
-                TypDokumentu = T(z, "typ_dokumentu")
+                Uwagi = T(z, "uwagi")
             };
             foreach (var p in z.Elements("produkty").Elements("produkt"))
             {

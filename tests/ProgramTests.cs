@@ -139,7 +139,6 @@ dzwonić]]></uwagi>
             Assert.Equal("1234567890", o.Klient.NIP);
             Assert.Equal("jan@example.com", o.Klient.Adres.Email);
             Assert.Equal("Polna 1", o.Klient.Adres.Ulica);
-            Assert.Equal("Kraków", o.AdresDostawy.Miasto);
             var towar = o.Towary[0];
             Assert.Equal(("SYM-1", 2m, 40.65m, 50m, false), (towar.Symbol, towar.Ilosc, towar.CenaNetto, towar.CenaBrutto, towar.Dostawa));
             var dostawa = o.Towary[1];

@@ -100,7 +100,6 @@ namespace Tests
                 var kubek = o.Towary[0];
                 Assert.Equal(("KUB-1", 2m, 45m, 36.59m), (kubek.Symbol, kubek.Ilosc, kubek.CenaBrutto, kubek.CenaNetto));
                 Assert.Equal(("Kurier", true, 15m), (o.Towary[1].Symbol, o.Towary[1].Dostawa, o.Towary[1].CenaBrutto));
-                Assert.Equal("Kraków", o.AdresDostawy.Miasto);
                 Assert.Contains("Zamówienie o ID 6 zawiera produkt, który nie ma symbolu", File.ReadAllText(Path.Combine(profil, "log.txt")));
 
                 Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie = 6;
