@@ -17,7 +17,6 @@ namespace SqlServer
         public object Wartosc;
         public bool Wyjsciowy;
         public byte Typ;
-        public byte[] InfoTypu;
     }
 
     /// <summary>One request of a connection: runs it on the catalog's SQLite database and writes the answer tokens.</summary>
@@ -56,7 +55,6 @@ namespace SqlServer
             {
                 var p = new Parametr { Nazwa = c.BVarchar() };
                 p.Wyjsciowy = (c.B() & 1) != 0;
-                int poczatekTypu = c.Pozycja;
                 p.Wartosc = Typy.CzytajWartosc(c, out p.Typ);
                 parametry.Add(p);
             }
