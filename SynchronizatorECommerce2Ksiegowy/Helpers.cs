@@ -27,7 +27,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 return Hex(md5.ComputeHash(strumien));
         }
 
-        static string Hex(byte[] bajty)
+        internal static string Hex(byte[] bajty)
         {
             return string.Concat(bajty.Select(b => b.ToString("x2")));
         }
@@ -151,7 +151,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         public static string WygenerujKluczSHA(this string tekst)
         {
             using (var sha = SHA1.Create())
-                return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(tekst ?? "")).Select(b => b.ToString("x2")));
+                return Helpers.Hex(sha.ComputeHash(Encoding.UTF8.GetBytes(tekst ?? "")));
         }
     }
 
