@@ -13,6 +13,9 @@ namespace SynchronizatorECommerce2Ksiegowy
         static int maksimum;
         static readonly object blokada = new object();
 
+        /// <summary>Liczba zapisanych błędów; polecenie, w czasie którego przybyło błędów, kończy się niepowodzeniem.</summary>
+        public static int LiczbaBledow { get; private set; }
+
         public static void Tip(string tekst, bool doPliku = true, bool wyroznij = false)
         {
             Zapisz(wyroznij ? "!" : "-", tekst, doPliku);
@@ -21,6 +24,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         public static void Error(string tekst, Exception ex = null, bool szczegoly = false)
         {
             if (szczegoly && ex != null) tekst += Environment.NewLine + ex;
+            LiczbaBledow++;
             Zapisz("BŁĄD", tekst, true);
         }
 

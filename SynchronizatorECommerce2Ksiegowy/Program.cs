@@ -36,8 +36,9 @@ namespace SynchronizatorECommerce2Ksiegowy
             }
             try
             {
+                var bledy = Log.LiczbaBledow;
                 WykonajPolecenie(args[1]);
-                return 0;
+                return Log.LiczbaBledow > bledy ? 1 : 0;
             }
             catch (Exception ex)
             {

@@ -109,6 +109,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                     Ilosc = D(p, "ilosc"),
                     CenaNetto = D(p, "netto_jedn"),
                     CenaBrutto = D(p, "brutto_jedn"),
+                    StawkaVAT = D(p, "vat"),
                     WartoscNetto = D(p, "netto"),
                     WartoscBrutto = D(p, "brutto")
                 });

@@ -79,24 +79,34 @@ namespace Tests
             {
                 var instalacja = Instalacja();
                 var profil = Pomoc.ProfilZeSklepem(sklep, Optima(baza, instalacja, ("OstatnieZaimportowaneZamowienie", 4), ("PrefixZamówienZeSklepu", "WWW-"), ("Optima_PrefixSymboluKontrahenta", "S")));
+                // Płatność sklepu "Karta płatnicza" (wewnętrznie "karta") przypisana w zakładce płatności formie Optimy i zapisana przyciskiem okna.
+                using (var okno = new OknoGlowne())
+                {
+                    okno.Show();
+                    Pomoc.Kontrolki(okno).OfType<Evrotec.CustomComboBox>().Single(k => k.Name == Helpers.KluczPlatnosci("Karta płatnicza")).SelectedItem = "Przelew";
+                    Pomoc.Kontrolki(okno).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Zapisz").PerformClick();
+                }
                 Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
                 Assert.Contains("Zamówienie 5 zapisano jako dokument FA 1/", File.ReadAllText(Path.Combine(profil, "log.txt")));
                 var dane = XDocument.Load(Path.Combine(instalacja, "optima.xml")).Root;
-                var kontrahent = dane.Elements("kontrahent").Single();
-                Assert.Equal(("SFirma", "123-456-78-90", "jan@example.com"), ((string)kontrahent.Attribute("kod"), (string)kontrahent.Attribute("nip"), (string)kontrahent.Attribute("email")));
-                var dokument = dane.Elements("dokument").Single();
-                Assert.Equal(("WWW-5", "Przelew", "1"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci"), (string)dokument.Element("element").Attribute("towar")));
+                // Dwaj klienci o tej samej nazwie firmy: drugi dostaje kolejny wolny kod.
+                Assert.Equal(new[] { "SFirma", "SFirma1" }, dane.Elements("kontrahent").Select(k => (string)k.Attribute("kod")));
+                var kontrahent = dane.Elements("kontrahent").First();
+                Assert.Equal(("123-456-78-90", "jan@example.com"), ((string)kontrahent.Attribute("nip"), (string)kontrahent.Attribute("email")));
+                var dokument = dane.Elements("dokument").First();
+                Assert.Equal(("WWW-5", "Przelew"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci")));
+                Assert.Equal(new[] { "1", "2", "3" }, dokument.Elements("element").Select(e => (string)e.Attribute("towar")));
                 // "FA:302": definicja FA, rodzaj 302000 i typ 302; status z ustawień (bufor).
                 Assert.Equal(("FA", "302000", "302", "1", "Proszę dzwonić"), ((string)dokument.Attribute("definicja"), (string)dokument.Attribute("rodzaj"), (string)dokument.Attribute("typ"), (string)dokument.Attribute("bufor"), (string)dokument.Attribute("uwagi")));
 
-                // Bez formy płatności o tej nazwie zamówienie jest odrzucone i wraca do pobrania.
+                // Bez formy płatności o tej nazwie zamówienia są odrzucone, wracają do pobrania, a polecenie kończy się błędem.
                 dane.Elements("formaPlatnosci").Remove();
                 dane.Document.Save(Path.Combine(instalacja, "optima.xml"));
                 Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie = 4;
-                Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
+                Assert.Equal(1, Program.Main(new[] { profil, "zamowienia" }));
                 Assert.Contains("Nie można odnaleźć płatności w Optimie o nazwie Przelew", File.ReadAllText(Path.Combine(profil, "log.txt")));
-                Assert.Single(XDocument.Load(Path.Combine(instalacja, "optima.xml")).Root.Elements("dokument"));
-                Assert.Equal(new[] { 5 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
+                Assert.Equal(2, XDocument.Load(Path.Combine(instalacja, "optima.xml")).Root.Elements("dokument").Count());
+                Assert.Equal(new[] { 5, 6 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
             }
         }
     
@@ -108,7 +118,7 @@ namespace Tests
             {
                 var profil = Pomoc.ProfilZeSklepem(sklep, Optima(baza, Instalacja(), ("Optima_PoleProducent", "PRODUCENT"), ("Optima_PoleZdjecia", "ZDJECIE")));
                 Assert.Equal(0, Program.Main(new[] { profil, "pelna" }));
-                Assert.Equal(new[] { "KUB-1" }, sklep.Tabela("product").Select(p => (string)p["code"]));
+                Assert.Equal(new[] { "KUB-1", "TAL-1" }, sklep.Tabela("product").Select(p => (string)p["code"]));
                 Assert.True(File.Exists(Path.Combine(profil, "Optima_zdjecia", "KUB-1_3.jpg")));
                 using (var polaczenie = new SqlConnection("Data Source=" + baza.Adres + ";Initial Catalog=CDN_TEST;User ID=sa;Password=tajne"))
                 {
@@ -116,7 +126,7 @@ namespace Tests
                     new SqlCommand("UPDATE TwrCeny SET TwC_Wartosc = 60 WHERE TwC_TwrID = 1; UPDATE TwrIlosci SET TwI_Ilosc = 7 WHERE TwI_TwrId = 1", polaczenie).ExecuteNonQuery();
                 }
                 Assert.Equal(0, Program.Main(new[] { profil, "mala" }));
-                var kubek = sklep.Tabela("product").Single();
+                var kubek = sklep.Tabela("product").First();
                 Assert.Equal((60m, 7m), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"]));
             }
         }
@@ -136,7 +146,7 @@ namespace Tests
                 Assert.Equal("Zatwierdzone", optima.StatusyDokumentow()["0"]);
                 Assert.Equal("308", optima.FormyDokumentow()["RO"]);
                 Assert.True(optima.CzyDostawaIstnieje("KUB-1"));
-                Assert.False(optima.CzyDostawaIstnieje("Kurier"));
+                Assert.False(optima.CzyDostawaIstnieje("Poczta"));
                 optima.TestujKonfiguracjeBazaDanych();
                 optima.TestujKonfiguracjeSystemKsiegowy();
             }

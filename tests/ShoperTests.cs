@@ -92,15 +92,16 @@ namespace Tests
         {
             using (var sklep = Pomoc.Sklep())
             {
-                var profil = Pomoc.ProfilZeSklepem(sklep, ("OstatnieZaimportowaneZamowienie", 4));
+                var profil = Pomoc.ProfilZeSklepem(sklep, ("OstatnieZaimportowaneZamowienie", 3));
                 Program.ProviderSklepowy.PobierzZamowienia();
                 var zamowienia = ObslugaZamowien.WczytajZamowienia(Path.Combine(profil, "zamowienia.xml"));
-                var o = zamowienia.Single();
-                Assert.Equal(("5", "Firma", "1234567890", "Przelew", "Proszę dzwonić"), (o.Numer, o.Klient.Firma, o.Klient.NIP, o.PlatnoscNazwa, o.Uwagi));
+                Assert.Equal(new[] { "5", "6" }, zamowienia.Select(z => z.Numer));
+                var o = zamowienia[0];
+                Assert.Equal(("Firma", "1234567890", "Karta płatnicza", "Proszę dzwonić"), (o.Klient.Firma, o.Klient.NIP, o.PlatnoscNazwa, o.Uwagi));
                 var kubek = o.Towary[0];
-                Assert.Equal(("KUB-1", 2m, 45m, 36.59m), (kubek.Symbol, kubek.Ilosc, kubek.CenaBrutto, kubek.CenaNetto));
-                Assert.Equal(("Kurier", true, 15m), (o.Towary[1].Symbol, o.Towary[1].Dostawa, o.Towary[1].CenaBrutto));
-                Assert.Contains("Zamówienie o ID 6 zawiera produkt, który nie ma symbolu", File.ReadAllText(Path.Combine(profil, "log.txt")));
+                Assert.Equal(("KUB-1", 2m, 45m, 36.59m, 23m), (kubek.Symbol, kubek.Ilosc, kubek.CenaBrutto, kubek.CenaNetto, kubek.StawkaVAT));
+                Assert.Equal(("Kurier", true, 12.30m, 10m), (o.Towary[2].Symbol, o.Towary[2].Dostawa, o.Towary[2].CenaBrutto, o.Towary[2].CenaNetto));
+                Assert.Contains("Zamówienie o ID 4 zawiera produkt, który nie ma symbolu", File.ReadAllText(Path.Combine(profil, "log.txt")));
 
                 Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie = 6;
                 Program.ProviderSklepowy.PobierzZamowienia();

@@ -75,9 +75,13 @@ namespace Tests
                 Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
                 var log = File.ReadAllText(Path.Combine(profil, "log.txt"));
                 Assert.Contains("Zamówienie 5 zapisano jako dokument FV 1/", log);
-                Assert.Equal("jan@example.com", Zapytanie(baza, "SELECT ADRES_EMAIL FROM KONTRAHENT WHERE NAZWA = 'Firma'"));
-                Assert.Equal(105m, Zapytanie(baza, "SELECT WARTOSC_BRUTTO FROM DOKUMENT_HANDLOWY WHERE ZATWIERDZONY = 1"));
-                Assert.Equal(5, Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie);
+                Assert.Equal("Polna 1", Zapytanie(baza, "SELECT ULICA_LOKAL FROM KONTRAHENT WHERE ADRES_EMAIL = 'jan@example.com'"));
+                // Netto w trybie brutto: 90,00 brutto przy 23%, 20,00 przy 8% i wysyłka 12,30 brutto (10,00 netto).
+                Assert.Equal((101.68m, 122.30m, "Karta płatnicza"), ((decimal)Zapytanie(baza, "SELECT WARTOSC_NETTO FROM DOKUMENT_HANDLOWY WHERE ID_DOKUMENTU_HANDLOWEGO = 1"),
+                    (decimal)Zapytanie(baza, "SELECT WARTOSC_BRUTTO FROM DOKUMENT_HANDLOWY WHERE ID_DOKUMENTU_HANDLOWEGO = 1"), Zapytanie(baza, "SELECT FORMA_PLATNOSCI FROM DOKUMENT_HANDLOWY WHERE ID_DOKUMENTU_HANDLOWEGO = 1")));
+                // 40,00 brutto przy 8% i wysyłka 16,90 brutto (13,74 netto).
+                Assert.Equal(50.77m, Zapytanie(baza, "SELECT WARTOSC_NETTO FROM DOKUMENT_HANDLOWY WHERE ID_DOKUMENTU_HANDLOWEGO = 2"));
+                Assert.Equal(6, Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie);
                 Assert.Empty(ObslugaZamowien.ListaIDBrakujacychZamowienINT);
             }
         }
@@ -91,16 +95,16 @@ namespace Tests
                 var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza, ("OstatnieZaimportowaneZamowienie", 4), ("WFMag_TypDokumentuWstawianegoDoSystemu", "Zamowienie")));
                 Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
                 Assert.Equal("ZO 1/" + System.DateTime.Now.Year, Zapytanie(baza, "SELECT NUMER FROM ZAMOWIENIE WHERE ZATWIERDZONE = 1"));
-                Assert.Equal(2L, System.Convert.ToInt64(Zapytanie(baza, "SELECT COUNT(*) FROM POZYCJA_ZAMOWIENIA")));
+                Assert.Equal(5L, System.Convert.ToInt64(Zapytanie(baza, "SELECT COUNT(*) FROM POZYCJA_ZAMOWIENIA")));
 
                 // Faktura z towarem, którego nie ma w WF-Mag, przy ustawieniu "przerwij": nic nie zostaje, zamówienie wraca do pobrania.
                 Zapytanie(baza, "DELETE FROM ARTYKUL WHERE ID_ARTYKULU = 12");
                 Konfiguracja.Instancja.ZapiszUstawienie("WFMag_TypDokumentuWstawianegoDoSystemu", "Faktura");
                 Konfiguracja.Instancja.ZapiszUstawienie("WFMag_JesliBrakujacyTowarPrzerwijZamowienie", true);
                 Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie = 4;
-                Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
+                Assert.Equal(1, Program.Main(new[] { profil, "zamowienia" }));
                 Assert.Equal(0L, System.Convert.ToInt64(Zapytanie(baza, "SELECT COUNT(*) FROM DOKUMENT_HANDLOWY")));
-                Assert.Equal(new[] { 5 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
+                Assert.Equal(new[] { 5, 6 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
             }
         }
     
@@ -111,7 +115,8 @@ namespace Tests
             using (var sklep = Pomoc.Sklep())
             {
                 var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza));
-                Assert.Equal(0, Program.Main(new[] { profil, "pelna" }));
+                // Usługa dostawy (Kurier) nie ma producenta ani kategorii: sklep jej nie przyjmuje, więc polecenie kończy się błędem.
+                Assert.Equal(1, Program.Main(new[] { profil, "pelna" }));
                 Assert.Equal(new[] { "KUB-1", "TAL-1" }, sklep.Tabela("product").Select(p => (string)p["code"]).OrderBy(c => c, System.StringComparer.Ordinal));
                 Zapytanie(baza, "UPDATE ARTYKUL SET STAN = 4 WHERE ID_ARTYKULU = 10");
                 Zapytanie(baza, "UPDATE CENA_ARTYKULU SET CENA_BRUTTO = 55 WHERE ID_ARTYKULU = 10 AND ID_CENY = 1");

@@ -187,14 +187,13 @@ namespace OptimaProvider
         public static string ZnajdzWolnyAkronim(int startowa,string akronim, out int i, Kontrahenci kontrahenci)
         {
             i = startowa;
-            // The failed lookup throws into the empty catch, which falls through to break. The
-            // loop therefore stops on the first number whose lookup throws.
+            // A lookup that matches nothing throws into the empty catch, which falls through to
+            // break. The loop therefore stops on the first number whose code is free.
             while (i<999999)
             {
                 try
                 {
-                    akronim = DopasujAkronimDo20Znakow(akronim, i);
-                    if (!CzyJestKlientOSymbolu(akronim, kontrahenci))
+                    if (CzyJestKlientOSymbolu(DopasujAkronimDo20Znakow(akronim, i) + (i == 0 ? "" : i.ToString()), kontrahenci))
                     {
                         i++;
                         continue;
@@ -205,6 +204,7 @@ namespace OptimaProvider
                 }
                 break;
             }
+            akronim = DopasujAkronimDo20Znakow(akronim, i);
             if (i.ToString() != "0")
                 akronim += i.ToString();
             return akronim;

@@ -88,6 +88,7 @@ namespace ShoperSklep
                     // WebRequest's default Timeout is 100000 ms, so this gives 1000000 ms, about
                     // 16.7 minutes, per attempt. Large list and save calls need that much time.
                     webRequest.Timeout *= 10; ;
+                    ((HttpWebRequest)webRequest).KeepAlive = false;
 
                     Stream webStream = webRequest.GetRequestStream();
                     Dictionary<string, object> requestParams = new Dictionary<string, object>();
@@ -121,9 +122,8 @@ namespace ShoperSklep
                     ostatniBlad = webEx;
                 }
             }
-            // Every caught WebException is stored here, so after the loop this holds the last
-            // connection failure, even when a later attempt succeeded.
-            if (maksymalnaIloscProb >= 10 && ostatniBlad != null)
+            // When no attempt succeeded, the caller gets the last connection failure.
+            if (!kontynuuj && ostatniBlad != null)
             {
                 throw new Exception("Wystąpił błąd z łącznością ze sklepem: " + ostatniBlad.Message, ostatniBlad.InnerException);
             }

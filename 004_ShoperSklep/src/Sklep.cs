@@ -197,12 +197,12 @@ namespace ShoperSklep
 						<netto>{5}</netto>
 						<brutto>{6}</brutto>
 						{7}
-					</produkt>", Cdata(p.code), Cdata(p.name), p.quantity, nettoJednStr, brutJedn, (nettoJedn * p.quantity), (brutJedn * p.quantity), "");
+					</produkt>", Cdata(p.code), Cdata(p.name), p.quantity, nettoJednStr, brutJedn, (nettoJedn * p.quantity), (brutJedn * p.quantity), "<vat>" + p.tax_value + "</vat>");
                 }
-                string ShippingTotalRoundedNetto = (o.shipping_cost - (o.shipping_cost * (o.shipping_vat_value / 100))).ToString();
+                string ShippingTotalRoundedNetto = Decimal.Round(o.shipping_cost / (1 + (o.shipping_vat_value / 100)), 2).ToString();
 
                 string typDostawy = dostawy.FirstOrDefault(d => d.shipping_id == o.shipping_id).name;
-                string typPlatnosci = platnosci.FirstOrDefault(p => p.payment_id == o.payment_id).name;
+                string typPlatnosci = platnosci.FirstOrDefault(p => p.payment_id == o.payment_id).translations.First().Value.title;
                 string adresdostawy = "";
                 if(o.deliveryAddress != null)
                 {

@@ -24,3 +24,5 @@ INSERT INTO TwrAtrybuty VALUES (1, 1, 1, 'Biały', NULL);
 INSERT INTO TwrAtrybuty VALUES (2, 1, 2, 'Acme', NULL);
 INSERT INTO TwrAtrybuty VALUES (3, 1, 3, 'kubek.jpg', 1);
 INSERT INTO DaneBinarne VALUES (1, X'FFD8FFE0');
+INSERT INTO Towary (Twr_TwrId, Twr_Kod, Twr_Nazwa, Twr_Stawka, Twr_JM) VALUES (3, 'Kurier', 'Dostawa kurierem', 23, 'usł.');
+INSERT INTO TwrAtrybuty VALUES (4, 2, 2, 'Betax', NULL);
