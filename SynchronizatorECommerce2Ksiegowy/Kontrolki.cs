@@ -123,10 +123,13 @@ namespace Evrotec
             pole.Items.Clear();
         }
 
-        /// <summary>Wartość wybranej pozycji; przypisanie wybiera pozycję o tej wartości (albo tekście), także dodaną później.</summary>
+        /// <summary>
+        /// Wartość wybranej pozycji; przypisanie wybiera pozycję o tej wartości (albo tekście), także dodaną później.
+        /// Dopóki lista jest pusta, oddaje przypisaną wartość; z wypełnionej listy wartość spoza pozycji nie jest wyborem.
+        /// </summary>
         public string SelectedItem
         {
-            get { return pole.SelectedItem is WpisUstawienia wpis ? wpis.Wartosc : oczekujacaWartosc ?? ""; }
+            get { return pole.SelectedItem is WpisUstawienia wpis ? wpis.Wartosc : pole.Items.Count == 0 ? oczekujacaWartosc ?? "" : ""; }
             set
             {
                 var wpis = pole.Items.Cast<WpisUstawienia>().FirstOrDefault(w => w.Wartosc == value) ?? pole.Items.Cast<WpisUstawienia>().FirstOrDefault(w => w.Tekst == value);

@@ -28,7 +28,7 @@ namespace SynchronizatorECommerce2Ksiegowy
             dol.Controls.Add(przyciski);
             Controls.Add(zakladki);
             Controls.Add(dol);
-            DodajPrzycisk("Zapisz", () => { Zapisz(); Log.Tip("Zapisano ustawienia"); }, false);
+            DodajPrzycisk("Zapisz", () => { if (!Zapisz()) PrzeladujZakladki(); Log.Tip("Zapisano ustawienia"); }, false);
             DodajPrzycisk("Testuj", Testuj, false);
             foreach (var polecenie in Program.Polecenia)
                 DodajPrzycisk(polecenie, () => Program.WykonajPolecenie(polecenie), true);
@@ -98,16 +98,15 @@ namespace SynchronizatorECommerce2Ksiegowy
                 if (nazwaProvidera != null) Konfiguracja.Instancja.Prowajder = nazwaProvidera;
                 var tab = kontrolka as ITabTest;
                 if (tab != null && nazwaProvidera != null) tab.NazwaProvidera(nazwaProvidera);
+                // Lista wypełniona przez zakładkę i jej domyślny wybór ustępują zapisanej wartości.
+                if (tab != null) tab.PrzeładujFormatke();
                 Wczytaj(kontrolka.Controls);
-                if (tab != null)
-                {
-                    tab.PrzeładujFormatke();
-                    tab.WczytajDodatkoweUstawienia();
-                }
+                if (tab != null) tab.WczytajDodatkoweUstawienia();
             }
             catch (Exception ex) { Log.Error("Błąd przy wczytywaniu zakładki " + tytul + ": " + ex.Message, ex, true); }
+            // Zakładka większa od strony przewija się na stronie.
+            var strona = new TabPage(tytul) { AutoScroll = true, AutoScrollMinSize = kontrolka.Size, Tag = nazwaProvidera };
             kontrolka.Dock = DockStyle.Fill;
-            var strona = new TabPage(tytul) { AutoScroll = true, Tag = nazwaProvidera };
             strona.Controls.Add(kontrolka);
             zakladki.TabPages.Add(strona);
         }
@@ -126,8 +125,8 @@ namespace SynchronizatorECommerce2Ksiegowy
             var konf = Konfiguracja.Instancja;
             foreach (var k in Ustawienia(kontrolki))
             {
-                var domyslna = k is CustomControl ? ((CustomControl)k).DefaultValue ?? "" : "";
-                var wartosc = konf.PobierzUstawienie(k.Name, domyslna);
+                var wartosc = konf.PobierzUstawienie(k.Name, k is CustomControl ? ((CustomControl)k).DefaultValue : null);
+                if (wartosc == null) continue;
                 if (k is CustomTextBox) ((CustomTextBox)k).TextBox = wartosc;
                 else if (k is CustomComboBox) ((CustomComboBox)k).SelectedItem = wartosc;
                 else if (k is CustomCheckBoxComboBox) ((CustomCheckBoxComboBox)k).SelectedItems = wartosc;
@@ -147,7 +146,8 @@ namespace SynchronizatorECommerce2Ksiegowy
             }
         }
 
-        void Zapisz()
+        /// <summary>Zapisuje ustawienia wszystkich zakładek; zwraca true, gdy zmiana systemu księgowego przebudowała zakładki.</summary>
+        bool Zapisz()
         {
             var system = Konfiguracja.Instancja.SystemKsiegowy;
             foreach (TabPage strona in zakladki.TabPages)
@@ -156,7 +156,21 @@ namespace SynchronizatorECommerce2Ksiegowy
                 ZapiszKontrolki(strona.Controls);
                 foreach (var tab in strona.Controls.OfType<ITabTest>()) tab.ZapiszDodatkoweUstawienia();
             }
-            if (system != Konfiguracja.Instancja.SystemKsiegowy) ZbudujZakladki();
+            if (system == Konfiguracja.Instancja.SystemKsiegowy) return false;
+            ZbudujZakladki();
+            return true;
+        }
+
+        /// <summary>Zakładki wtyczek wczytują na nowo swoje listy, z zapisanymi wartościami (dostawca łączy się na nowo).</summary>
+        void PrzeladujZakladki()
+        {
+            foreach (TabPage strona in zakladki.TabPages)
+                foreach (var tab in strona.Controls.OfType<ITabTest>())
+                {
+                    if (strona.Tag != null) Program.Providerzy[(string)strona.Tag].ZresetujProgram();
+                    tab.PrzeładujFormatke();
+                    Wczytaj(strona.Controls);
+                }
         }
 
         void Testuj()
@@ -167,11 +181,20 @@ namespace SynchronizatorECommerce2Ksiegowy
                 {
                     if (strona.Tag != null) Konfiguracja.Instancja.Prowajder = (string)strona.Tag;
                     var testowanie = new Testowanie();
+                    var bledy = Log.LiczbaBledow;
                     bool wynik;
-                    try { wynik = tab.TestujCechyIPola(testowanie) && !testowanie.Niepowodzenie; }
+                    try { wynik = tab.TestujCechyIPola(testowanie) && !testowanie.Niepowodzenie && Log.LiczbaBledow == bledy; }
                     catch (Exception ex) { testowanie.Log = ex.Message; wynik = false; }
                     Log.Tip(string.Format("Test zakładki {0}: {1}{2}{3}", strona.Text, wynik ? "OK" : "BŁĄD", Environment.NewLine, testowanie.Log.TrimEnd()));
                 }
+            // Pozycję dostawy zamówienia system księgowy szuka po nazwie dostawy sklepu.
+            var sklep = Program.ProviderSklepowy;
+            if (sklep == null || !sklep.ObsługujePobieranieDostaw() || !Program.Providerzy.ContainsKey(Konfiguracja.Instancja.SystemKsiegowy)) return;
+            var provider = Program.WybranyProvider();
+            if (!provider.ObsługujeZapisZamówień()) return;
+            var brakujace = sklep.PobierzDostawy().Where(d => !provider.CzyDostawaIstnieje(d)).ToList();
+            if (brakujace.Count > 0) Log.Error("Dostaw sklepu nie ma w systemie księgowym (zamówienia z nimi nie zostaną zaimportowane): " + string.Join(", ", brakujace));
+            else Log.Tip("Dostawy sklepu są w systemie księgowym: OK");
         }
 
         static Control Panel(params Control[] kontrolki)

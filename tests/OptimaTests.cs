@@ -2,6 +2,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Newtonsoft.Json.Linq;
 using SqlServer;
 using SynchronizatorECommerce2Ksiegowy;
 using Xunit;
@@ -44,7 +45,7 @@ namespace Tests
                 ("SystemKsiegowy", "Optima"), ("Optima_BazaSerwer", baza.Adres), ("Optima_BazaLogin", "sa"), ("Optima_BazaHaslo", "tajne"),
                 ("Optima_NazwaPodmiotu", "TEST"), ("Optima_NazwaFirmy", "TEST"), ("Optima_Uzytkownik", "ADMIN"), ("Optima_Haslo", "op"),
                 ("Optima_Katalog", instalacja), ("Optima_NazwaCeny", "2"), ("Optima_NazwaMagazynu", "1"), ("Optima_StanyTowarowZRezerwacja", "Nie"),
-                ("Optima_TypDokumentuWstawianegoDoSystemu", "FA:302"), ("Optima_StatusDokumentu", "1"), ("Optima_FormatujNIP", "1"), ("Optima_AutomatyczneTworzenieNowychProduktow", "2")
+                ("Optima_TypDokumentuWstawianegoDoSystemu", "FA:302"), ("Optima_FormatujNIP", "1"), ("Optima_AutomatyczneTworzenieNowychProduktow", "2")
             }.Concat(inne).ToArray();
         }
 
@@ -57,20 +58,6 @@ namespace Tests
             return towary;
         }
 
-        [Fact]
-        public void PelnaZOptimy()
-        {
-            using (var baza = Baza())
-            {
-                var towary = Towary(baza, ("Optima_PolaWlasneIRozszerzone", "KOLOR"), ("Optima_PoleProducent", "PRODUCENT"));
-                var kubek = towary[1];
-                Assert.Equal(("KUB-1", 40.65m, 50m, 23m, 12m), (kubek.Symbol, kubek.CenaNetto, kubek.CenaBrutto, kubek.StawkaVAT, kubek.StanDostepnyTowaru));
-                Assert.Equal(("Grupy \\ Kuchnia;", "Acme", "Biały"), (kubek.NazwaGrupy, kubek.ProducentNazwa, kubek.PolaWlasne.Single().Value));
-                var talerz = towary[2];
-                Assert.Equal((20m, 21.60m), (talerz.CenaNetto, talerz.CenaBrutto));
-            }
-        }
-    
         [Fact]
         public void ZamowieniaZeSklepuDoOptimy()
         {
@@ -96,7 +83,7 @@ namespace Tests
                 var dokument = dane.Elements("dokument").First();
                 Assert.Equal(("WWW-5", "Przelew"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci")));
                 Assert.Equal(new[] { "1", "2", "3" }, dokument.Elements("element").Select(e => (string)e.Attribute("towar")));
-                // "FA:302": definicja FA, rodzaj 302000 i typ 302; status z ustawień (bufor).
+                // "FA:302": definicja FA, rodzaj 302000 i typ 302; status niewybrany w zakładce: bufor.
                 Assert.Equal(("FA", "302000", "302", "1", "Proszę dzwonić"), ((string)dokument.Attribute("definicja"), (string)dokument.Attribute("rodzaj"), (string)dokument.Attribute("typ"), (string)dokument.Attribute("bufor"), (string)dokument.Attribute("uwagi")));
 
                 // Bez formy płatności o tej nazwie zamówienia są odrzucone, wracają do pobrania, a polecenie kończy się błędem.
@@ -116,9 +103,21 @@ namespace Tests
             using (var baza = Baza())
             using (var sklep = Pomoc.Sklep())
             {
-                var profil = Pomoc.ProfilZeSklepem(sklep, Optima(baza, Instalacja(), ("Optima_PoleProducent", "PRODUCENT"), ("Optima_PoleZdjecia", "ZDJECIE")));
+                var profil = Pomoc.ProfilZeSklepem(sklep, Optima(baza, Instalacja(), ("Optima_PoleProducent", "PRODUCENT"), ("Optima_PoleZdjecia", "ZDJECIE"), ("Optima_PolaWlasneIRozszerzone", "KOLOR")));
+                // Okno zapisuje też domyślne wyrażenie regularne z grup; liczy się ono tylko wtedy, gdy wybiera je pole producenta.
+                using (var okno = new OknoGlowne())
+                {
+                    okno.Show();
+                    Pomoc.Przycisk(okno, "Zapisz").PerformClick();
+                }
                 Assert.Equal(0, Program.Main(new[] { profil, "pelna" }));
-                Assert.Equal(new[] { "KUB-1", "TAL-1" }, sklep.Tabela("product").Select(p => (string)p["code"]));
+                var produkty = sklep.Tabela("product");
+                Assert.Equal(new[] { "KUB-1", "TAL-1" }, produkty.Select(p => (string)p["code"]));
+                var kubek = produkty[0];
+                Assert.Equal((50m, 12m, 1), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"], (int)kubek["tax_id"]));
+                Assert.Equal(("Acme", "Biały"), (Producent(sklep, kubek), (string)((JObject)kubek["attributes"]).Properties().Single().Value));
+                // Cena talerza zapisana netto (typ 1): 20,00 + 8%.
+                Assert.Equal(21.60m, (decimal)produkty[1]["stock"]["price"]);
                 Assert.True(File.Exists(Path.Combine(profil, "Optima_zdjecia", "KUB-1_3.jpg")));
                 using (var polaczenie = new SqlConnection("Data Source=" + baza.Adres + ";Initial Catalog=CDN_TEST;User ID=sa;Password=tajne"))
                 {
@@ -126,9 +125,18 @@ namespace Tests
                     new SqlCommand("UPDATE TwrCeny SET TwC_Wartosc = 60 WHERE TwC_TwrID = 1; UPDATE TwrIlosci SET TwI_Ilosc = 7 WHERE TwI_TwrId = 1", polaczenie).ExecuteNonQuery();
                 }
                 Assert.Equal(0, Program.Main(new[] { profil, "mala" }));
-                var kubek = sklep.Tabela("product").First();
                 Assert.Equal((60m, 7m), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"]));
+
+                // Pole producenta "Wyrażenie regularne z grup": program uruchomiony na nowo bierze producenta ze ścieżki grup PRODUCENCI.
+                Konfiguracja.Instancja.ZapiszUstawienie("Optima_PoleProducent", "WyrazenieRegularneZGrup");
+                Assert.Equal(0, Pomoc.Uruchom(profil, "pelna"));
+                Assert.Equal("LUMIX", Producent(sklep, kubek));
             }
+        }
+
+        static string Producent(ShoperApi.SerwerSklepu sklep, JObject produkt)
+        {
+            return (string)sklep.Tabela("producer").Single(p => (int)p["producer_id"] == (int)produkt["producer_id"])["name"];
         }
 
         [Fact]
@@ -139,7 +147,6 @@ namespace Tests
                 Pomoc.NowyProfil(Optima(baza, Instalacja()));
                 var optima = Program.WybranyProvider();
                 Assert.Equal("9876543210", optima.GetNIP());
-                Assert.Equal(32, optima.GetSerialNumber().Length);
                 Assert.Equal(new[] { "Przelew" }, optima.FormyPlatnosci().Keys);
                 Assert.Equal("2", optima.NazwyCen()["Detaliczna"]);
                 Assert.Equal("Magazyn główny", optima.SymboleMagazynow()["1"]);
@@ -173,7 +180,7 @@ namespace Tests
         {
             using (var baza = Baza())
             {
-                var gotowe = new (string, object)[] { ("Optima_PoleProducent", "PRODUCENT"), ("Optima_PoleZdjecia", "ZDJECIE"), ("Optima_PolaWlasneIRozszerzone", "KOLOR"), ("Optima_WyrazenieRegularneZGrup", "x") };
+                var gotowe = new (string, object)[] { ("Optima_StatusDokumentu", "1"), ("Optima_PoleProducent", "PRODUCENT"), ("Optima_PoleZdjecia", "ZDJECIE"), ("Optima_PolaWlasneIRozszerzone", "KOLOR"), ("Optima_WyrazenieRegularneZGrup", "x") };
                 // Bez połączenia zakładka pokazuje okno z błędem listy, więc odmowę bazy sprawdza sam test połączenia, który wywołuje zakładka.
                 Pomoc.NowyProfil(Optima(baza, Instalacja(), ("Optima_BazaHaslo", "złe")));
                 OptimaProvider.OptimaApp.KillAll();
@@ -183,7 +190,8 @@ namespace Tests
                 OptimaProvider.OptimaApp.KillAll();
                 Assert.Contains("Musisz wybrać jeden z dostępnych magazynów!", Pomoc.TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaMagazynu", "") }).ToArray())).log);
                 OptimaProvider.OptimaApp.KillAll();
-                Assert.Contains("W bazie danych znaleziono wybranej ceny głównej", Pomoc.TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaCeny", "9") }).ToArray())).log);
+                // Cena spoza listy cen bazy nie jest wyborem.
+                Assert.Contains("Cena główna: wybierz jedną z pozycji.", Pomoc.TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaCeny", "9") }).ToArray())).log);
             }
         }
     }

@@ -32,6 +32,22 @@ namespace Tests
             }
         }
 
+        public static System.Windows.Forms.Button Przycisk(System.Windows.Forms.Control okno, string tekst)
+        {
+            return Kontrolki(okno).OfType<System.Windows.Forms.Button>().Single(b => b.Text == tekst);
+        }
+
+        /// <summary>Runs the program's start in a new process, as a user runs a command; returns its exit code.</summary>
+        public static int Uruchom(string profil, string polecenie)
+        {
+            var start = new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" {2}", Path.Combine(Katalog, "SynchronizatorECommerce2Ksiegowy.exe"), profil, polecenie)) { UseShellExecute = false };
+            using (var proces = System.Diagnostics.Process.Start(start))
+            {
+                proces.WaitForExit();
+                return proces.ExitCode;
+            }
+        }
+
         /// <summary>Opens the main window on a new profile and runs the test of the accounting system's settings tab.</summary>
         public static (bool wynik, string log) TestZakladki(params (string klucz, object wartosc)[] ustawienia)
         {

@@ -61,6 +61,25 @@ namespace Tests
         }
 
         [Fact]
+        public void WyborZapisanyWOknieWracaPoPonownymOtwarciu()
+        {
+            Pomoc.NowyProfil(("SystemKsiegowy", "Hurtownia"));
+            // Zakładka hurtowni ustawia po wypełnieniu list domyślne pozycje (0 i 1); zapisany wybór ma pierwszeństwo.
+            foreach (var (sposob, kiedyWiele) in new[] { ("3", "0"), ((string)null, (string)null) })
+                using (var okno = new OknoGlowne())
+                {
+                    okno.Show();
+                    var listy = Pomoc.Kontrolki(okno).OfType<Evrotec.CustomComboBox>().ToList();
+                    var sposobLiczenia = listy.Single(k => k.Name == "Hurtownia_SposóbLiczeniaCen");
+                    var wieleKategorii = listy.Single(k => k.Name == "Hurtownia_KiedyWieleKategorii");
+                    if (sposob != null) (sposobLiczenia.SelectedItem, wieleKategorii.SelectedItem) = (sposob, kiedyWiele);
+                    else Assert.Equal(("3", "0"), (sposobLiczenia.SelectedItem, wieleKategorii.SelectedItem));
+                    Pomoc.Przycisk(okno, "Zapisz").PerformClick();
+                }
+            Assert.Equal(("3", "0"), (Konfiguracja.Instancja.PobierzUstawienie("Hurtownia_SposóbLiczeniaCen", ""), Konfiguracja.Instancja.PobierzUstawienie("Hurtownia_KiedyWieleKategorii", "")));
+        }
+
+        [Fact]
         public void LiczbyZPrzecinkiemIKropka()
         {
             Assert.Equal(12.5m, Extensions.ParserPrzecinekKropka("12,5"));

@@ -162,6 +162,24 @@ namespace Tests
         }
     
         [Fact]
+        public void TestujWskazujeDostawySklepuBrakujaceWWFMag()
+        {
+            using (var baza = Baza())
+            using (var sklep = Pomoc.Sklep())
+            {
+                var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza));
+                using (var okno = new OknoGlowne())
+                {
+                    okno.Show();
+                    Pomoc.Przycisk(okno, "Testuj").PerformClick();
+                }
+                var log = File.ReadAllText(Path.Combine(profil, "log.txt"));
+                Assert.Contains("Test zakładki WFMag: OK", log);
+                Assert.Contains("Dostaw sklepu nie ma w systemie księgowym (zamówienia z nimi nie zostaną zaimportowane): Paczkomat" + System.Environment.NewLine, log);
+            }
+        }
+
+        [Fact]
         public void SlownikiINipZWFMag()
         {
             using (var baza = Baza())

@@ -506,11 +506,11 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
                         adresWWW = producent.WWW;
                         producentId = producent.Id;
                     }
-                    // When producers are extracted by regex from the group path, the value already
+                    // When the producer field chooses the regex on the group path, the value already
                     // stored on the record wins over the attribute lookup.
                     if (!string.IsNullOrEmpty(Konfiguracja.Instancja.NazwaProducenta))
                     {
-                        if (!String.IsNullOrEmpty(Konfiguracja.Instancja.WyrazenieRegularneZGrup))
+                        if (Konfiguracja.Instancja.NazwaProducenta == "WyrazenieRegularneZGrup")
                         {
                             nazwaProducenta = t.ProducentNazwa;
                         }

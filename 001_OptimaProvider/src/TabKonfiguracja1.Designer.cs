@@ -523,7 +523,7 @@ namespace OptimaProvider
             // Optima_WyrazenieRegularneZGrup
             // 
             this.Optima_WyrazenieRegularneZGrup.CustomWidth = 280;
-            this.Optima_WyrazenieRegularneZGrup.DefaultValue = "\\ PRODUCENCI\\(?<producent>.*)\\";
+            this.Optima_WyrazenieRegularneZGrup.DefaultValue = "\\\\ PRODUCENCI ?\\\\ (?<producent>.*)";
             this.Optima_WyrazenieRegularneZGrup.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Optima_WyrazenieRegularneZGrup.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Optima_WyrazenieRegularneZGrup.IsDecimal = false;

@@ -88,6 +88,8 @@ namespace WFMagProvider
             var dostawca = Program.Providerzy[NazwaProvidera()];
             try
             {
+                // Without a server there is nothing to connect to.
+                if (string.IsNullOrEmpty(Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego)) throw new Exception();
                 dostawca.TestujKonfiguracjeBazaDanych();
                 nazwaCeny.Clear();
                 foreach (var c in dostawca.NazwyCen()) nazwaCeny.AddItem(new WpisUstawienia(c.Value, c.Key));
