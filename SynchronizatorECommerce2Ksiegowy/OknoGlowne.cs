@@ -176,6 +176,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         void Testuj()
         {
             Zapisz();
+            var wszystkieOK = true;
             foreach (TabPage strona in zakladki.TabPages)
                 foreach (var tab in strona.Controls.OfType<ITabTest>())
                 {
@@ -186,10 +187,11 @@ namespace SynchronizatorECommerce2Ksiegowy
                     try { wynik = tab.TestujCechyIPola(testowanie) && !testowanie.Niepowodzenie && Log.LiczbaBledow == bledy; }
                     catch (Exception ex) { testowanie.Log = ex.Message; wynik = false; }
                     Log.Tip(string.Format("Test zakładki {0}: {1}{2}{3}", strona.Text, wynik ? "OK" : "BŁĄD", Environment.NewLine, testowanie.Log.TrimEnd()));
+                    wszystkieOK &= wynik;
                 }
             // Pozycję dostawy zamówienia system księgowy szuka po nazwie dostawy sklepu.
             var sklep = Program.ProviderSklepowy;
-            if (sklep == null || !sklep.ObsługujePobieranieDostaw() || !Program.Providerzy.ContainsKey(Konfiguracja.Instancja.SystemKsiegowy)) return;
+            if (!wszystkieOK || sklep == null || !sklep.ObsługujePobieranieDostaw() || !Program.Providerzy.ContainsKey(Konfiguracja.Instancja.SystemKsiegowy)) return;
             var provider = Program.WybranyProvider();
             if (!provider.ObsługujeZapisZamówień()) return;
             var brakujace = sklep.PobierzDostawy().Where(d => !provider.CzyDostawaIstnieje(d)).ToList();

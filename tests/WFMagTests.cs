@@ -75,7 +75,9 @@ namespace Tests
                 Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
                 var log = File.ReadAllText(Path.Combine(profil, "log.txt"));
                 Assert.Contains("Zamówienie 5 zapisano jako dokument FV 1/", log);
-                Assert.Equal("Polna 1", Zapytanie(baza, "SELECT ULICA_LOKAL FROM KONTRAHENT WHERE ADRES_EMAIL = 'jan@example.com'"));
+                // Drugi klient tej samej firmy, z polskimi literami zapisanymi bez zmian.
+                Assert.Equal(("Róża Zielińska", "Łódź", "Żółta 5"), ((string)Zapytanie(baza, "SELECT NAZWA_PELNA FROM KONTRAHENT WHERE ADRES_EMAIL = 'roza@example.com'"),
+                    (string)Zapytanie(baza, "SELECT MIEJSCOWOSC FROM KONTRAHENT WHERE ADRES_EMAIL = 'roza@example.com'"), (string)Zapytanie(baza, "SELECT ULICA_LOKAL FROM KONTRAHENT WHERE ADRES_EMAIL = 'roza@example.com'")));
                 // Netto w trybie brutto: 90,00 brutto przy 23%, 20,00 przy 8% i wysyłka 12,30 brutto (10,00 netto).
                 Assert.Equal((101.68m, 122.30m, "Karta płatnicza"), ((decimal)Zapytanie(baza, "SELECT WARTOSC_NETTO FROM DOKUMENT_HANDLOWY WHERE ID_DOKUMENTU_HANDLOWEGO = 1"),
                     (decimal)Zapytanie(baza, "SELECT WARTOSC_BRUTTO FROM DOKUMENT_HANDLOWY WHERE ID_DOKUMENTU_HANDLOWEGO = 1"), Zapytanie(baza, "SELECT FORMA_PLATNOSCI FROM DOKUMENT_HANDLOWY WHERE ID_DOKUMENTU_HANDLOWEGO = 1")));
@@ -150,9 +152,10 @@ namespace Tests
         {
             using (var baza = Baza())
             {
-                var (wynik, log) = Pomoc.TestZakladki(("SystemKsiegowy", "WFMag"), ("WFMag_BazaSerwer", baza.Adres), ("WFMag_BazaLogin", "sa"), ("WFMag_BazaHaslo", "złe"), ("WFMag_NazwaPodmiotu", "WFMAG_TEST"), ("WFMag_NazwaFirmy", "Firma"));
+                // Baza o błędnej nazwie: serwer odmawia logowania.
+                var (wynik, log) = Pomoc.TestZakladki(WFMag(baza, ("WFMag_NazwaPodmiotu", "WFMAG_TSET")));
                 Assert.False(wynik);
-                Assert.Contains("Problem z bazą danych", log);
+                Assert.Contains("Cannot open database \"WFMAG_TSET\" requested by the login. The login failed.", log);
                 (wynik, log) = Pomoc.TestZakladki(WFMag(baza, ("WFMag_NazwaCeny", "")));
                 Assert.False(wynik);
                 Assert.Contains("Cena eksportowana na sklep", log);

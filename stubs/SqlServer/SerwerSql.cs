@@ -3,8 +3,9 @@
 // PRELOGIN (no encryption), LOGIN7 (checking the login and password it was started with), SQL
 // batches and RPC calls (sp_executesql and the stored procedures in Procedury.cs), turning the
 // T-SQL the code sends into SQLite (Tsql.cs). One SQLite file per Initial Catalog in the given
-// folder; a new catalog is created from its schema script in schematy/ (optima.sql for CDN_*,
-// wfmag.sql for the rest).
+// folder; a catalog exists when it is already there or was made at the start from its schema
+// script in schematy/ (optima.sql for CDN_*, wfmag.sql for the rest) and the data script given;
+// a login to any other catalog is refused, as SQL Server refuses it.
 // By hand: mono bin/SqlServer.exe PORT LOGIN PASSWORD DB_FOLDER [DATA_SCRIPT.sql CATALOG]
 using System;
 using System.Collections.Generic;
@@ -52,10 +53,15 @@ namespace SqlServer
             listener.Stop();
         }
 
+        string Plik(string katalog)
+        {
+            return Path.Combine(KatalogBaz, (string.IsNullOrEmpty(katalog) ? "master" : katalog) + ".db");
+        }
+
         /// <summary>Opens (creating from the schema scripts when new) the SQLite database of a catalog.</summary>
         public SqliteConnection Otworz(string katalog)
         {
-            var plik = Path.Combine(KatalogBaz, (string.IsNullOrEmpty(katalog) ? "master" : katalog) + ".db");
+            var plik = Plik(katalog);
             bool nowa = !File.Exists(plik);
             var polaczenie = new SqliteConnection("Data Source=" + plik);
             polaczenie.Open();
@@ -69,7 +75,7 @@ namespace SqlServer
             return polaczenie;
         }
 
-        /// <summary>Runs a T-SQL script in a catalog (for data put in by hand or by a test).</summary>
+        /// <summary>Runs a T-SQL script in a catalog, making it when new (for data put in at the start or by a test).</summary>
         public void Wykonaj(string katalog, string skrypt)
         {
             using (var polaczenie = Otworz(katalog))
@@ -179,9 +185,16 @@ namespace SqlServer
                 t.Done(0xFD, 2, 0);
                 return t.Dane();
             }
+            if (!string.IsNullOrEmpty(katalog) && !File.Exists(Plik(katalog)))
+            {
+                blad = "Cannot open database \"" + katalog + "\" requested by the login. The login failed.";
+                t.Blad(4060, blad);
+                t.Done(0xFD, 2, 0);
+                return t.Dane();
+            }
             baza = Otworz(katalog);
             t.ZDlugoscia(0xE3, x => { x.B(1); x.BVarchar(string.IsNullOrEmpty(katalog) ? "master" : katalog); x.BVarchar("master"); });
-            t.ZDlugoscia(0xE3, x => { x.B(7); x.B(5); x.Bajty(new byte[] { 0x15, 0x04, 0xD0, 0x00, 0x34 }); x.B(0); });
+            t.ZDlugoscia(0xE3, x => { x.B(7); x.B(5); x.Bajty(Typy.Kolacja); x.B(0); });
             t.ZDlugoscia(0xE3, x => { x.B(4); x.BVarchar("4096"); x.BVarchar("4096"); });
             t.ZDlugoscia(0xAD, x => { x.B(1); x.Bajty(new byte[] { 0x74, 0, 0, 4 }); x.BVarchar("Microsoft SQL Server"); x.Bajty(new byte[] { 14, 0, 0x0F, 0xA0 }); });
             t.Done(0xFD, 0, 0);

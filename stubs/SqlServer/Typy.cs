@@ -83,7 +83,7 @@ namespace SqlServer
                 case Rodzaj.Float: t.B(0x6D); t.B(8); break;
                 case Rodzaj.DateTime: t.B(0x6F); t.B(8); break;
                 case Rodzaj.VarBinary: t.B(0xA5); t.U16(0xFFFF); break;
-                default: t.B(0xE7); t.U16(0xFFFF); t.Bajty(new byte[] { 0x15, 0x04, 0xD0, 0x00, 0x34 }); break;
+                default: t.B(0xE7); t.U16(0xFFFF); t.Bajty(Typy.Kolacja); break;
             }
         }
 
@@ -147,6 +147,9 @@ namespace SqlServer
 
     static class Typy
     {
+        /// <summary>The collation announced at login and on text columns: Polish_CI_AS, whose code page 1250 holds Polish letters.</summary>
+        public static readonly byte[] Kolacja = { 0x15, 0x04, 0xD0, 0x00, 0x00 };
+
         /// <summary>Reads an RPC parameter's TYPE_INFO and value.</summary>
         public static object CzytajWartosc(Czytnik c, out byte typ)
         {
