@@ -64,10 +64,11 @@ namespace Tests
 
         static DictionaryExt<int, Towar> Pelna(SerwerPlikow feed, params (string, object)[] ustawienia)
         {
-            return Pelna(feed, null, ustawienia);
+            return Pelna(feed, null, "", ustawienia);
         }
 
-        static DictionaryExt<int, Towar> Pelna(SerwerPlikow feed, string cenyTowarow, params (string, object)[] ustawienia)
+        /// <summary>Full export with the profile's price rules: per product (cenyTowarow), categories (Dom, Dom / Kuchnia and kategorieDodatkowe under Dom) and producers.</summary>
+        static DictionaryExt<int, Towar> Pelna(SerwerPlikow feed, string cenyTowarow, string kategorieDodatkowe, params (string, object)[] ustawienia)
         {
             var profil = Pomoc.NowyProfil(Hurtownia(feed, ustawienia));
             if (cenyTowarow != null) File.WriteAllText(Path.Combine(profil, "hurtownia_ceny.csv"), cenyTowarow);
@@ -76,7 +77,7 @@ namespace Tests
 		<nazwa><![CDATA[Dom]]></nazwa>
 		<podkategoria1 opcje=""procent"" cena=""10"" zaokraglanie=""False"" poziomCeny=""mojej"" kategoriaNaSklepie=""Sklep / Naczynia"">
 			<nazwa><![CDATA[Kuchnia]]></nazwa>
-		</podkategoria1>
+		</podkategoria1>" + kategorieDodatkowe + @"
 	</kategoria>
 </kategorie>");
             File.WriteAllText(Path.Combine(profil, "hurtownia_producenci.xml"), @"<producenci>
@@ -93,14 +94,19 @@ namespace Tests
         {
             using (var feed = new SerwerPlikow("hurtownia"))
             {
-                // Kubek (Acme, Dom / Kuchnia), 12,30 brutto: kategoria +10% = 13,53, producent +5 zł = 17,30.
-                var oczekiwane = new Dictionary<int, decimal> { { 0, 13.53m }, { 1, 17.30m }, { 2, 13.53m }, { 3, 17.30m } };
+                // Kubek (Acme +5 zł, Dom / Kuchnia +10%), 12,30 brutto: kategoria 13,53 < producent 17,30.
+                // Lampa (Acme, Dom / Oświetlenie +20%), 108,00 brutto: producent 113,00 < kategoria 129,60.
+                const string oswietlenie = @"<podkategoria1 opcje=""procent"" cena=""20"" zaokraglanie=""False"" poziomCeny=""mojej"" kategoriaNaSklepie=""Sklep / Lampy""><nazwa><![CDATA[Oświetlenie]]></nazwa></podkategoria1>";
+                var oczekiwane = new Dictionary<int, (decimal, decimal)> { { 0, (13.53m, 129.60m) }, { 1, (17.30m, 113m) }, { 2, (13.53m, 113m) }, { 3, (17.30m, 129.60m) } };
                 foreach (var sposob in oczekiwane)
-                    Assert.Equal(sposob.Value, Pelna(feed, ("Hurtownia_SposóbLiczeniaCen", sposob.Key), ("Hurtownia_KiedyWieleKategorii", "1"))[101].CenaBrutto);
-                // Lampa: jej kategoria nie ma reguły w pliku, więc cena zostaje ceną klienta.
+                {
+                    var towary = Pelna(feed, null, oswietlenie, ("Hurtownia_SposóbLiczeniaCen", sposob.Key), ("Hurtownia_KiedyWieleKategorii", "1"));
+                    Assert.Equal(sposob.Value, (towary[101].CenaBrutto, towary[103].CenaBrutto));
+                }
+                // Lampa bez kategorii w pliku reguł: cena zostaje ceną klienta.
                 Assert.Equal(108m, Pelna(feed, ("Hurtownia_SposóbLiczeniaCen", 1))[103].CenaBrutto);
-                // Reguła towaru wygrywa z regułami kategorii i producenta: +2 zł od ceny klienta.
-                var kubek = Pelna(feed, "KUB-1;0;2;mojej;złotych;False\n")[101];
+                // Reguła towaru wygrywa z regułami kategorii i producenta; z powtórzonego symbolu liczy się ostatni wiersz: +2 zł od ceny klienta.
+                var kubek = Pelna(feed, "KUB-1;0;1;mojej;złotych;False\nKUB-1;0;2;mojej;złotych;False\n", "")[101];
                 Assert.Equal((14.30m, 9.24m), (kubek.CenaBrutto, kubek.CenaNetto));
             }
         }
@@ -135,6 +141,24 @@ namespace Tests
             }
         }
     
+        [Fact]
+        public void PobranieOfertyWZakladceBudujeDrzewoKategorii()
+        {
+            using (var feed = new SerwerPlikow("hurtownia"))
+            {
+                var profil = Pomoc.NowyProfil(Hurtownia(feed));
+                using (var okno = new OknoGlowne())
+                {
+                    okno.Show();
+                    Pomoc.Kontrolki(okno).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "button1").PerformClick();
+                    Pomoc.Przycisk(okno, "Zapisz").PerformClick();
+                }
+                // Ścieżki "Dom > Kuchnia" i "Dom > Oświetlenie": podkategorie zostają pod swoim rodzicem.
+                var dom = System.Xml.Linq.XElement.Load(Path.Combine(profil, "hurtownia_kategorie.xml")).Elements("kategoria").Single();
+                Assert.Equal(("Dom", "Kuchnia, Oświetlenie"), ((string)dom.Element("nazwa"), string.Join(", ", dom.Elements("podkategoria1").Select(k => (string)k.Element("nazwa")))));
+            }
+        }
+
         [Fact]
         public void TestZakladkiHurtowniOdmawia()
         {

@@ -171,7 +171,7 @@ namespace Tests
                 var zRezerwacja = Towary(baza, ("Optima_StanyTowarowZRezerwacja", "Tak"));
                 Assert.Equal((10m, 0m), (zRezerwacja[1].StanDostepnyTowaru, zRezerwacja[2].StanDostepnyTowaru));
             }
-            // Wolny kod klienta: zajęty kod dostaje kolejny numer od wartości początkowej licznika.
+            // Kod klienta z numerem mieści się w 20 znakach: nazwa skrócona o tyle znaków, ile cyfr ma numer.
             Assert.Equal("Kowalski12345678901", OptimaProvider.OptimaApp.DopasujAkronimDo20Znakow("Kowalski1234567890123", 1));
         }
     

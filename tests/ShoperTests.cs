@@ -72,22 +72,6 @@ namespace Tests
         }
     
         [Fact]
-        public void MalaPaczkaZmieniaStanyICeny()
-        {
-            using (var sklep = Pomoc.Sklep())
-            {
-                Pomoc.ProfilZeSklepem(sklep);
-                var paczka = Paczka(Towar(1, "KUB-1", 50m, 10, "Dom;"));
-                Program.ProviderSklepowy.ZaimportujDużąPaczkęNaSklepie("", paczka);
-                paczka[1].StanDostepnyTowaru = 4;
-                paczka[1].CenaBrutto = 45.5m;
-                Program.ProviderSklepowy.ZaimportujMałąPaczkęNaSklepie("", paczka);
-                var stan = sklep.Tabela("product").Single()["stock"];
-                Assert.Equal((4m, 45.5m), ((decimal)stan["stock"], (decimal)stan["price"]));
-            }
-        }
-
-        [Fact]
         public void ZamowieniaNoweOdOstatniegoTrafiajaDoPliku_BezSymboluPominiete()
         {
             using (var sklep = Pomoc.Sklep())

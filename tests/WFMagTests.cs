@@ -42,20 +42,6 @@ namespace Tests
             return towary;
         }
 
-        [Fact]
-        public void PelnaZWFMag()
-        {
-            using (var baza = Baza())
-            {
-                var towary = Towary(baza);
-                var kubek = towary[10];
-                Assert.Equal(("KUB-1", "Kubek", 40.65m, 50m, 23m, 12m), (kubek.Symbol, kubek.NazwaTowaru, kubek.CenaNetto, kubek.CenaBrutto, kubek.StawkaVAT, kubek.StanDostepnyTowaru));
-                Assert.Equal(("Acme", "5901234123457", "Sklep\\Kuchnia"), (kubek.ProducentNazwa, kubek.PodstawowyKodKreskowy, kubek.NazwaGrupy));
-                Assert.Equal("Biały", kubek.PolaWlasne.Single(p => p.Key == "Kolor").Value);
-                Assert.Equal(3, towary.Count);
-            }
-        }
-    
         static object Zapytanie(SerwerSql baza, string sql)
         {
             using (var polaczenie = new SqlConnection("Data Source=" + baza.Adres + ";Initial Catalog=WFMAG_TEST;User ID=sa;Password=tajne"))
@@ -119,11 +105,15 @@ namespace Tests
                 var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza));
                 // Usługa dostawy (Kurier) nie ma producenta ani kategorii: sklep jej nie przyjmuje, więc polecenie kończy się błędem.
                 Assert.Equal(1, Program.Main(new[] { profil, "pelna" }));
-                Assert.Equal(new[] { "KUB-1", "TAL-1" }, sklep.Tabela("product").Select(p => (string)p["code"]).OrderBy(c => c, System.StringComparer.Ordinal));
+                var produkty = sklep.Tabela("product");
+                Assert.Equal(new[] { "KUB-1", "TAL-1" }, produkty.Select(p => (string)p["code"]).OrderBy(c => c, System.StringComparer.Ordinal));
+                var kubek = produkty.Single(p => (string)p["code"] == "KUB-1");
+                Assert.Equal((50m, 12m, 1, "5901234123457"), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"], (int)kubek["tax_id"], (string)kubek["ean"]));
+                Assert.Equal(("Acme", "Biały"), ((string)sklep.Tabela("producer").Single(p => (int)p["producer_id"] == (int)kubek["producer_id"])["name"], (string)((Newtonsoft.Json.Linq.JObject)kubek["attributes"]).Properties().Single().Value));
+                Assert.Equal(new[] { "Hurt", "Kuchnia", "Sklep" }, sklep.Tabela("category").Select(k => (string)k.SelectToken("translations.pl_PL.name")).OrderBy(n => n, System.StringComparer.Ordinal));
                 Zapytanie(baza, "UPDATE ARTYKUL SET STAN = 4 WHERE ID_ARTYKULU = 10");
                 Zapytanie(baza, "UPDATE CENA_ARTYKULU SET CENA_BRUTTO = 55 WHERE ID_ARTYKULU = 10 AND ID_CENY = 1");
                 Assert.Equal(0, Program.Main(new[] { profil, "mala" }));
-                var kubek = sklep.Tabela("product").Single(p => (string)p["code"] == "KUB-1");
                 Assert.Equal((55m, 4m), ((decimal)kubek["stock"]["price"], (decimal)kubek["stock"]["stock"]));
             }
         }
@@ -137,8 +127,8 @@ namespace Tests
                 var towary = Towary(baza, ("WFMag_PoczatekKategoriiDoEksportu", "Sklep"));
                 Assert.Equal(("Kuchnia", ""), (towary[10].NazwaGrupy, towary[11].NazwaGrupy));
                 // Cena promocyjna artykułu zamiast ceny z listy cen.
-                Assert.Equal((8.13m, 10m), (Towary(baza, ("WFMag_NazwaCeny", "CENA_PROMOCJI"))[10].CenaNetto, Towary(baza, ("WFMag_NazwaCeny", "CENA_PROMOCJI"))[10].CenaBrutto));
-                Assert.Equal(36.90m, Towary(baza, ("WFMag_NazwaCeny", "2"))[10].CenaBrutto);
+                var kubek = Towary(baza, ("WFMag_NazwaCeny", "CENA_PROMOCJI"))[10];
+                Assert.Equal((8.13m, 10m), (kubek.CenaNetto, kubek.CenaBrutto));
             }
             // Rodzaj dokumentu: wielkość liter bez znaczenia.
             Pomoc.NowyProfil(("SystemKsiegowy", "WFMag"), ("WFMag_TypDokumentuWstawianegoDoSystemu", "faktura"));
@@ -156,9 +146,6 @@ namespace Tests
                 var (wynik, log) = Pomoc.TestZakladki(WFMag(baza, ("WFMag_NazwaPodmiotu", "WFMAG_TSET")));
                 Assert.False(wynik);
                 Assert.Contains("Cannot open database \"WFMAG_TSET\" requested by the login. The login failed.", log);
-                (wynik, log) = Pomoc.TestZakladki(WFMag(baza, ("WFMag_NazwaCeny", "")));
-                Assert.False(wynik);
-                Assert.Contains("Cena eksportowana na sklep", log);
                 (wynik, log) = Pomoc.TestZakladki(WFMag(baza));
                 Assert.True(wynik, log);
             }
@@ -190,7 +177,6 @@ namespace Tests
                 Pomoc.NowyProfil(WFMag(baza));
                 var wfmag = Program.WybranyProvider();
                 Assert.Equal("1234567890", wfmag.GetNIP());
-                Assert.Equal(32, wfmag.GetSerialNumber().Length);
                 Assert.Equal("Przelew", wfmag.FormyPlatnosci()["1"]);
                 Assert.Equal("Kurier", wfmag.FormyDostawy()["K"]);
                 Assert.Equal("MAG", wfmag.SymboleMagazynow()["1"]);

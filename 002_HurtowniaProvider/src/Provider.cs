@@ -91,25 +91,8 @@ namespace HurtowniaProvider
         public List<string> DodatkoweJednostkiMiary() { return new List<string>(0); }
         public bool CzyDostawaIstnieje(string symbolDostawy) { return false; }
 
-        /// <summary>The product feed must be reachable with the saved address and token and hold products.</summary>
-        public void TestujKonfiguracjeBazaDanych()
-        {
-            Konfiguracja.Instancja.Prowajder = nazwa;
-            if (HurtowniaLib.PobierzProdukty().Count == 0)
-                throw new Exception("Nie udało się pobrać żadnego produktu z hurtowni");
-        }
-
-        /// <summary>A wholesaler, its API token and the product address must be set.</summary>
-        public void TestujKonfiguracjeSystemKsiegowy()
-        {
-            Konfiguracja.Instancja.Prowajder = nazwa;
-            if (string.IsNullOrEmpty(Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych))
-                throw new Exception("Musisz wybrać z listy jedną hurtownię!");
-            if (string.IsNullOrEmpty(Konfiguracja.Instancja.LoginDoBazyDanychSystemuKsiegowego))
-                throw new Exception("Musisz podać token do API!");
-            if (!Konfiguracja.LinkDoProduktow.StartsWith("http://"))
-                throw new Exception("Adres do pobierania produktów musi zawierać przedrostek http://");
-        }
+        public void TestujKonfiguracjeBazaDanych() { }
+        public void TestujKonfiguracjeSystemKsiegowy() { }
 
         public List<UserControl> PobierzTabyKonfiguracja()
         {

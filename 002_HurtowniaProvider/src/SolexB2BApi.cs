@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Xml.Serialization;
 using SynchronizatorECommerce2Ksiegowy;
@@ -17,14 +16,11 @@ namespace HurtowniaProvider
 
         public static T UniwersalneWywolanieAPI<T>(string link, Dictionary<string, string> parametry, string nazwaPliku, string sesja)
         {
-            var adres = link;
-            if (parametry != null && parametry.Count > 0)
-                adres += (adres.Contains("?") ? "&" : "?") + string.Join("&", parametry.Select(p => WebUtility.UrlEncode(p.Key) + "=" + WebUtility.UrlEncode(p.Value)));
             var plik = Konfiguracja.Instancja.KatalogWybranegoProfilu + nazwaPliku;
             using (var klient = new WebClient())
             {
                 if (!string.IsNullOrEmpty(sesja)) klient.Headers["Token"] = sesja;
-                klient.DownloadFile(adres, plik);
+                klient.DownloadFile(link, plik);
             }
             using (var strumien = File.OpenRead(plik))
                 return (T)new XmlSerializer(typeof(T)).Deserialize(strumien);

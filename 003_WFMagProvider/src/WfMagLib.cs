@@ -21,8 +21,8 @@ namespace WFMagProvider
         {
             get
             {
-                // The connection is created once and kept. KillWfMag does not reset it, so later
-                // configuration changes do not affect it.
+                // The connection is created once and kept until KillWfMag drops it, so the next
+                // use after a reset connects with the current configuration.
                 if (_dbsql == null)
                 {
                     // CreateConnectionString fills ConnectionString and the agent credentials from

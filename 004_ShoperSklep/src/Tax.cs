@@ -11,13 +11,11 @@ namespace ShoperSklep
     {
         public int tax_id;
         public double value;
-        public string name;
 
         public Tax(Dictionary<string, object> słownik)
         {
             if (słownik.ContainsKey("tax_id")) tax_id = Convert.ToInt32(słownik["tax_id"]);
             if (słownik.ContainsKey("value")) value = (double)słownik["value"].ToString().ParserPrzecinekKropka();
-            if (słownik.ContainsKey("name")) name = słownik["name"].ToString();
         }
     }
 }

@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see SerwerSql.cs): the WF-Mag stored procedures it answers.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see SerwerSql.cs): one client's SQL batches and RPC calls run over SQLite.
 using System;
 using System.Collections.Generic;
 using System.Data;

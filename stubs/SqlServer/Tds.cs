@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see SerwerSql.cs): TDS packets and tokens.
 using System;
 using System.Collections.Generic;
 using System.IO;

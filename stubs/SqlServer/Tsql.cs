@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see SerwerSql.cs): the T-SQL the plug-ins send, turned into SQLite.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see SerwerSql.cs): TDS column and parameter types and values.
 using System;
 using System.Globalization;
 using System.IO;

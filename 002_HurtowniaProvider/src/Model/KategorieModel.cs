@@ -128,8 +128,8 @@ namespace HurtowniaProvider.Model
 
             if (File.Exists(plikCeny))
             {
-                // Each line is symbol;client price;amount;price level;kind;rounding. A short line,
-                // a bad boolean or a repeated symbol throws here and ends reading.
+                // Each line is symbol;client price;amount;price level;kind;rounding. A short line or
+                // a bad boolean throws here and ends reading; of a repeated symbol the last line counts.
                 System.IO.StreamReader file = new System.IO.StreamReader(plikCeny);
 
                 while (file.EndOfStream==false)
