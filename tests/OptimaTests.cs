@@ -71,7 +71,7 @@ namespace Tests
                 {
                     okno.Show();
                     Pomoc.Kontrolki(okno).OfType<Evrotec.CustomComboBox>().Single(k => k.Name == Helpers.KluczPlatnosci("Karta płatnicza")).SelectedItem = "Przelew";
-                    Pomoc.Kontrolki(okno).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Zapisz").PerformClick();
+                    Pomoc.Przycisk(okno, "Zapisz").PerformClick();
                 }
                 Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
                 Assert.Contains("Zamówienie 5 zapisano jako dokument FA 1/", File.ReadAllText(Path.Combine(profil, "log.txt")));

@@ -3,16 +3,9 @@ using System.Xml.Serialization;
 
 namespace HurtowniaProvider.Model
 {
-    public class CenyKlienta
+    /// <summary>Client price: the retail price file's product id and net price, with the gross price.</summary>
+    public class CenyKlienta : CenyDetaliczne
     {
-        [XmlElement("produkt_id")]
-        public string produkt_id { get; set; }
-        public int ProduktID { get { return int.Parse(produkt_id); } }
-
-        [XmlElement("CenaNettoZWaluta")]
-        public string cena_netto { get; set; }
-        public decimal CenaNetto { get { return DecimalHelpers.WyliczDecimalZeString(cena_netto); } }
-
         [XmlElement("CenaBruttoZWaluta")]
         public string cena_brutto { get; set; }
         public decimal CenaBrutto { get { return DecimalHelpers.WyliczDecimalZeString(cena_brutto); } }
