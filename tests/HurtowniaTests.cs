@@ -166,6 +166,15 @@ namespace Tests
             Assert.Contains("Musisz podać token do API!", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna")).log);
             Assert.Contains("Adres do pobierania produktów musi zawierać przedrostek http://", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna"),
                 ("Hurtownia_BazaLogin", "token"), ("Hurtownia_NIP", "1234567890"), ("Hurtownia_AdresProdukty", "ftp://127.0.0.1/produkty.xml")).log);
+            // Tylko towary z przypisaną kategorią sklepu: wystarczy przypisanie podkategorii, bez żadnego przypisania test odmawia.
+            using (var feed = new SerwerPlikow("hurtownia"))
+                foreach (var (kategoriaSklepu, wynik) in new[] { ("Sklep / Naczynia", true), ("", false) })
+                {
+                    var profil = Pomoc.NowyProfil(Hurtownia(feed, ("Hurtownia_NIP", "1234567890"), ("Hurtownia_NieWysylajBezKategorii", true)));
+                    File.WriteAllText(Path.Combine(profil, "hurtownia_kategorie.xml"), @"<kategorie><kategoria opcje=""procent"" cena=""0"" zaokraglanie=""False"" kategoriaNaSklepie=""""><nazwa>Dom</nazwa>
+	<podkategoria1 opcje=""procent"" cena=""0"" zaokraglanie=""False"" kategoriaNaSklepie=""" + kategoriaSklepu + @"""><nazwa>Kuchnia</nazwa></podkategoria1></kategoria></kategorie>");
+                    Assert.Equal(wynik, Pomoc.TestZakladkiBiezacegoProfilu().wynik);
+                }
         }
     }
 }

@@ -192,6 +192,23 @@ namespace Tests
                 OptimaProvider.OptimaApp.KillAll();
                 // Cena spoza listy cen bazy nie jest wyborem.
                 Assert.Contains("Cena główna: wybierz jedną z pozycji.", Pomoc.TestZakladki(Optima(baza, Instalacja(), gotowe.Concat(new (string, object)[] { ("Optima_NazwaCeny", "9") }).ToArray())).log);
+                // Profil bez danych połączenia: wpisane w zakładce i zapisane wypełniają jej listę cen z bazy.
+                OptimaProvider.OptimaApp.KillAll();
+                Pomoc.NowyProfil(("SystemKsiegowy", "Optima"));
+                // Bez połączenia zakładka pokazuje okno z błędem ładowania list; test je zamyka.
+                var zamykanie = new System.Windows.Forms.Timer { Interval = 3000, Enabled = true };
+                zamykanie.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => !(f is OknoGlowne)).ToList()) f.Close(); };
+                using (var okno = new OknoGlowne())
+                {
+                    okno.Show();
+                    var pola = Pomoc.Kontrolki(okno).OfType<Evrotec.CustomTextBox>().ToDictionary(k => k.Name);
+                    foreach (var (klucz, wartosc) in Optima(baza, Instalacja()).Where(u => pola.ContainsKey(u.Item1)))
+                        pola[klucz].TextBox = (string)wartosc;
+                    Pomoc.Przycisk(okno, "Zapisz").PerformClick();
+                    var ceny = Pomoc.Kontrolki(okno).Single(k => k.Name == "Optima_NazwaCeny").Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+                    Assert.Contains("Detaliczna", ceny.Items.Cast<object>().Select(w => w.ToString()));
+                }
+                zamykanie.Dispose();
             }
         }
     }

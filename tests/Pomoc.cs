@@ -52,6 +52,11 @@ namespace Tests
         public static (bool wynik, string log) TestZakladki(params (string klucz, object wartosc)[] ustawienia)
         {
             NowyProfil(ustawienia);
+            return TestZakladkiBiezacegoProfilu();
+        }
+
+        public static (bool wynik, string log) TestZakladkiBiezacegoProfilu()
+        {
             Program.WybranyProvider().ZresetujProgram();
             using (var okno = new OknoGlowne())
             {

@@ -333,6 +333,7 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
         {
             DBContext.Refresh(System.Data.Linq.RefreshMode.OverwriteCurrentValues);
             db = null;
+            optimaConnectionString = null;
         }
 
         public static IDictionary<string, string> FormyPlatnosci()

@@ -172,7 +172,8 @@ namespace HurtowniaProvider {
                 testowanie.Log = String.Format("Poprawnie pobrano z hurtowni {0} towarów", listaProduktow.Count);
                 //jeżeli nie wysyłamy towarów bez kategorii, to sprawdzamy czy jest w ogóle jakakolwiek kategoria, która będzie widoczna na sklepie
                 if(Konfiguracja.Instancja.NieWysylajTowarowBezKategoriiNaSklepie) {
-                    if(ListaKategorii.Count(a => !String.IsNullOrEmpty(a.KategoriaSklepu)) == 0) {
+                    bool przypisana(Kategorie k) => !String.IsNullOrEmpty(k.KategoriaSklepu) || k.Dzieci.Any(przypisana);
+                    if(!ListaKategorii.Any(przypisana)) {
                         testowanie.Log = "W module hurtowni zaznaczono żeby wysyłać kategorie tylko z przypisaną kategorią na sklepie ale żadna kategoria sklepowa nie została przypisana do kategorii z hurtowni. Żaden produkt nie zostanie wyeksportowany na sklep.";
                         return false;
                     }
