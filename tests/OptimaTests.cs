@@ -83,6 +83,8 @@ namespace Tests
                 var dokument = dane.Elements("dokument").First();
                 Assert.Equal(("WWW-5", "Przelew"), ((string)dokument.Attribute("numerObcy"), (string)dokument.Attribute("formaPlatnosci")));
                 Assert.Equal(new[] { "1", "2", "3" }, dokument.Elements("element").Select(e => (string)e.Attribute("towar")));
+                // Wartości pozycji netto: kubki 2 x 45,00 brutto z 23%, talerz 20,00 z 8%, wysyłka 12,30 brutto.
+                Assert.Equal(new[] { "73.18", "18.52", "10" }, dokument.Elements("element").Select(e => (string)e.Attribute("wartosc")));
                 // "FA:302": definicja FA, rodzaj 302000 i typ 302; status niewybrany w zakładce: bufor.
                 Assert.Equal(("FA", "302000", "302", "1", "Proszę dzwonić"), ((string)dokument.Attribute("definicja"), (string)dokument.Attribute("rodzaj"), (string)dokument.Attribute("typ"), (string)dokument.Attribute("bufor"), (string)dokument.Attribute("uwagi")));
 
@@ -94,6 +96,23 @@ namespace Tests
                 Assert.Contains("Nie można odnaleźć płatności w Optimie o nazwie Przelew", File.ReadAllText(Path.Combine(profil, "log.txt")));
                 Assert.Equal(2, XDocument.Load(Path.Combine(instalacja, "optima.xml")).Root.Elements("dokument").Count());
                 Assert.Equal(new[] { 5, 6 }, ObslugaZamowien.ListaIDBrakujacychZamowienINT);
+
+                // Towar spoza Optimy: pozycja pominięta z błędem, bez pustej pozycji na zapisanym dokumencie.
+                var zPlatnoscia = XDocument.Load(Path.Combine(instalacja, "optima.xml"));
+                zPlatnoscia.Root.Add(new XElement("formaPlatnosci", new XAttribute("id", 1), new XAttribute("nazwa", "Przelew")));
+                zPlatnoscia.Save(Path.Combine(instalacja, "optima.xml"));
+                var zamowienia = JObject.Parse(File.ReadAllText(Path.Combine(Pomoc.Katalog, "dane", "sklep.json")));
+                ((JArray)zamowienia["orders"][2]["products"]).Add(new JObject { ["code"] = "BRAK-1", ["name"] = "Nieznany", ["price"] = "5.00", ["discount_perc"] = "0", ["tax_value"] = "23", ["quantity"] = 1 });
+                var plik = Path.Combine(profil, "sklep.json");
+                File.WriteAllText(plik, zamowienia.ToString());
+                using (var sklepZBrakiem = new ShoperApi.SerwerSklepu(0, "api", "tajne", plik))
+                {
+                    Konfiguracja.Instancja.ZapiszUstawienie("AdresSklepu", sklepZBrakiem.Adres);
+                    Assert.Equal(1, Program.Main(new[] { profil, "zamowienia" }));
+                }
+                Assert.Contains("Towaru o symbolu BRAK-1 nie ma w optimie", File.ReadAllText(Path.Combine(profil, "log.txt")));
+                var ponowny = XDocument.Load(Path.Combine(instalacja, "optima.xml")).Root.Elements("dokument").Last(d => (string)d.Attribute("numerObcy") == "WWW-6");
+                Assert.Equal(new[] { "2", "3" }, ponowny.Elements("element").Select(e => (string)e.Attribute("towar")));
             }
         }
     
@@ -164,8 +183,10 @@ namespace Tests
         {
             using (var baza = Baza())
             {
+                // Ścieżki nazw grup każdego poziomu, rozdzielone średnikiem.
+                Assert.Equal("Grupy \\ Kuchnia;Producenci \\ Lumix", Towary(baza)[1].NazwaGrupy);
                 // Początek kategorii: ścieżka bez niego; towary spoza niego bez kategorii.
-                Assert.Equal("Kuchnia;", Towary(baza, ("Optima_PoczatekKategoriiDoEksportu", "GRUPY"))[1].NazwaGrupy);
+                Assert.Equal("Kuchnia", Towary(baza, ("Optima_PoczatekKategoriiDoEksportu", "GRUPY"))[1].NazwaGrupy);
                 Assert.Equal("", Towary(baza, ("Optima_PoczatekKategoriiDoEksportu", "INNE"))[1].NazwaGrupy);
                 // Stany z rezerwacją: ilość pomniejszona o rezerwacje (12 - 2), nigdy poniżej zera (1 - 3).
                 var zRezerwacja = Towary(baza, ("Optima_StanyTowarowZRezerwacja", "Tak"));

@@ -55,6 +55,7 @@ namespace OptimaProvider
                     catch (Exception ex)
                     {
                         Log.Error("Nie udało się połączyć przez API Optimy z powodu błędu: " + ex.Message, ex, true);
+                        Wylogowanie();
                     }
                 }
                 return _app;
@@ -317,17 +318,19 @@ namespace OptimaProvider
             Log.Tip("Szukanie wolnego numeru");
             akronim = ZnajdzWolnyAkronim(startPoczatkowaWartoscNumeratoraKlientow,akronim, out  startowa, kontrahenci);
 
+            IKontrahent zajety = null;
             try
             {
-                // The exception thrown here is caught by the empty catch directly below it, so a
-                // duplicate code still goes on to Sesja.Save.
-                if (kontrahenci["Knt_Kod='" + ZabezpieczWartosc(akronim) + "'"] as IKontrahent != null)
-                {
-                    throw new Exception(string.Format("Klient o kodzie {0} nie mógł zostać zapisany. Nie udało się utworzyć unikalnego akronimu. Spróbuj zmienić w ustawieniach programu Evrotec Sync prefix dla nowych kontrahentów na krótszy.",akronim));
-                }
+                // A lookup that matches nothing throws into the empty catch; a duplicate code stops
+                // the customer before Sesja.Save.
+                zajety = kontrahenci["Knt_Kod='" + ZabezpieczWartosc(akronim) + "'"] as IKontrahent;
             }
             catch
             { }
+            if (zajety != null)
+            {
+                throw new Exception(string.Format("Klient o kodzie {0} nie mógł zostać zapisany. Nie udało się utworzyć unikalnego akronimu. Spróbuj zmienić w ustawieniach programu Evrotec Sync prefix dla nowych kontrahentów na krótszy.",akronim));
+            }
 
             try
             {
@@ -418,9 +421,8 @@ namespace OptimaProvider
             {
                 Log.Tip("Dodawanie klientów", true, false);
                 IKontrahent KontrahentOptimaOdbiorca = OptimaApp.DodajKontrahenta(o.Klient);
-                // Both calls receive the same customer. The second one finds the record the first
-                // one saved, so the buyer and the recipient are the same record.
-                IKontrahent Odbiorca = OptimaApp.DodajKontrahenta(o.Klient);
+                // The buyer and the recipient are the same record.
+                IKontrahent Odbiorca = KontrahentOptimaOdbiorca;
                 
                 Log.Tip("Ustawienia definicji", true, false);
                 CDNHeal.DefinicjeDokumentow dokumentykonfigsklepu = Sesja.CreateObject("CDN.DefinicjeDokumentow", null) as DefinicjeDokumentow;
@@ -480,8 +482,6 @@ namespace OptimaProvider
 
                     try
                     {
-                        IElementHaMag nowaPozycja = (IElementHaMag)elementy.AddNew(null);
-                        Log.Tip("Dodano pozycje", true, false);
                         int? id = OptimaLib.PobierzIDTowaru(t.Symbol);
                         if (!id.HasValue)
                         {
@@ -497,12 +497,14 @@ namespace OptimaProvider
                                 continue;
                             }
                         }
+                        IElementHaMag nowaPozycja = (IElementHaMag)elementy.AddNew(null);
+                        Log.Tip("Dodano pozycje", true, false);
                         nowaPozycja.TowarID = id.Value;
                         Log.Tip("Dodano symbol towaru: " + t.Symbol, true, false);
                         nowaPozycja.Ilosc = Convert.ToDouble(t.Ilosc);
                         Log.Tip("Dodano ilość towaru: " + Convert.ToDouble(t.Ilosc), true, false);
-                        nowaPozycja.WartoscNetto = t.WartoscBrutto;
-                        Log.Tip("Dodano wartość netto towaru: " + t.WartoscBrutto, true, false);
+                        nowaPozycja.WartoscNetto = t.WartoscNetto;
+                        Log.Tip("Dodano wartość netto towaru: " + t.WartoscNetto, true, false);
                         // Only lines with Dostawa false are counted, so an order holding nothing
                         // but delivery lines is rejected below.
                         if (!t.Dostawa) iloscDostawPrzesylek++;

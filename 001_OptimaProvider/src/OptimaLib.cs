@@ -144,13 +144,13 @@ namespace OptimaProvider
             var sciezki = path.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
             string kodKategorii = "";
             string kodKategoriiNazwa = "";
-            // This starts with a space so that the accumulated string matches the form of
+            // Each level adds " \ " so that the accumulated string matches the form of
             // TwrGrupyView.Sciezka, for example " \ A \ B".
-            string sciezkaKody = " ";
+            string sciezkaKody = "";
 
             foreach (string kat in sciezki)
             {
-                sciezkaKody = sciezkaKody + "\\ " + kat.Trim();
+                sciezkaKody = sciezkaKody + " \\ " + kat.Trim();
 
                 // A segment that is itself a configured prefix adds nothing to the name path, and
                 // its group name is remembered so it can be removed from the result afterwards.
@@ -171,9 +171,8 @@ namespace OptimaProvider
 
             if (!String.IsNullOrEmpty(kodKategoriiNazwa))
             {
-                // This removes every occurrence of the prefix group's name, including occurrences
-                // inside other segment names.
-                kodKategorii = kodKategorii.Replace(kodKategoriiNazwa, "");
+                // This removes the levels named as the prefix group, leaving other names whole.
+                kodKategorii = string.Concat(kodKategorii.Split(new string[] { " \\ " }, StringSplitOptions.RemoveEmptyEntries).Where(k => k != kodKategoriiNazwa).Select(k => " \\ " + k));
             }
             // The path is trimmed and the leading separator is dropped, so " \ X \ Y" becomes "X \
             // Y".
@@ -332,7 +331,7 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
         public static void DBRefresh()
         {
             DBContext.Refresh(System.Data.Linq.RefreshMode.OverwriteCurrentValues);
-            db = null;
+            KilldbContext();
             optimaConnectionString = null;
         }
 
@@ -459,10 +458,9 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
                     {
                         Categories += k.Value.Trim().TrimStart(new char[] { '\\' }).Trim() + ";";
                     }
-                    // String.Remove returns a new string and the result is discarded, so the
-                    // trailing ";" stays in Categories.
+                    // The trailing ";" is dropped.
                     if (Categories.Length > 0)
-                        Categories.Remove(Categories.Length - 1);
+                        Categories = Categories.Remove(Categories.Length - 1);
 
                     var zdjecia = "";
                     if (!String.IsNullOrEmpty(Konfiguracja.Instancja.PoleZdjecia))
@@ -583,11 +581,11 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
                 {
                     if (!System.IO.Directory.Exists(zdjeciaCatalogPath)) System.IO.Directory.CreateDirectory(zdjeciaCatalogPath);
 
-                    SqlConnection cnn = new SqlConnection(OptimaConnectionString);
+                    using SqlConnection cnn = new SqlConnection(OptimaConnectionString);
                     cnn.Open();
                     SqlCommand cmd = new SqlCommand(string.Format("select a.twa_twAid,t.Twr_NumerKat,t.Twr_Kod,glowne=1,dane=DAB_Wartosc, t.Twr_Kod from cdn.TwrAtrybuty a join cdn.DefAtrybuty da on a.TwA_DeAId=da.DeA_DeAId join cdn.Towary t on a.TwA_TwrId=t.Twr_TwrId join cdn.danebinarne db on db.DAB_DABID=a.TwA_DABID where da.DeA_Kod=@symbol and t.Twr_TwrId={0} order by a.twa_twAid", productCode), cnn);
                     cmd.Parameters.AddWithValue("@symbol", kod_zdjecia);
-                    SqlDataReader reader = cmd.ExecuteReader();
+                    using SqlDataReader reader = cmd.ExecuteReader();
 
                     // file decoding
                     int cnt = 0;
@@ -652,16 +650,18 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
             try
             {
                 string sql = "Select top 1 TwA_WartoscTxt as Wartosc from CDN.TwrAtrybuty a left join CDN.DefAtrybuty d on a.TwA_DeAId = d.DeA_DeAId where TwA_TwrId = {0} and DeA_Kod = {1}";
-                // Any failure, including an unknown attribute, yields an empty string and not an
-                // exception.
+                // An unknown attribute yields an empty string; a failure is logged and yields an
+                // empty string too, not an exception.
                 var wartosc = DBContext.ExecuteQuery<string>(sql, towar_id, kod_atrybutu).FirstOrDefault();
                 if (wartosc != null)
                 {
                     return wartosc;
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                Log.Error("Nie udało się pobrać atrybutu " + kod_atrybutu + " towaru " + towar_id + ": " + ex.Message, ex, true);
+            }
             return "";
         }
 

@@ -72,8 +72,8 @@ namespace OptimaProvider
                 Optima_TypDokumentuWstawianegoDoSystemu.Clear();
                 foreach (var elem in OptimaLib.TypyDokumentówWstawianychDoSystemu())
                 {
-                    // The shown text joins key and description, e.g. key "FA" and value "Faktura"
-                    // give "FA:Faktura".
+                    // The symbol is shown; the stored value joins symbol and class, e.g. "FA:302",
+                    // which DodanieRO splits into the definition and the document type.
                     Optima_TypDokumentuWstawianegoDoSystemu.AddItem(new WpisUstawienia(elem.Key, elem.Key + ":" + elem.Value));
                 }
 
@@ -112,11 +112,11 @@ namespace OptimaProvider
                 Optima_FormatujNIP.AddItem(new WpisUstawienia("Tak", 1));
                 Optima_FormatujNIP.AddItem(new WpisUstawienia("Nie", 0));
 
-                // These two lists are not cleared first, so each reload appends the same entries
-                // again.
+                Optima_AutomatyczneTworzenieNowychProduktow.Clear();
                 Optima_AutomatyczneTworzenieNowychProduktow.AddItem(new WpisUstawienia("Załóż nowy towar", 1));
                 Optima_AutomatyczneTworzenieNowychProduktow.AddItem(new WpisUstawienia("Nie zakładaj towaru", 2));
 
+                Optima_StanyTowarowZRezerwacja.Clear();
                 Optima_StanyTowarowZRezerwacja.AddItem(new WpisUstawienia("Stany z rezerwacją", "Tak"));
                 Optima_StanyTowarowZRezerwacja.AddItem(new WpisUstawienia("Stany bez rezerwacji", "Nie"));
             }
