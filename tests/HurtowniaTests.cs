@@ -43,6 +43,15 @@ namespace Tests
                 Assert.True(File.Exists(Path.Combine(profil, "hurtownia_zdjecia", "kub-1.jpg")));
                 Assert.Single(sklep.Tabela("image"));
                 Assert.Equal(new[] { "Dom", "Kuchnia", "Oświetlenie" }, sklep.Tabela("category").Select(k => (string)k.SelectToken("translations.pl_PL.name")).OrderBy(n => n, System.StringComparer.Ordinal));
+
+                // Lampa bez marki i talerz bez listy kategorii nie przerywają pobrania oferty.
+                File.WriteAllText(Path.Combine(feed.Katalog, "produkty.xml"), File.ReadAllText(Path.Combine(feed.Katalog, "produkty.xml"))
+                    .Replace("<marka>Acme</marka>\n    <vat>8</vat>", "<vat>8</vat>").Replace("<marka>Betax</marka>", "<marka>Acme</marka>")
+                    .Replace("<kategorie>\n      <kategoria><nazwa>Kuchnia</nazwa><sciezka>Dom &gt; Kuchnia</sciezka></kategoria>\n    </kategorie>\n    <zdjecia />", "<zdjecia />"));
+                var towary = new DictionaryExt<int, Towar>();
+                Program.Providerzy["Hurtownia"].SaveFullXML(ref towary);
+                Assert.Equal(new[] { 101, 102, 103 }, towary.Keys.OrderBy(k => k));
+                Assert.Equal(("", null), (towary[102].NazwaGrupy, towary[103].ProducentNazwa));
             }
         }
     
@@ -103,6 +112,10 @@ namespace Tests
                     var towary = Pelna(feed, null, oswietlenie, ("Hurtownia_SposóbLiczeniaCen", sposob.Key), ("Hurtownia_KiedyWieleKategorii", "1"));
                     Assert.Equal(sposob.Value, (towary[101].CenaBrutto, towary[103].CenaBrutto));
                 }
+                // Obie reguły lampy dają tę samą cenę (+5 zł): tryby 2 i 3 biorą ją, nie cenę klienta.
+                const string oswietlenieZlotych = @"<podkategoria1 opcje=""złotych"" cena=""5"" zaokraglanie=""False"" poziomCeny=""mojej"" kategoriaNaSklepie=""Sklep / Lampy""><nazwa><![CDATA[Oświetlenie]]></nazwa></podkategoria1>";
+                foreach (var sposob in new[] { 2, 3 })
+                    Assert.Equal(113m, Pelna(feed, null, oswietlenieZlotych, ("Hurtownia_SposóbLiczeniaCen", sposob), ("Hurtownia_KiedyWieleKategorii", "1"))[103].CenaBrutto);
                 // Lampa bez kategorii w pliku reguł: cena zostaje ceną klienta.
                 Assert.Equal(108m, Pelna(feed, ("Hurtownia_SposóbLiczeniaCen", 1))[103].CenaBrutto);
                 // Reguła towaru wygrywa z regułami kategorii i producenta; z powtórzonego symbolu liczy się ostatni wiersz: +2 zł od ceny klienta.
@@ -160,12 +173,50 @@ namespace Tests
         }
 
         [Fact]
+        public void EdycjaKategoriiWZakladce()
+        {
+            var profil = Pomoc.NowyProfil(("SystemKsiegowy", "Hurtownia"));
+            File.WriteAllText(Path.Combine(profil, "hurtownia_kategorie.xml"), @"<kategorie>
+	<kategoria opcje=""procent"" cena=""0"" zaokraglanie=""False"" kategoriaNaSklepie=""Sklep / Dom &amp; Ogród""><nazwa>Dom</nazwa>
+		<podkategoria1 opcje=""procent"" cena=""0"" zaokraglanie=""False"" kategoriaNaSklepie=""Sklep / &quot;Kuchnia&quot;""><nazwa>Kuchnia</nazwa></podkategoria1></kategoria>
+	<kategoria opcje=""procent"" cena=""0"" zaokraglanie=""False"" kategoriaNaSklepie=""""><nazwa>Ogród</nazwa></kategoria>
+</kategorie>");
+            using (var okno = new OknoGlowne())
+            {
+                okno.Show();
+                var zakladka = Pomoc.Kontrolki(okno).OfType<HurtowniaProvider.TabKonfiguracja1>().Single();
+                // Usunięcie zaznaczonej kategorii z menu drzewa, potem zapis: zostaje reszta, ze znakami & i " w kategorii sklepu.
+                var drzewo = Pomoc.Kontrolki(zakladka).OfType<BrightIdeasSoftware.TreeListView>().Single(t => t.Name == "treeListView");
+                drzewo.Items.Cast<System.Windows.Forms.ListViewItem>().Single(w => w.Text.EndsWith("Ogród")).Selected = true;
+                drzewo.ContextMenuStrip.Items.Cast<System.Windows.Forms.ToolStripItem>().Single(m => m.Text == "Usuń").PerformClick();
+                Pomoc.Przycisk(okno, "Zapisz").PerformClick();
+            }
+            var dom = System.Xml.Linq.XElement.Load(Path.Combine(profil, "hurtownia_kategorie.xml")).Elements("kategoria").Single();
+            Assert.Equal(("Sklep / Dom & Ogród", "Sklep / \"Kuchnia\""), ((string)dom.Attribute("kategoriaNaSklepie"), (string)dom.Element("podkategoria1").Attribute("kategoriaNaSklepie")));
+
+            // Zmiana ceny kategorii z pustym zapisanym poziomem ceny: zapis bez wybranego poziomu odmawia komunikatem, nie kończy się wyjątkiem.
+            var zamykanie = new System.Windows.Forms.Timer { Interval = 1000, Enabled = true };
+            zamykanie.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => !(f is HurtowniaProvider.ZmianaCeny)).ToList()) f.Close(); };
+            using (var zmiana = new HurtowniaProvider.ZmianaCeny(new Kategorie("Dom", 1) { PrzeliczanieCen = new ZmianaCenyProduktu("procent", 10, false, "") }, true, true))
+            {
+                zmiana.Show();
+                Pomoc.Kontrolki(zmiana).OfType<System.Windows.Forms.TextBox>().Single(t => t.Name == "textBoxKwota").Text = "10";
+                Pomoc.Przycisk(zmiana, "Zapisz").PerformClick();
+                Assert.Null(zmiana.NowaCena);
+            }
+            zamykanie.Dispose();
+        }
+
+        [Fact]
         public void TestZakladkiHurtowniOdmawia()
         {
             Assert.Contains("Musisz wybrać z listy jedną hurtownię!", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia")).log);
             Assert.Contains("Musisz podać token do API!", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna")).log);
             Assert.Contains("Adres do pobierania produktów musi zawierać przedrostek http://", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna"),
                 ("Hurtownia_BazaLogin", "token"), ("Hurtownia_NIP", "1234567890"), ("Hurtownia_AdresProdukty", "ftp://127.0.0.1/produkty.xml")).log);
+            // Adres https przechodzi sprawdzenie przedrostka.
+            Assert.DoesNotContain("przedrostek", Pomoc.TestZakladki(("SystemKsiegowy", "Hurtownia"), ("Hurtownia_NazwaPodmiotu", "Hurtownia lokalna"),
+                ("Hurtownia_BazaLogin", "token"), ("Hurtownia_NIP", "1234567890"), ("Hurtownia_AdresProdukty", "https://127.0.0.1:1/produkty.xml")).log);
             // Tylko towary z przypisaną kategorią sklepu: wystarczy przypisanie podkategorii, bez żadnego przypisania test odmawia.
             using (var feed = new SerwerPlikow("hurtownia"))
                 foreach (var (kategoriaSklepu, wynik) in new[] { ("Sklep / Naczynia", true), ("", false) })

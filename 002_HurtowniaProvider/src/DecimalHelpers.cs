@@ -8,9 +8,9 @@ namespace HurtowniaProvider
     {
         public static Decimal WyliczDecimalZeString(string cena)
         {
-            // Null or empty gives 0; otherwise only the first space-separated token is parsed,
+            // Null, empty or blank gives 0; otherwise only the first space-separated token is parsed,
             // e.g. "12,50 zł" gives 12.50.
-            return string.IsNullOrEmpty(cena)
+            return string.IsNullOrWhiteSpace(cena)
                        ? 0
                        : cena.Trim()
                            .Split(" ".ToArray(), StringSplitOptions.RemoveEmptyEntries).First().Trim().ParserPrzecinekKropka();

@@ -52,7 +52,7 @@ namespace HurtowniaProvider
             Log.StatusMax(listaTowarowWHurtowniIxreTix.Count);
             var i = 0;
             // FTPzdjecia is filled only under these settings. Later it is read whenever the shop
-            // does not import photos itself, so it can still be null there.
+            // does not import photos itself; null there counts as an empty listing.
             if (SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.EksportowanieZdjecZSystemuKsiegowegoNaSklep || !string.IsNullOrEmpty(SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.SciezkaNaDyskuDoKataloguZeZdjeciami) || !string.IsNullOrEmpty(SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.SciezkaNaDyskuDoKataloguZPlikami))
             {
                 FTPzdjecia = new List<string>();
@@ -83,19 +83,19 @@ namespace HurtowniaProvider
                 // Skips a product with no brand when any brand is excluded, and a product whose
                 // brand is marked NieEksportuj. The progress counter still advances so the status
                 // bar reaches its maximum.
-                if (string.IsNullOrEmpty(nowyTowar.ProducentNazwa) && countNieEksportowanychProducentów > 0 || KategorieModel.ListaProducentów.ContainsKey(nowyTowar.ProducentNazwa) && KategorieModel.ListaProducentów[nowyTowar.ProducentNazwa].NieEksportuj)
+                if (string.IsNullOrEmpty(nowyTowar.ProducentNazwa) && countNieEksportowanychProducentów > 0 || !string.IsNullOrEmpty(nowyTowar.ProducentNazwa) && KategorieModel.ListaProducentów.ContainsKey(nowyTowar.ProducentNazwa) && KategorieModel.ListaProducentów[nowyTowar.ProducentNazwa].NieEksportuj)
                 {
                     Log.StatusPerformStep(++i);
                     continue;
                 }
                 // Marka can hold several brands separated by ';'. A category named exactly like
                 // one of them is dropped from the product's categories.
-                var splitedProducer = nowyTowar.ProducentNazwa.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                var splitedProducer = (nowyTowar.ProducentNazwa ?? "").Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var p in splitedProducer)
                 {
                     var producent = p;
                     //usuwanie producenta i jego podrzędnych kategorii
-                    var fr = item.Kategorie.Kategorie.FirstOrDefault(a => a.Nazwa == producent);
+                    var fr = item.Kategorie?.Kategorie?.FirstOrDefault(a => a.Nazwa == producent);
                     if (fr != null)
                     {
                         item.Kategorie.Kategorie.Remove(fr);
@@ -138,7 +138,7 @@ namespace HurtowniaProvider
                 }
                 catch (Exception ex)
                 {
-                    //nie udało się pobrać cen
+                    Log.Error("Nie udało się pobrać cen klienta towaru " + nowyTowar.Symbol, ex, true);
                 }
 
                 
@@ -158,7 +158,7 @@ namespace HurtowniaProvider
                 }
                 catch (Exception ex)
                 {
-                    //nie udało się pobrać cen
+                    Log.Error("Nie udało się pobrać cen detalicznych towaru " + nowyTowar.Symbol, ex, true);
                 }
                 var calaczaryzm = false;
 
@@ -273,7 +273,7 @@ namespace HurtowniaProvider
                                 // A photo is uploaded only if the shop's FTP listing lacks that
                                 // file name and an FTP address is set. A failed upload leaves the
                                 // photo off the product.
-                                if (!FTPzdjecia.Contains(filename) && !string.IsNullOrEmpty(Program.ProviderSklepowy.AdresFTPWrzuceniaPlikow()))
+                                if ((FTPzdjecia == null || !FTPzdjecia.Contains(filename)) && !string.IsNullOrEmpty(Program.ProviderSklepowy.AdresFTPWrzuceniaPlikow()))
                                     if (!FTP.UploadFTP(String.Format(sciezkaPobierania + "{0}", filename), Program.ProviderSklepowy.AdresFTPWrzuceniaPlikow() + filename, false))
                                         throw new Exception("Błąd wewnętrzny");
                             }
@@ -332,13 +332,12 @@ namespace HurtowniaProvider
 
                     #region Import filtrów
                     // Filtry holds "attribute:value" pairs separated by ';'. A product with any
-                    // matching pair is marked niebrany. An entry without ':' makes zArekJest[1]
-                    // throw.
+                    // matching pair is marked niebrany. An entry without ':' matches nothing.
                     var filtry = SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.Filtry.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (var filtr in filtry)
                     {
                         var zArekJest = filtr.Split(new char[] { ':' });
-                        if (nowyTowar.PolaWlasne.Contains(new KeyValuePair<string, string>(zArekJest[0], zArekJest[1])))
+                        if (zArekJest.Length > 1 && nowyTowar.PolaWlasne.Contains(new KeyValuePair<string, string>(zArekJest[0], zArekJest[1])))
                             niebrany = true;
                     }
                     #endregion

@@ -188,8 +188,8 @@ namespace HurtowniaProvider {
                 return false;
             }
 
-            if (!adres.StartsWith("http://")) {
-                testowanie.Log = String.Format("Adres do pobierania {0} musi zawierać przedrostek http://", coPobiera);
+            if (!adres.StartsWith("http://") && !adres.StartsWith("https://")) {
+                testowanie.Log = String.Format("Adres do pobierania {0} musi zawierać przedrostek http:// lub https://", coPobiera);
                 return false;
             }
 
@@ -601,19 +601,21 @@ namespace HurtowniaProvider {
             switch (this.tabControl1.SelectedIndex) {
                 case 0:
                     if (treeListView.SelectedItem != null) {
+                        var usuwana = treeListView.SelectedItem.RowObject as Kategorie;
                         treeListView.RemoveObject(treeListView.SelectedObject);
                         foreach (var item in treeListView.Roots) {
                             var rootKategorie = (Kategorie)item;
-                            this.PrzeszukajDzieci(rootKategorie, (treeListView.SelectedItem.RowObject as Kategorie).ID, treeListView);
+                            this.PrzeszukajDzieci(rootKategorie, usuwana.ID, treeListView);
                         }
                     }
                     break;
                 case 2:
                     if (treeKategorieSklep.SelectedObject != null) {
+                        var usuwana = treeKategorieSklep.SelectedItem.RowObject as Kategorie;
                         treeKategorieSklep.RemoveObject(treeKategorieSklep.SelectedObject);
                         foreach (var item in treeKategorieSklep.Roots) {
                             var rootKategorie = (Kategorie)item;
-                            this.PrzeszukajDzieci(rootKategorie, (treeKategorieSklep.SelectedItem.RowObject as Kategorie).ID, treeKategorieSklep);
+                            this.PrzeszukajDzieci(rootKategorie, usuwana.ID, treeKategorieSklep);
                         }
                     }
                     break;
@@ -661,22 +663,20 @@ namespace HurtowniaProvider {
                 
                 //teraz dzieci
                 //tworzymy sobie rekursive podkategorii
-                foreach (string subcat in podkategorie) {                    
-                    //pomijamy cały czas pierwszego rodzica
-                    if (subcat != podkategorie[0]) {
-                        Kategorie innerNode = null;
-                        foreach (var a in node.Dzieci) {
-                            if (a.Nazwa == subcat) innerNode = a;
-                        }
-
-                        if (innerNode == null)
-                            innerNode = new Kategorie(subcat, IDKategorii++);
-
-                        if (node.Dzieci.Where(a => a.Nazwa == subcat).Count() == 0)
-                            node.Dzieci.Add(innerNode);
-
-                        node = innerNode;
+                //pomijamy pierwszego rodzica
+                foreach (string subcat in podkategorie.Skip(1)) {
+                    Kategorie innerNode = null;
+                    foreach (var a in node.Dzieci) {
+                        if (a.Nazwa == subcat) innerNode = a;
                     }
+
+                    if (innerNode == null)
+                        innerNode = new Kategorie(subcat, IDKategorii++);
+
+                    if (node.Dzieci.Where(a => a.Nazwa == subcat).Count() == 0)
+                        node.Dzieci.Add(innerNode);
+
+                    node = innerNode;
                 }
 
                 // The root is added only when no root with that name exists yet. Children added to
@@ -981,7 +981,7 @@ namespace HurtowniaProvider {
             using (StreamWriter plikXML = new StreamWriter(NazwaPlikuXMLZKategoriami, append: false, encoding: System.Text.Encoding.UTF8)) {
                 plikXML.WriteLine("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n<kategorie>");
                 foreach (Kategorie item in treeListView.Roots) {
-                    plikXML.WriteLine(String.Format("\t<kategoria opcje=\"{0}\" cena=\"{1}\" zaokraglanie=\"{4}\" poziomCeny=\"{5}\" kategoriaNaSklepie=\"{2}\">\r\n\t\t<nazwa><![CDATA[{3}]]></nazwa>", item.PrzeliczanieCen.RodzajZmiany, item.PrzeliczanieCen.Oile, item.KategoriaSklepu, item.Nazwa, item.PrzeliczanieCen.ZaokraglijDoPelnychZlotych, item.PrzeliczanieCen.PoziomCeny));
+                    plikXML.WriteLine(String.Format("\t<kategoria opcje=\"{0}\" cena=\"{1}\" zaokraglanie=\"{4}\" poziomCeny=\"{5}\" kategoriaNaSklepie=\"{2}\">\r\n\t\t<nazwa><![CDATA[{3}]]></nazwa>", item.PrzeliczanieCen.RodzajZmiany, item.PrzeliczanieCen.Oile, System.Security.SecurityElement.Escape(item.KategoriaSklepu), item.Nazwa, item.PrzeliczanieCen.ZaokraglijDoPelnychZlotych, item.PrzeliczanieCen.PoziomCeny));
                     if (item.Dzieci.Count > 0) {
                         int poziom = 2;
                         foreach (var innitem in item.Dzieci) {
@@ -1026,7 +1026,7 @@ namespace HurtowniaProvider {
                 String.Format(separator + "<podkategoria{4} opcje=\"{0}\" cena=\"{1}\" zaokraglanie=\"{5}\" poziomCeny=\"{6}\" kategoriaNaSklepie=\"{2}\">\r\n\t" + separator + "<nazwa><![CDATA[{3}]]></nazwa>",
                 innernode.PrzeliczanieCen.RodzajZmiany,
                 innernode.PrzeliczanieCen.Oile,
-                innernode.KategoriaSklepu,
+                System.Security.SecurityElement.Escape(innernode.KategoriaSklepu),
                 innernode.Nazwa,
                 poziomString,
                 innernode.PrzeliczanieCen.ZaokraglijDoPelnychZlotych,

@@ -101,10 +101,8 @@ namespace HurtowniaProvider
             }
             else
             {
-                if (!string.IsNullOrEmpty(textBoxKwota.Text) && decimal.TryParse(textBoxKwota.Text.ParserPrzecinekKropka().ToString(), out d) && comboBoxRodzaj.SelectedItem != null)
+                if (!string.IsNullOrEmpty(textBoxKwota.Text) && decimal.TryParse(textBoxKwota.Text.ParserPrzecinekKropka().ToString(), out d) && comboBoxRodzaj.SelectedItem != null && comboBoxPoziomCeny.SelectedItem != null)
                 {
-                    // Assumes comboBoxPoziomCeny has a selection; only comboBoxRodzaj is checked
-                    // for null.
                     NowaCena = new ZmianaCenyProduktu(comboBoxRodzaj.SelectedItem.ToString(), textBoxKwota.Text.ParserPrzecinekKropka(), checkBoxZaokraglenie.Checked, comboBoxPoziomCeny.SelectedItem.ToString());
                     Close();
                 }

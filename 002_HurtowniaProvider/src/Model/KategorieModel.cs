@@ -130,7 +130,7 @@ namespace HurtowniaProvider.Model
             {
                 // Each line is symbol;client price;amount;price level;kind;rounding. A short line or
                 // a bad boolean throws here and ends reading; of a repeated symbol the last line counts.
-                System.IO.StreamReader file = new System.IO.StreamReader(plikCeny);
+                using System.IO.StreamReader file = new System.IO.StreamReader(plikCeny);
 
                 while (file.EndOfStream==false)
                 {
@@ -282,11 +282,9 @@ namespace HurtowniaProvider.Model
                         {
                             nc1 = Model.KategorieModel.ListaProducentów[producent].ObliczNowąCenę(nowaCena);
                             nc2 = Model.KategorieModel.ListaKategorii[kategoria].ObliczNowąCenę(nowaCena);
-                            // When both results are equal, ostateczna_cena keeps the base price
-                            // even if both rules changed it.
                             if (nc2 < nc1)
                                 ostateczna_cena = nc2;
-                            else if (nc1 < nc2)
+                            else
                                 ostateczna_cena = nc1;
                         }
                         break;
@@ -298,7 +296,7 @@ namespace HurtowniaProvider.Model
                             nc2 = Model.KategorieModel.ListaKategorii[kategoria].ObliczNowąCenę(nowaCena);
                             if (nc2 > nc1)
                                 ostateczna_cena = nc2;
-                            else if (nc1 > nc2)
+                            else
                                 ostateczna_cena = nc1;
                         }
                         break;
