@@ -80,7 +80,8 @@ namespace Tests
             using (var baza = Baza())
             using (var sklep = Pomoc.Sklep())
             {
-                var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza, ("OstatnieZaimportowaneZamowienie", 4), ("WFMag_TypDokumentuWstawianegoDoSystemu", "Zamowienie")));
+                // Bez wybranego rodzaju dokumentu zamówienie ze sklepu staje się zamówieniem od klienta.
+                var profil = Pomoc.ProfilZeSklepem(sklep, WFMag(baza, ("OstatnieZaimportowaneZamowienie", 4), ("WFMag_TypDokumentuWstawianegoDoSystemu", "")));
                 Assert.Equal(0, Program.Main(new[] { profil, "zamowienia" }));
                 Assert.Equal("ZO 1/" + System.DateTime.Now.Year, Zapytanie(baza, "SELECT NUMER FROM ZAMOWIENIE WHERE ZATWIERDZONE = 1"));
                 Assert.Equal(5L, System.Convert.ToInt64(Zapytanie(baza, "SELECT COUNT(*) FROM POZYCJA_ZAMOWIENIA")));

@@ -22,9 +22,12 @@ namespace WFMagProvider
             {
                 cmd.CommandText = query;
                 ctx.Connection.Open();
+                DbDataReader r;
+                try { r = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection); }
+                catch { ctx.Connection.Close(); throw; }
                 // CloseConnection makes disposing the reader also close the connection opened
                 // above.
-                using (DbDataReader r = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection))
+                using (r)
                     while (r.Read())
                     {
                         // Each element is a boxed KeyValuePair of column name and value text. A

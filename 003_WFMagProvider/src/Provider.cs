@@ -89,12 +89,9 @@ namespace WFMagProvider
         }
 
 
-        /// <summary>
-        /// Unlike the other members, this does not set Prowajder first. It relies on a value
-        /// written by an earlier call.
-        /// </summary>
         public void ImportZamowienia(SynchronizatorECommerce2Ksiegowy.ZamowienieGlobal o)
         {
+            SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.Prowajder = nazwa;
             WfMagLib.ImportujZamowienie(o);
         }
 

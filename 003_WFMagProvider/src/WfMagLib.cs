@@ -359,6 +359,7 @@ namespace WFMagProvider
             foreach (Towar t in towary)
             {
                 listaTowarow.Add(t.ID.Value, t);
+                count++;
             }
 
             Log.StatusPerformStep(count);
@@ -375,8 +376,8 @@ namespace WFMagProvider
           
             string kategoriaStartowa = Konfiguracja.Instancja.PoczatekKategoriiDoEksportu.FirstOrDefault();
 
-            //Nasz magazyn
-            int magazynIDs = 1;
+            //Nasza firma
+            int magazynIDs = GetFirmaID();
 
             // The placeholder {0} is filled with magazynIDs for both ID_FIRMY conditions. The
             // warehouse list in magId_Pierwszy is inserted into the IN clause as text, so it must
@@ -598,9 +599,9 @@ namespace WFMagProvider
             try
             {
                 // Enum.TryParse ignores case and also accepts numeric text such as "1". On failure
-                // it sets the out value to default(RodzajDokumentu), which is Faktura (0),
-                // overwriting the initial Zamowienie.
-                Enum.TryParse(Konfiguracja.Instancja.TypDokumentuWstawianegoDoSystemuKsiegowego, true, out result);
+                // the document type falls back to Zamowienie.
+                if (!Enum.TryParse(Konfiguracja.Instancja.TypDokumentuWstawianegoDoSystemuKsiegowego, true, out result))
+                    result = RodzajDokumentu.Zamowienie;
             }
             catch(Exception ex)
             {
@@ -664,14 +665,15 @@ namespace WFMagProvider
                         try
                         {
                             // A missing product aborts the order when configured. Otherwise the
-                            // line is skipped silently, without a log entry.
+                            // line is skipped with a log entry.
                             idProduktu = PobierzIDProduktu(p.Symbol, (int)idMagazynu);
                         }
                         catch(Exception ex)
                         {
                             if (Konfiguracja.Instancja.JesliBrakujacyTowarPrzerwijZamowienie) 
                                 throw ex;
-                            else continue;
+                            Log.Error(ex.Message);
+                            continue;
                         }
 
                         string vatKod = GetVatCode(idProduktu, dbsql);
@@ -815,11 +817,11 @@ namespace WFMagProvider
                             cmd = new SqlCommand(sql, dbsql);
                             cmd.ExecuteNonQuery();
                         }
-                        catch (Exception)
+                        catch (Exception bladUsuwania)
                         {
                             // A failed cleanup is logged, but the original exception is still
                             // rethrown below.
-                            Log.Error("Wystąpił błąd przy usuwaniu tymczasowego zamówienia: " + e.Message);
+                            Log.Error("Wystąpił błąd przy usuwaniu tymczasowego zamówienia: " + bladUsuwania.Message);
                             if (Konfiguracja.Instancja.Debug)
                             {
                                 Log.Tip("Zapytanie: " + sql);
@@ -856,8 +858,8 @@ namespace WFMagProvider
             string.Format(
                @"SELECT [ID_TYPU] FROM [TYP_DOKUMENTU_HANDLOWEGO] WHERE ID_FIRMY = {0} AND SYGNATURA = 'FV'",
                firmaID);
-            // No FV type yields 0 rather than null.
-            return (int)WFdb.ExecuteQuery<Decimal>(sql).ToList().FirstOrDefault();
+            // No FV type yields null.
+            return WFdb.ExecuteQuery<Decimal>(sql).ToList().Select(t => (int?)t).FirstOrDefault();
         }
 
         private static int? PobierzTypDokumentuMagazynowego(int firmaID)
@@ -866,8 +868,8 @@ namespace WFMagProvider
             string.Format(
                @"SELECT [ID_TYPU] FROM [TYP_DOKUMENTU_MAGAZYNOWEGO] WHERE ID_FIRMY = {0} AND SYGNATURA = 'SU'",
                firmaID);
-            // No SU type yields 0 rather than null.
-            return (int)WFdb.ExecuteQuery<Decimal>(sql).ToList().FirstOrDefault();
+            // No SU type yields null.
+            return WFdb.ExecuteQuery<Decimal>(sql).ToList().Select(t => (int?)t).FirstOrDefault();
         }
 
         private static void DodajFakture(ZamowienieGlobal o)
@@ -1276,9 +1278,9 @@ namespace WFMagProvider
                     cmd.Parameters.AddWithValue("@id_typu", dokHandId.Value);
                     cmd.Parameters.AddWithValue("@numer", "<auto>");
                     cmd.Parameters.AddWithValue("@num_format", string_format_num);
-                    cmd.Parameters.AddWithValue("@num_okresnumeracji", p_ni_okres_numeracji.Value);
-                    cmd.Parameters.AddWithValue("@num_auto", p_ni_parametr_1.Value);
-                    cmd.Parameters.AddWithValue("@num_niezalezna", p_ni_parametr_2.Value);
+                    cmd.Parameters.AddWithValue("@num_okresnumeracji", p_dh_okresnumeracji.Value);
+                    cmd.Parameters.AddWithValue("@num_auto", p_parametr1.Value);
+                    cmd.Parameters.AddWithValue("@num_niezalezna", p_parametr2.Value);
                     cmd.Parameters.AddWithValue("@id_firmy", firmaID);
                     cmd.Parameters.AddWithValue("@id_mag", magid);
                     cmd.Parameters.AddWithValue("@forma_platnosci", Helpers.Instancja.PobierzPlatnoscDoZamowienia(o, true));
