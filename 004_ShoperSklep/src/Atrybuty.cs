@@ -35,7 +35,8 @@ namespace ShoperSklep
             if (słownik.ContainsKey("pres_id")) this.pres_id = Convert.ToInt32(słownik["pres_id"]);
 
             if (słownik.ContainsKey("name")) name = słownik["name"].ToString();
-            if (słownik.ContainsKey("pres_id")) this.pres_id = Convert.ToInt32(słownik["pres_id"]);
+            if (słownik.ContainsKey("lang_id")) this.lang_id = Convert.ToInt32(słownik["lang_id"]);
+            if (słownik.ContainsKey("active")) this.active = Convert.ToInt32(słownik["active"]);
 
          
             // Only an object[] fills the list; any other value under "categories" leaves it empty

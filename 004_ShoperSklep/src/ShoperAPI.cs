@@ -106,9 +106,9 @@ namespace ShoperSklep
                     webStream.Write(json, 0, json.Length);
                     webStream.Close();
 
-                    WebResponse response = webRequest.GetResponse();
+                    using WebResponse response = webRequest.GetResponse();
                     Stream responseStream = response.GetResponseStream();
-                    StreamReader responseReader = new StreamReader(responseStream);
+                    using StreamReader responseReader = new StreamReader(responseStream);
                     string responseData = responseReader.ReadToEnd();
 
                     wynik = FromJson(responseData);
@@ -519,8 +519,9 @@ namespace ShoperSklep
                     getError(session, "Pobrać wariantów z powodu błędu");
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.Error("Nie udało się pobrać wariantów z powodu błędu: " + ex.Message, ex, true);
             }
             return wariantyShop;
         }
@@ -830,7 +831,7 @@ namespace ShoperSklep
             else
             {
                 // Any reply that is not an int is logged together with its text.
-                Log.Error(string.Format("Dla wariantu {0} serwer zwrócił wartość: {1}", towarparam.Symbol, response.ToString()));
+                Log.Error(string.Format("Dla wariantu {0} serwer zwrócił wartość: {1}", towarparam.Symbol, Convert.ToString(response)));
             }
             return 0;
         }
@@ -1293,14 +1294,14 @@ namespace ShoperSklep
             Dictionary<string, object> zdjecie = new Dictionary<string, object>(5);
             var nazwaZeSciezki = "";
             string Url = nazwaPliku.Length > 0 ? ścieżkaDoPliku.Replace(nazwaPliku, "") : "";
-            if (ścieżkaDoPliku.StartsWith("http://"))
+            if (ścieżkaDoPliku.StartsWith("http://") || ścieżkaDoPliku.StartsWith("https://"))
             {
                 nazwaZeSciezki = ShoperLib.zakodujURL(nazwaPliku, Url);
             }
             else nazwaZeSciezki = new FileInfo(ścieżkaDoPliku).Name;
             
             zdjecie.Add("file", nazwaZeSciezki); //Nazwa pliku, wymagane!
-            if (ścieżkaDoPliku.StartsWith("http://"))
+            if (ścieżkaDoPliku.StartsWith("http://") || ścieżkaDoPliku.StartsWith("https://"))
             {
                 zdjecie.Add("url", ShoperLib.zakodujURL(nazwaPliku, Url));
             }
@@ -1492,9 +1493,8 @@ namespace ShoperSklep
                     else if ((int)response == 1) Log.Tip("Usunięto producentów");
                     else if ((int)response == 2) getError(session, "Operacja się nie udała - obiekt jest zablokowany przez innego administratora");
                     else if ((int)response == -2) getError(session, "Operacja się nie udała - zabrakło czasu na zrealizowanie operacji");
-                    // An int reply returns right away, so the batches after the current one are
-                    // not sent.
-                    return (int)response;
+                    // An error reply returns right away; after a success the next batch is sent.
+                    if ((int)response != 1) return (int)response;
                 }
 
                 lista.RemoveRange(0, ilosc);

@@ -225,8 +225,7 @@ namespace ShoperSklep
 
                 string prevvalue = "";
                 // On each miss the last segment is dropped so the nearest known ancestor is found.
-                // For "A/B/C", the lookups are "A / B / C", then "A / B", then "A". The Replace
-                // call removes every occurrence of the segment, not only the last one.
+                // For "A/B/C", the lookups are "A / B / C", then "A / B", then "A".
                 foreach (string part in parts)
                 {
                     if (dodaneKategorie.ContainsKey(finalfulltext))
@@ -237,8 +236,7 @@ namespace ShoperSklep
                     else
                     {
 
-                        string temporarypart = part.Trim();
-                        finalfulltext = finalfulltext.Replace(" / " + temporarypart, "");
+                        finalfulltext = finalfulltext.Remove(Math.Max(0, finalfulltext.LastIndexOf(" / ")));
                     }
                 }
             }

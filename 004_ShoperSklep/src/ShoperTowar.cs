@@ -128,7 +128,7 @@ namespace ShoperSklep
             Dictionary<String, Object> dictTowary = new Dictionary<String, Object>(100000)
                         {
                             {"producer_id"   , towarparam.ProducentID       },
-                            {"tax_id"        , towarparam.ProducentID       }
+                            {"tax_id"        , tax_id       }
                         };
             return dictTowary;
         }

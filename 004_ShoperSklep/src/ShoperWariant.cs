@@ -41,10 +41,7 @@ namespace ShoperSklep
 		{
             if (o.ContainsKey("product_id"))    product_id    =  Convert.ToInt32(o["product_id"]);
             if (o.ContainsKey("stock_id"))	    stock_id	  =  Convert.ToInt32(o["stock_id"]);
-            // The parsed value is narrowed to float before it is stored in the double field.
-            // Digits beyond float precision (about 7 significant) are lost, so 12345.678 can come
-            // back as 12345.68.
-            if (o.ContainsKey("price"))			price		  =  (float)Extensions.ParserPrzecinekKropka(o["price"].ToString());
+            if (o.ContainsKey("price"))			price		  =  (double)Extensions.ParserPrzecinekKropka(o["price"].ToString());
             if (o.ContainsKey("price_type"))    price_type     =  Convert.ToInt32(o["price_type"]);
             if (o.ContainsKey("active"))        active         =  Convert.ToInt32(o["active"]);
             if (o.ContainsKey("stock"))         stock         =  (float)Extensions.ParserPrzecinekKropka(o["stock"].ToString());
@@ -54,7 +51,7 @@ namespace ShoperSklep
             // With a null ean, the field stays null rather than becoming an empty string.
             if (o.ContainsKey("ean") && o["ean"] != null)	        ean        =  o["ean"].ToString().Trim();	        
             if (o.ContainsKey("weight"))	    weight         =  (float)Extensions.ParserPrzecinekKropka(o["weight"].ToString());
-            if (o.ContainsKey("active"))        active         =  Convert.ToInt32(o["active"]);
+            if (o.ContainsKey("delivery_id"))   delivery_id    =  Convert.ToInt32(o["delivery_id"]);
             if (o.ContainsKey("weight_type"))   weight_type    =  Convert.ToInt32(o["weight_type"]);
             if (o.ContainsKey("availability_id"))availability_id =  Convert.ToInt32(o["availability_id"]);
             if (o.ContainsKey("gfx_id"))	    gfx_id      =  Convert.ToInt32(o["gfx_id"]);

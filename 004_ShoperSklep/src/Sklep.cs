@@ -181,10 +181,12 @@ namespace ShoperSklep
                 }
 
                 string produkty = "";
+                decimal sumaNetto = 0;
                 foreach (var p in o.products)
                 {
                     decimal brutJedn = Decimal.Round(p.price - (p.price * (p.discount_perc/100)),2);
                     decimal nettoJedn = Decimal.Round(brutJedn / (1 + (p.tax_value / 100)),2);
+                    sumaNetto += nettoJedn * p.quantity;
                     string nettoJednStr = nettoJedn.ToString();
                     produkty += String.Format(@" 
                     <produkt>
@@ -201,8 +203,8 @@ namespace ShoperSklep
                 }
                 string ShippingTotalRoundedNetto = Decimal.Round(o.shipping_cost / (1 + (o.shipping_vat_value / 100)), 2).ToString();
 
-                string typDostawy = dostawy.FirstOrDefault(d => d.shipping_id == o.shipping_id).name;
-                string typPlatnosci = platnosci.FirstOrDefault(p => p.payment_id == o.payment_id).translations.First().Value.title;
+                string typDostawy = dostawy.FirstOrDefault(d => d.shipping_id == o.shipping_id)?.name;
+                string typPlatnosci = platnosci.FirstOrDefault(p => p.payment_id == o.payment_id)?.translations.First().Value.title;
                 string adresdostawy = "";
                 if(o.deliveryAddress != null)
                 {
@@ -253,7 +255,7 @@ namespace ShoperSklep
 	</zamowienie>",
                     o.order_id,
                     o.sum,
-                    o.sum,
+                    sumaNetto + Decimal.Round(o.shipping_cost / (1 + (o.shipping_vat_value / 100)), 2),
                     Cdata(o.billingAddress.company),
                     Tekst(o.billingAddress.tax_id),
                     Cdata(o.billingAddress.firstname + " " + o.billingAddress.lastname),
@@ -490,7 +492,7 @@ namespace ShoperSklep
                         int result = ShoperAPI.addProduct(KluczSesji, towar.Value, producentID.Value, vat.tax_id, idKategorii, unitId, deliveryId, ref towaryXML, grupyAtrybutow,ref listaRodzin);
                         if (result > 0)
                         {
-                            TabelaIdentyfikatorowHelpers.DodajIdentyfikator(towar.Value.ID.Value, result, towar.Value.Provider);
+                            if (towar.Value.ID.HasValue) TabelaIdentyfikatorowHelpers.DodajIdentyfikator(towar.Value.ID.Value, result, towar.Value.Provider);
                             towar.Value.IDSklepu = result;
                             List<int> wieleKategorii = new List<Int32>(1000);
                             foreach (var kat in towar.Value.NazwaGrupy.Split(';'))
@@ -504,7 +506,7 @@ namespace ShoperSklep
                             bool przypisywacKategorieERP = CzyDodawacKategorie(wieleKategorii, indeksyKategoriiNaSklepie);
                             if (przypisywacKategorieERP) ShoperAPI.attachCategories(KluczSesji, wieleKategorii, result);
                        
-                            List<Int32> kategorieDoUsuniecia = indeksyKategoriiNaSklepie.Where(a=> !indeksyKategoriiNaSklepie.Any(b => b == a)).ToList();
+                            List<Int32> kategorieDoUsuniecia = indeksyKategoriiNaSklepie.Where(a=> !wieleKategorii.Any(b => b == a)).ToList();
                             ShoperAPI.detachProductCategoryIds(KluczSesji, result, kategorieDoUsuniecia);
                             ShoperLib.DodajAtrybutyDoProduktu(KluczSesji, towar.Value, result, idAtrybutow);
                             Log.Tip(String.Format("Towar o symbolu {0} został dodany poprawnie, ma ID {1}", towar.Value.Symbol, result.ToString()));
@@ -596,7 +598,7 @@ namespace ShoperSklep
                             if (przypisywacKategorieERP) 
                                 ShoperAPI.attachCategories(KluczSesji, listaidKategorii, towarSklep.product_id);
                        
-                            List<Int32> kategorieDoUsuniecia = listaidKategorii.Where(a => !listaidKategorii.Any(b => b == a)).ToList();
+                            List<Int32> kategorieDoUsuniecia = kategorieNasklepie.Where(a => !listaidKategorii.Any(b => b == a)).ToList();
                             ShoperAPI.detachProductCategoryIds(KluczSesji, towarSklep.product_id, kategorieDoUsuniecia);
                         }
                         catch (Exception ex)
@@ -663,7 +665,7 @@ namespace ShoperSklep
 
         public bool CzyDodawacKategorie(List<int> kategorieERP, List<int> kategorieSklep)
         {
-            return kategorieSklep.Except(kategorieERP).Any();
+            return kategorieERP.Except(kategorieSklep).Any();
         }
 
         public bool UsunKategorieMajaceDzieci(KategorieDrzewo kategoriedrzewo, ref List<int> dousuniecia, HashSet<int> uzywaneKategorie)
