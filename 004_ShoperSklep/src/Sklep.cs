@@ -201,7 +201,8 @@ namespace ShoperSklep
 						{7}
 					</produkt>", Cdata(p.code), Cdata(p.name), p.quantity, nettoJednStr, brutJedn, (nettoJedn * p.quantity), (brutJedn * p.quantity), "<vat>" + p.tax_value + "</vat>");
                 }
-                string ShippingTotalRoundedNetto = Decimal.Round(o.shipping_cost / (1 + (o.shipping_vat_value / 100)), 2).ToString();
+                decimal wysylkaNetto = Decimal.Round(o.shipping_cost / (1 + (o.shipping_vat_value / 100)), 2);
+                string ShippingTotalRoundedNetto = wysylkaNetto.ToString();
 
                 string typDostawy = dostawy.FirstOrDefault(d => d.shipping_id == o.shipping_id)?.name;
                 string typPlatnosci = platnosci.FirstOrDefault(p => p.payment_id == o.payment_id)?.translations.First().Value.title;
@@ -255,7 +256,7 @@ namespace ShoperSklep
 	</zamowienie>",
                     o.order_id,
                     o.sum,
-                    sumaNetto + Decimal.Round(o.shipping_cost / (1 + (o.shipping_vat_value / 100)), 2),
+                    sumaNetto + wysylkaNetto,
                     Cdata(o.billingAddress.company),
                     Tekst(o.billingAddress.tax_id),
                     Cdata(o.billingAddress.firstname + " " + o.billingAddress.lastname),
