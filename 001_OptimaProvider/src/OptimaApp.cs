@@ -318,16 +318,16 @@ namespace OptimaProvider
             Log.Tip("Szukanie wolnego numeru");
             akronim = ZnajdzWolnyAkronim(startPoczatkowaWartoscNumeratoraKlientow,akronim, out  startowa, kontrahenci);
 
-            IKontrahent zajety = null;
+            bool zajety = false;
             try
             {
                 // A lookup that matches nothing throws into the empty catch; a duplicate code stops
                 // the customer before Sesja.Save.
-                zajety = kontrahenci["Knt_Kod='" + ZabezpieczWartosc(akronim) + "'"] as IKontrahent;
+                zajety = CzyJestKlientOSymbolu(akronim, kontrahenci);
             }
             catch
             { }
-            if (zajety != null)
+            if (zajety)
             {
                 throw new Exception(string.Format("Klient o kodzie {0} nie mógł zostać zapisany. Nie udało się utworzyć unikalnego akronimu. Spróbuj zmienić w ustawieniach programu Evrotec Sync prefix dla nowych kontrahentów na krótszy.",akronim));
             }

@@ -1294,14 +1294,15 @@ namespace ShoperSklep
             Dictionary<string, object> zdjecie = new Dictionary<string, object>(5);
             var nazwaZeSciezki = "";
             string Url = nazwaPliku.Length > 0 ? ścieżkaDoPliku.Replace(nazwaPliku, "") : "";
-            if (ścieżkaDoPliku.StartsWith("http://") || ścieżkaDoPliku.StartsWith("https://"))
+            bool zSieci = ścieżkaDoPliku.StartsWith("http://") || ścieżkaDoPliku.StartsWith("https://");
+            if (zSieci)
             {
                 nazwaZeSciezki = ShoperLib.zakodujURL(nazwaPliku, Url);
             }
             else nazwaZeSciezki = new FileInfo(ścieżkaDoPliku).Name;
             
             zdjecie.Add("file", nazwaZeSciezki); //Nazwa pliku, wymagane!
-            if (ścieżkaDoPliku.StartsWith("http://") || ścieżkaDoPliku.StartsWith("https://"))
+            if (zSieci)
             {
                 zdjecie.Add("url", ShoperLib.zakodujURL(nazwaPliku, Url));
             }
