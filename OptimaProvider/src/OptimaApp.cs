@@ -31,14 +31,14 @@ namespace OptimaProvider
                 {
                     try
                     {
-                        bool l_e_klient = SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.OptimaModulyPlus;
+                        bool modulyPlus = SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.OptimaModulyPlus;
                         // Seventeen module flags are passed by position to Login. The entries at 5
                         // and 14 are on only when the option is off, and 15 and 16 only when it is
                         // on, so the two module sets exclude each other.
                         Object[] OptimaModulyUruchomienia = new Object[]
                                     {
                                         0,0,0,0,0
-                                        ,!l_e_klient,0,0,0,0,0,0,0,0,!l_e_klient,l_e_klient,l_e_klient
+                                        ,!modulyPlus,0,0,0,0,0,0,0,0,!modulyPlus,modulyPlus,modulyPlus
                                     };
                         // The current directory is switched to the install folder before the COM
                         // object is created. Creating the application object from any other folder
@@ -94,7 +94,7 @@ namespace OptimaProvider
             get
             {
                 if (App != null)
-                    return _session as AdoSession;
+                    return _session;
                 else
                     return null;
             }
@@ -206,7 +206,7 @@ namespace OptimaProvider
                 break;
             }
             akronim = DopasujAkronimDo20Znakow(akronim, i);
-            if (i.ToString() != "0")
+            if (i != 0)
                 akronim += i.ToString();
             return akronim;
         }
@@ -366,7 +366,7 @@ namespace OptimaProvider
             i.Rodzaj_Odbiorca = 1;
             // The price setting must parse as an int. Otherwise creation fails here, after AddNew,
             // with the unsaved record left in the session.
-            i.Ceny = int.Parse(Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep.ToString());
+            i.Ceny = int.Parse(Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep);
             if (!String.IsNullOrEmpty(o.NIP))
             {
                 Log.Tip("Ustawianie NIP: " + o.NIP);

@@ -156,7 +156,6 @@ namespace OptimaProvider
                 // its group name is remembered so it can be removed from the result afterwards.
                 if (Konfiguracja.Instancja.PoczatekKategoriiDoEksportu.Count > 0 && Konfiguracja.Instancja.PoczatekKategoriiDoEksportu.Contains(kat.Trim()))
                 {
-                    var pathobiet = Konfiguracja.Instancja.PoczatekKategoriiDoEksportu.FirstOrDefault(a => a.Contains(kat.Trim()));
                     var kate = ListaKategorii.FirstOrDefault(a => a.Kod == kat.Trim());
                     if (kate != null && !String.IsNullOrEmpty(kate.Nazwa))
                         kodKategoriiNazwa = kate.Nazwa;
@@ -181,11 +180,9 @@ namespace OptimaProvider
 
         public static int? PobierzIDTowaru(string symbol)
         {
-            String nazwaCeny = Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep;
             if (Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.Length == 0)
                 throw new Exception("Nie wybrano magazynu, z którego należy pobrać towary. Proszę wybrać magazyn i spróbować ponownie.");
 
-            string magazyn = Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.First();
             string sql = @"select top 1 twr_TwrId from cdn.Towary  where twr_Kod = {0}";
             var towar = DBContext.ExecuteQuery<int?>(sql, symbol).FirstOrDefault();
 
@@ -406,13 +403,12 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
             {
                 // pobranie listy zdjec
                 Log.Tip("Pobieranie zdjęć obecnych już na sklepie", true, false);
-                FTPzdjecia = new List<string>();
                 FTPzdjecia = Program.ProviderSklepowy.PobierzListeZdjec();
             }
 
             List<string> listaAtrybutówDoEksportu = new List<string>();
             if (!String.IsNullOrEmpty(Konfiguracja.Instancja.PolaWlasneRozszerzoneAtrybutyDoEksportu))
-                listaAtrybutówDoEksportu = (Konfiguracja.Instancja.PolaWlasneRozszerzoneAtrybutyDoEksportu.ToString()).TrimEnd(new char[] { ',' }).Split(new char[] { ',' }).ToList();
+                listaAtrybutówDoEksportu = Konfiguracja.Instancja.PolaWlasneRozszerzoneAtrybutyDoEksportu.TrimEnd(new char[] { ',' }).Split(new char[] { ',' }).ToList();
 
             string defsAtrybutu = "";
 
@@ -569,7 +565,7 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
             }
         }
 
-        private static string PobierzZdjeciaTowaru(int productCode, string kod_zdjecia)
+        private static string PobierzZdjeciaTowaru(int towar_id, string kod_zdjecia)
         {
             String nameAttr = string.Empty;
             try
@@ -583,20 +579,16 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
 
                     using SqlConnection cnn = new SqlConnection(OptimaConnectionString);
                     cnn.Open();
-                    SqlCommand cmd = new SqlCommand(string.Format("select a.twa_twAid,t.Twr_NumerKat,t.Twr_Kod,glowne=1,dane=DAB_Wartosc, t.Twr_Kod from cdn.TwrAtrybuty a join cdn.DefAtrybuty da on a.TwA_DeAId=da.DeA_DeAId join cdn.Towary t on a.TwA_TwrId=t.Twr_TwrId join cdn.danebinarne db on db.DAB_DABID=a.TwA_DABID where da.DeA_Kod=@symbol and t.Twr_TwrId={0} order by a.twa_twAid", productCode), cnn);
+                    SqlCommand cmd = new SqlCommand(string.Format("select a.twa_twAid,t.Twr_NumerKat,t.Twr_Kod,glowne=1,dane=DAB_Wartosc, t.Twr_Kod from cdn.TwrAtrybuty a join cdn.DefAtrybuty da on a.TwA_DeAId=da.DeA_DeAId join cdn.Towary t on a.TwA_TwrId=t.Twr_TwrId join cdn.danebinarne db on db.DAB_DABID=a.TwA_DABID where da.DeA_Kod=@symbol and t.Twr_TwrId={0} order by a.twa_twAid", towar_id), cnn);
                     cmd.Parameters.AddWithValue("@symbol", kod_zdjecia);
                     using SqlDataReader reader = cmd.ExecuteReader();
 
                     // file decoding
-                    int cnt = 0;
-
                     while (reader.Read())
                     {
                         try
                         {
                             id = reader.GetInt32(0);
-
-                            bool main = true;
 
                             // The file name is the product code plus the attribute id, with
                             // characters that are illegal in file names replaced by the configured
@@ -630,8 +622,6 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
                         {
                             Log.Error("Pobieranie zdjęcia z optimy " + ex.Message, ex, true);
                         }
-
-                        cnt++;
                     }
 
                     reader.Close();
@@ -685,7 +675,7 @@ left join cdn.TwrGrupy g on t.twr_gidNumer = twg_gidNumer and twg_gidTyp = 16 wh
         {
             try
             {
-                string sql = string.Format("Select d.DeA_Kod as Kod from CDN.TwrAtrybuty a left join CDN.DefAtrybuty d on a.TwA_DeAId = d.DeA_DeAId WHERE d.DeA_Typ = 1 GROUP BY d.DeA_Kod");
+                string sql = "Select d.DeA_Kod as Kod from CDN.TwrAtrybuty a left join CDN.DefAtrybuty d on a.TwA_DeAId = d.DeA_DeAId WHERE d.DeA_Typ = 1 GROUP BY d.DeA_Kod";
                 var wartosci = DBContext.ExecuteQuery<string>(sql).ToList();
                 if (wartosci != null)
                 {
