@@ -36,34 +36,32 @@ namespace HurtowniaProvider
         {
             // All four feeds are downloaded before any product is processed. A feed with an empty
             // link yields an empty list, so its values stay at zero.
-            var listaTowarowWHurtowniIxreTix = PobierzProdukty();
+            var listaTowarowWHurtowni = PobierzProdukty();
             var stany = PobierzStany();
             var ceny = PobierzCenyKlienta();
             var pcena = PobierzCenyDetaliczne();
 
             #region przetwarzanie towarów
 
-            Log.Tip(string.Format("Pobrano {0} towarów z hurtowni", listaTowarowWHurtowniIxreTix.Count));
+            Log.Tip(string.Format("Pobrano {0} towarów z hurtowni", listaTowarowWHurtowni.Count));
             // The category, brand and price maps must be loaded before the loop reads
             // KategorieModel.ListaKategorii, ListaProducentów and ListaCen.
             KategorieModel.OdczytajKategorie("hurtownia");
             KategorieModel.OdczytajProducentów("hurtownia");
             KategorieModel.OdczytajCeny("hurtownia");
-            Log.StatusMax(listaTowarowWHurtowniIxreTix.Count);
+            Log.StatusMax(listaTowarowWHurtowni.Count);
             var i = 0;
             // FTPzdjecia is filled only under these settings. Later it is read whenever the shop
             // does not import photos itself; null there counts as an empty listing.
             if (SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.EksportowanieZdjecZSystemuKsiegowegoNaSklep || !string.IsNullOrEmpty(SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.SciezkaNaDyskuDoKataloguZeZdjeciami) || !string.IsNullOrEmpty(SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.SciezkaNaDyskuDoKataloguZPlikami))
             {
-                FTPzdjecia = new List<string>();
                 FTPzdjecia = Program.ProviderSklepowy.PobierzListeZdjec();
             }
             // The number of brands marked as not exported decides whether products without a brand
             // are skipped too.
             var countNieEksportowanychProducentów = KategorieModel.ListaProducentów.Count(a => a.Value.NieEksportuj);
-            var brandCount = 0;
             Log.Tip("Przetwarzanie towarów");
-            foreach (var item in listaTowarowWHurtowniIxreTix)
+            foreach (var item in listaTowarowWHurtowni)
             {
                 var nowyTowar = new Towar
                 {
@@ -91,9 +89,8 @@ namespace HurtowniaProvider
                 // Marka can hold several brands separated by ';'. A category named exactly like
                 // one of them is dropped from the product's categories.
                 var splitedProducer = (nowyTowar.ProducentNazwa ?? "").Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (var p in splitedProducer)
+                foreach (var producent in splitedProducer)
                 {
-                    var producent = p;
                     //usuwanie producenta i jego podrzędnych kategorii
                     var fr = item.Kategorie?.Kategorie?.FirstOrDefault(a => a.Nazwa == producent);
                     if (fr != null)
@@ -160,12 +157,12 @@ namespace HurtowniaProvider
                 {
                     Log.Error("Nie udało się pobrać cen detalicznych towaru " + nowyTowar.Symbol, ex, true);
                 }
-                var calaczaryzm = false;
+                var cenaWgSymbolu = false;
 
                 #region Ceny Plugin
 
                 // A price rule keyed by the lower-case symbol wins over the category rules.
-                // calaczaryzm then stops the category loop from recalculating prices.
+                // cenaWgSymbolu then stops the category loop from recalculating prices.
                 if (KategorieModel.ListaCen.ContainsKey(nowyTowar.Symbol.ToLower()))
                 {
                     nowyTowar.CenaBrutto = KategorieModel.ObliczNowąCenę(brutto, brutto, pnetto,
@@ -177,7 +174,7 @@ namespace HurtowniaProvider
                             nowyTowar.Symbol.ToLower(),
                             nowyTowar.StawkaVAT,
                             KategorieModel.ListaCen);
-                    calaczaryzm = true;
+                    cenaWgSymbolu = true;
                 }
 
                 var splitter = '/';
@@ -215,7 +212,7 @@ namespace HurtowniaProvider
                         // Each mapped category recalculates the prices, starting from the price
                         // left by the previous category. So with several categories, the last one
                         // applied decides.
-                        if (!calaczaryzm)
+                        if (!cenaWgSymbolu)
                         {
                             nowyTowar.CenaBrutto = KategorieModel.ObliczNowąCenę(kategoria, item.Marka, brutto, brutto, pnetto,
                                 KategorieModel.ListaKategorii[kategoria].PrzeliczanieCen.PoziomCeny, nowyTowar.CenaBrutto, KategorieModel.ListaCen);
@@ -316,8 +313,8 @@ namespace HurtowniaProvider
                     {
                         // Rodzina comes from the first field whose name contains "rodzina". Only a
                         // field named exactly "rodzina" is then removed from the custom fields.
-                        var porcja = nowyTowar.PolaWlasne.FirstOrDefault(a => a.Key.ToLower().Contains("rodzina"));
-                        nowyTowar.Rodzina = porcja.Value;
+                        var poleRodzina = nowyTowar.PolaWlasne.FirstOrDefault(a => a.Key.ToLower().Contains("rodzina"));
+                        nowyTowar.Rodzina = poleRodzina.Value;
                     }
                     catch { 
                     }
@@ -336,8 +333,8 @@ namespace HurtowniaProvider
                     var filtry = SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.Filtry.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (var filtr in filtry)
                     {
-                        var zArekJest = filtr.Split(new char[] { ':' });
-                        if (zArekJest.Length > 1 && nowyTowar.PolaWlasne.Contains(new KeyValuePair<string, string>(zArekJest[0], zArekJest[1])))
+                        var atrybutIWartosc = filtr.Split(new char[] { ':' });
+                        if (atrybutIWartosc.Length > 1 && nowyTowar.PolaWlasne.Contains(new KeyValuePair<string, string>(atrybutIWartosc[0], atrybutIWartosc[1])))
                             niebrany = true;
                     }
                     #endregion

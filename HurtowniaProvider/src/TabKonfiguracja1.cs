@@ -637,13 +637,11 @@ namespace HurtowniaProvider {
             // Paths are trimmed and deduplicated before they are parsed, so "A/B " and "A/B" count
             // as one.
             foreach (string scieżka in sciezki) {
-                var s = scieżka;
-                var uscieżka = s.Trim();
+                var uscieżka = scieżka.Trim();
                 if (!unikatoweSciezki.Contains(uscieżka)) unikatoweSciezki.Add(uscieżka);
             }
 
-            foreach (string scieżka in unikatoweSciezki) {
-                var s = scieżka;
+            foreach (string s in unikatoweSciezki) {
 
                 // Empty paths are skipped, because the first segment is used as the root name.
                 if (String.IsNullOrEmpty(s)) continue;
@@ -1078,8 +1076,7 @@ namespace HurtowniaProvider {
                         var innerKategorie = innerEl.Descendants("podkategoria" + poziom).ToList();
                         if (innerKategorie != null) {
                             foreach (var innerSubEl in innerKategorie) {
-                                var innerSubSubEl = innerSubEl;
-                                DodajPodkategorieHurtowni(innerSubSubEl, poziom, ref kategoria1);
+                                DodajPodkategorieHurtowni(innerSubEl, poziom, ref kategoria1);
                             }
                         }
                         ListaKategorii.Add(kategoria1);
@@ -1094,8 +1091,7 @@ namespace HurtowniaProvider {
                         var innerKategorie = innerEl.Descendants("podkategoria" + poziom).ToList();
                         if (innerKategorie != null) {
                             foreach (var innerSubEl in innerKategorie) {
-                                var innerSubSubEl = innerSubEl;
-                                DodajPodkategorieSklepu(innerSubSubEl, poziom, ref ktg);
+                                DodajPodkategorieSklepu(innerSubEl, poziom, ref ktg);
                             }
                         }
                         ListaKategoriiSklepu.Add(ktg);
@@ -1186,8 +1182,7 @@ namespace HurtowniaProvider {
             var innerKategorie = innernode.Descendants("podkategoria" + localpoziom).ToList();
             if (innerKategorie != null) {
                 foreach (var innerSubEl in innerKategorie) {
-                    var innerSubSubEl = innerSubEl;
-                    DodajPodkategorieHurtowni(innerSubSubEl, localpoziom, ref subkategoria);
+                    DodajPodkategorieHurtowni(innerSubEl, localpoziom, ref subkategoria);
                 }
             }
             kategoria.Dzieci.Add(subkategoria);
@@ -1201,8 +1196,7 @@ namespace HurtowniaProvider {
             var innerKategorie = innernode.Descendants("podkategoria" + localpoziom).ToList();
             if (innerKategorie != null) {
                 foreach (var innerSubEl in innerKategorie) {
-                    var innerSubSubEl = innerSubEl;
-                    DodajPodkategorieSklepu(innerSubSubEl, localpoziom, ref subkategoria);
+                    DodajPodkategorieSklepu(innerSubEl, localpoziom, ref subkategoria);
                 }
             }
             kategoria.Dzieci.Add(subkategoria);

@@ -64,7 +64,7 @@ namespace HurtowniaProvider.Model
                     // Adds a fixed amount, rounded to two places. With rounding on, 0.5 is added
                     // and the cast to Int32 truncates, so 12.49 gives 12 and 12.50 gives 13.
                     nowacena = Decimal.Round(cena + PrzeliczanieCen.Oile, 2); if (PrzeliczanieCen.ZaokraglijDoPelnychZlotych)
-                        nowacena = (Int32)(nowacena + (Decimal)5.0 / 10.0M);
+                        nowacena = (Int32)(nowacena + 0.5M);
                     // A result of zero or less falls back to the input price, so a large negative
                     // amount cannot give a free or negative price.
                     if (nowacena > 0) return nowacena; else return cena;
@@ -75,7 +75,7 @@ namespace HurtowniaProvider.Model
 
                     if (PrzeliczanieCen.ZaokraglijDoPelnychZlotych)
                 
-                        nowacena = (Int32)(nowacena + (Decimal)5.0 / 10.0M);
+                        nowacena = (Int32)(nowacena + 0.5M);
                     if (nowacena > 0) return nowacena; else return cena;
                 case "sztywna":
                     // The fixed price is returned as is, with no rounding and no positive check.

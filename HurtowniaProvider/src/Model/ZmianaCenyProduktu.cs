@@ -31,11 +31,11 @@ namespace HurtowniaProvider.Model
             set { _oile = value; }
         }
         /// <summary>
-        /// Czy cena ma być zaokrąglona do pełnych złoócisz
+        /// Czy cena ma być zaokrąglona do pełnych złotych
         /// </summary>
         bool _zaokraglanie;
         /// <summary>
-        /// Czy cena ma być zaokrąglona do pełnych złoócisz
+        /// Czy cena ma być zaokrąglona do pełnych złotych
         /// </summary>
         public bool ZaokraglijDoPelnychZlotych 
         {
@@ -59,9 +59,9 @@ namespace HurtowniaProvider.Model
         /// Every setting is passed in; the parameterless constructor leaves the level at "mojej",
         /// the client-price text at "0" and the kind of change null.
         /// </summary>
-        public ZmianaCenyProduktu(string rodzaj, decimal oile, bool zaoglaglic, string poziom)
+        public ZmianaCenyProduktu(string rodzaj, decimal oile, bool zaokraglic, string poziom)
         {
-            RodzajZmiany = rodzaj; Oile = oile; ZaokraglijDoPelnychZlotych = zaoglaglic; PoziomCeny = poziom;
+            RodzajZmiany = rodzaj; Oile = oile; ZaokraglijDoPelnychZlotych = zaokraglic; PoziomCeny = poziom;
         }
 
 
