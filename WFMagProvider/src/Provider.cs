@@ -106,11 +106,11 @@ namespace WFMagProvider
 
         public IDictionary<string, string> FormyPlatnosci()
         {
-            var api = WfMagLib.PobierzRodzajDokumentu();
+            var rodzajDokumentu = WfMagLib.PobierzRodzajDokumentu();
             var slownik = new Dictionary<string, string>(0);
             // For order documents the payment list is always empty, and the configuration is not
             // touched.
-            if (api == WfMagLib.RodzajDokumentu.Zamowienie) return slownik;
+            if (rodzajDokumentu == WfMagLib.RodzajDokumentu.Zamowienie) return slownik;
             else
             {
                 SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.Prowajder = nazwa;
@@ -199,10 +199,10 @@ namespace WFMagProvider
             {
                 // The first configured warehouse entry must parse as a decimal. A missing list or
                 // entry, or text that is not a number, throws and ends up as false.
-                var id_dostawcy = decimal.Parse(SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.FirstOrDefault());
+                var idMagazynu = decimal.Parse(SynchronizatorECommerce2Ksiegowy.Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.FirstOrDefault());
                 // The decimal is truncated to int, so "3.9" becomes 3. The returned ID is
                 // discarded; only whether the lookup throws matters.
-                WfMagLib.PobierzIDProduktu(symbolDostawy, (int)id_dostawcy);
+                WfMagLib.PobierzIDProduktu(symbolDostawy, (int)idMagazynu);
                 return true;
             }
             catch { return false; }

@@ -90,7 +90,7 @@ namespace WFMagProvider
             return CreateConnectionString(
                 Konfiguracja.Instancja.UzytkownikSystemuKsiegowego, Konfiguracja.Instancja.HasloUzytkownikaSystemuKsięgowego,
                 Konfiguracja.Instancja.LoginDoBazyDanychSystemuKsiegowego, Konfiguracja.Instancja.HasloDoBazyDanychSystemuKsiegowego, 
-                Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego, Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.ToString().Replace("-", "_"));
+                Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego, Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.Replace("-", "_"));
             
         }
 
@@ -171,37 +171,27 @@ namespace WFMagProvider
 
         public static IDictionary<string, string> NazwyCen()
         {
-            var nazwyCen = new Dictionary<string, string>(5);
-            
             string sql = string.Format(@"select ID_CENY as [Key], NAZWA as Value from CENA WHERE ID_FIRMY = '{0}'", GetFirmaID());
-            var temp = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, String>>(sql)
+            var nazwyCen = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, String>>(sql)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
             // An extra non-numeric key is appended so the promotional price from the article can
             // be chosen like a price list.
-            temp.Add("CENA_PROMOCJI", "Cena promocyjna z artykułu");
-            return temp;
+            nazwyCen.Add(CenaPromocji, "Cena promocyjna z artykułu");
+            return nazwyCen;
         }
 
         internal static IDictionary<string, string> SymboleMagazynow()
         {
-            var nazwyCen = new Dictionary<string, string>(5);
-
             string sql = string.Format(@"select ID_MAGAZYNU as [Key], SYMBOL as Value from MAGAZYN where ID_FIRMY = '{0}'", GetFirmaID());
-            var temp = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, String>>(sql)
+            return WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, String>>(sql)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
-            
-            return temp;
         }
 
         internal static IDictionary<string, string> NazwyCechKontrahentow()
         {
-            var nazwyCen = new Dictionary<string, string>(5);
-
             string sql = string.Format(@"select ID_KLASYFIKACJI as [Key], NAZWA as Value  from KLASYFIKACJA_KONTRAHENTA where ID_FIRMY = '{0}'", GetFirmaID());
-            var temp = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, String>>(sql)
+            return WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, String>>(sql)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
-
-            return temp;
         }
 
         /// <summary>
@@ -377,15 +367,15 @@ namespace WFMagProvider
             string kategoriaStartowa = Konfiguracja.Instancja.PoczatekKategoriiDoEksportu.FirstOrDefault();
 
             //Nasza firma
-            int magazynIDs = GetFirmaID();
+            int firmaID = GetFirmaID();
 
-            // The placeholder {0} is filled with magazynIDs for both ID_FIRMY conditions. The
+            // The placeholder {0} is filled with firmaID for both ID_FIRMY conditions. The
             // warehouse list in magId_Pierwszy is inserted into the IN clause as text, so it must
             // be a comma-separated list of numbers.
             string sql = string.Format(@"select ISNULL(KOD_TREE, '') as 'KOD_TREE',NAZWA, CAST(ID_KATEGORII_TREE as INT) as ID_KATEGORII_TREE from kategoria_artykulu_tree where ID_FIRMY={0} and ID_MAGAZYNU in (select ID_MAGAZYNU from magazyn m where m.ID_FIRMY={0} and m.ID_MAGAZYNU in (  " +
                 magId_Pierwszy
                  + "))",
-            magazynIDs);
+            firmaID);
 
             var kategorie = WFdb.ExecuteQuery<Category>(sql).ToList();
              string key_subkategorii;
@@ -612,9 +602,7 @@ namespace WFMagProvider
                   
         private static void DodajZamowienie(ZamowienieGlobal o)
         {
-            Int32 result = 0;
             string sql = "";
-            DateTime? termin_realizacji = null;
             Int32 firmaID = GetFirmaID();
             decimal zamowienieID = 0;
             decimal idMagazynu = 0;
@@ -752,8 +740,7 @@ namespace WFMagProvider
                     cmd.ExecuteNonQuery();
                     cmd.Dispose();
 
-                    string numer_dok_handl = "";
-                    numer_dok_handl = p_format_num.Value.ToString();
+                    string numer_dok_handl = p_format_num.Value.ToString();
 
                     sql = "RM_ZatwierdzZamowienie";
 
@@ -915,7 +902,7 @@ namespace WFMagProvider
 
                 magid = decimal.Parse(m_id);
                 var data = GetDateInt(DateTime.Now.Date, GetDateBaseString());
-                var czy_operator = GetDocumentCreator(dbsql);
+                var id_operatora = GetDocumentCreator(dbsql);
                 var trybRejestracji = 0;
                 string brutto_netto = Konfiguracja.Instancja.ObliczanieCenyWg;
 
@@ -925,7 +912,7 @@ namespace WFMagProvider
 
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = 1200;/*timeout 20min*/
-                cmd.Parameters.AddWithValue("@id_sesji", czy_operator);
+                cmd.Parameters.AddWithValue("@id_sesji", id_operatora);
                 cmd.Parameters.AddWithValue("@id_mag", magid);
                 cmd.Parameters.AddWithValue("@id_firmy", firmaID);
                 cmd.Parameters.AddWithValue("@data", data);
@@ -986,7 +973,7 @@ namespace WFMagProvider
                 cmd.Parameters.AddWithValue("@rodzaj", "WZ");
                 cmd.Parameters.AddWithValue("@wycena", 'S');
                 cmd.Parameters.AddWithValue("@brutto_netto", brutto_netto);
-                cmd.Parameters.AddWithValue("@id_uzy", czy_operator);
+                cmd.Parameters.AddWithValue("@id_uzy", id_operatora);
                 SqlParameter dokMagazID = new SqlParameter("@Id_dokumentu ", null);
                 dokMagazID.Direction = System.Data.ParameterDirection.Output;
                 dokMagazID.DbType = System.Data.DbType.Int32;
@@ -1146,8 +1133,7 @@ namespace WFMagProvider
                     cmd.ExecuteNonQuery();
                     cmd.Dispose();
 
-                    string string_format_num = "";
-                    string_format_num = p_ni_format.Value.ToString();
+                    string string_format_num = p_ni_format.Value.ToString();
 
 
                     sql =
@@ -1185,7 +1171,7 @@ namespace WFMagProvider
                     cmd.Parameters.AddWithValue("@id_kasy", 0);
                     cmd.Parameters.AddWithValue("@wplata_biezaca", 0);
                     cmd.Parameters.AddWithValue("@zaliczka", 0);
-                    cmd.Parameters.AddWithValue("@id_uzytkownika", czy_operator);
+                    cmd.Parameters.AddWithValue("@id_uzytkownika", id_operatora);
                     cmd.Parameters.AddWithValue("@id_pracownika", 0);
                     cmd.Parameters.AddWithValue("@uwagi", Helpers.Instancja.ParserUwagDoZamowienia(o, true));
                     cmd.Parameters.AddWithValue("@ro_id", 0);
@@ -1326,8 +1312,8 @@ namespace WFMagProvider
                     cmd.Parameters.AddWithValue("@id_dok_korygowanego ", 0);
                     cmd.Parameters.AddWithValue("@fiskalny_ok ", 0);
                     cmd.Parameters.AddWithValue("@id_kasy ", 0);
-                    cmd.Parameters.AddWithValue("@id_uzytkownika", czy_operator);
-                    cmd.Parameters.AddWithValue("@id_pracownika", czy_operator);
+                    cmd.Parameters.AddWithValue("@id_uzytkownika", id_operatora);
+                    cmd.Parameters.AddWithValue("@id_pracownika", id_operatora);
                     cmd.Parameters.AddWithValue("@tryb_rejestracji", 0);
                     cmd.Parameters.AddWithValue("@id_rachunku", 0);
                     cmd.Parameters.AddWithValue("@potwierdzony_ue", 1);
@@ -1440,17 +1426,16 @@ namespace WFMagProvider
         private static decimal DomyslnaGrupaCenowa(int idfirmy)
         {
             string sql =
-                string.Format(
-                    @"SELECT [ID_GRUPY] FROM [GRUPA_KONTRAHENTA] WHERE [DOMYSLNA] = 1 AND [ID_FIRMY]=" + idfirmy);
-            var rodzajArtykulu = WFdb.ExecuteQuery<decimal>(sql).ToList();
+                @"SELECT [ID_GRUPY] FROM [GRUPA_KONTRAHENTA] WHERE [DOMYSLNA] = 1 AND [ID_FIRMY]=" + idfirmy;
+            var grupy = WFdb.ExecuteQuery<decimal>(sql).ToList();
 
-            if (rodzajArtykulu == null || rodzajArtykulu.Count == 0)
+            if (grupy == null || grupy.Count == 0)
             {
                 throw new Exception(
-                    string.Format("Nie znaleziono domyślnej grupy cenowej dla klienta")
+                    "Nie znaleziono domyślnej grupy cenowej dla klienta"
                     );
             }
-            return rodzajArtykulu.FirstOrDefault();
+            return grupy.FirstOrDefault();
 
         }
 
@@ -1460,15 +1445,14 @@ namespace WFMagProvider
         private static Decimal? DomyslnaKlasyfikacja(int idfirmy)
         {
             string sql =
-                string.Format(
-                    @"SELECT [ID_KLASYFIKACJI] FROM [KLASYFIKACJA_KONTRAHENTA] WHERE [DOMYSLNA] = 1 AND [ID_FIRMY]=" + idfirmy);
-            var rodzajArtykulu = WFdb.ExecuteQuery<decimal>(sql).ToList();
+                @"SELECT [ID_KLASYFIKACJI] FROM [KLASYFIKACJA_KONTRAHENTA] WHERE [DOMYSLNA] = 1 AND [ID_FIRMY]=" + idfirmy;
+            var klasyfikacje = WFdb.ExecuteQuery<decimal>(sql).ToList();
 
-            if (rodzajArtykulu == null || rodzajArtykulu.Count == 0)
+            if (klasyfikacje == null || klasyfikacje.Count == 0)
             {
                 return null;
             }
-            return rodzajArtykulu.FirstOrDefault();
+            return klasyfikacje.FirstOrDefault();
 
         }
 
