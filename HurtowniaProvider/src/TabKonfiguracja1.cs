@@ -355,7 +355,7 @@ namespace HurtowniaProvider {
                 // The trees are rebuilt from the lists only after the merge and the pruning are
                 // complete.
                 InitializeTreeListExample();
-                InitializeProcudentTreeListExample();
+                InitializeProducentTreeListExample();
                 InitializeTowaryRabatyTreeListExample();
             } catch (Exception ex) {
                 System.Windows.Forms.MessageBox.Show(ex.Message);
@@ -370,7 +370,6 @@ namespace HurtowniaProvider {
         /// only when its own path is in the set. Deeper levels are not visited here.
         /// </summary>
         private bool CzyJestKategoria(Kategorie kategoria, HashSet<string> listaKategorii) {
-            bool czyusunacTenWezel = false;
             string sciezka = kategoria.Sciezka();
 
             //przeszukujemy dzieci w poszukiwaniu pustych dzieci
@@ -685,7 +684,7 @@ namespace HurtowniaProvider {
             InitializeShopCategoryTreeListExample();
         }
 
-        private void InitializeProcudentTreeListExample() {
+        private void InitializeProducentTreeListExample() {
             // Producers form a flat list with no children.
             treeProducenci.CanExpandGetter = delegate(object x) {
                 return false;
@@ -1158,7 +1157,7 @@ namespace HurtowniaProvider {
                 odczytajPlikiXML = false;
             }
             InitializeTreeListExample();
-            InitializeProcudentTreeListExample();
+            InitializeProducentTreeListExample();
             InitializeShopCategoryTreeListExample();
             InitializeTowaryRabatyTreeListExample();
         }
