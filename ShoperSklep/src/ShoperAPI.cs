@@ -87,7 +87,7 @@ namespace ShoperSklep
                     webRequest.ContentType = "application/x-www-form-urlencoded";
                     // WebRequest's default Timeout is 100000 ms, so this gives 1000000 ms, about
                     // 16.7 minutes, per attempt. Large list and save calls need that much time.
-                    webRequest.Timeout *= 10; ;
+                    webRequest.Timeout *= 10;
                     ((HttpWebRequest)webRequest).KeepAlive = false;
 
                     Stream webStream = webRequest.GetRequestStream();
@@ -553,7 +553,7 @@ namespace ShoperSklep
         /// </summary>
         /// <param name="session"></param>
         /// <returns></returns>
-        public static List<string> getDeilvery(string session)
+        public static List<string> getDelivery(string session)
         {
             Dictionary<string, object> lists = new Dictionary<string, object>(1);
             object[] methodParams = new object[3] { session, "shipping.list", new object[4] { true, false, false ,""} };
@@ -1211,15 +1211,15 @@ namespace ShoperSklep
                 object[] towary = (object[])response;
                 for (int i = 0; i < towary.Length; i++)
                 {
-                    Object irem = towary[i];
-                    Dictionary<string, object> o = irem as Dictionary<string, object>;
+                    Object towar = towary[i];
+                    Dictionary<string, object> o = towar as Dictionary<string, object>;
                     if (o.Count > 1)
                     {
                         if (string.IsNullOrEmpty(o["code"].ToString()))
                         {
                             continue;
                         }
-                        produkty.Add(new ShoperTowar((Dictionary<string, object>)irem));
+                        produkty.Add(new ShoperTowar((Dictionary<string, object>)towar));
                     }
                 }
             }
@@ -1267,8 +1267,8 @@ namespace ShoperSklep
                 object[] towary = (object[])response;
                 for (int i = 0; i < towary.Length; i++)
                 {
-                    var rowarg = towary[i];
-                    Dictionary<string, object> o = rowarg as Dictionary<string, object>;
+                    var zdjecie = towary[i];
+                    Dictionary<string, object> o = zdjecie as Dictionary<string, object>;
                     string nazwaPliku = o["name"].ToString().Replace("_", " ").ToLower();
                     if (!string.IsNullOrEmpty(nazwaPliku) && !zdjecia.ContainsKey(nazwaPliku))
                     {
@@ -1409,10 +1409,8 @@ namespace ShoperSklep
             Log.StatusReset();
             Log.StatusMax(towaryXML.Count);
             int i = 0;
-            Dictionary<int,int> idSklepoweDoToworzenia2 = null;
 
             Dictionary<string, object> produkty = new Dictionary<string, object>();
-            List<string> dodajRAZEM = new List<string>();
 
             foreach (Towar towarXML in towaryXML.Values)
             {
@@ -1451,7 +1449,7 @@ namespace ShoperSklep
                     // object keys. A second XML item matching the same product is dropped within a
                     // batch.
                     if (!produkty.ContainsKey(id))
-                        produkty.Add(id.ToString(), strona);
+                        produkty.Add(id, strona);
                 }
 
                 // The counter counts every XML item, matched or not. The first save happens at
@@ -1469,7 +1467,7 @@ namespace ShoperSklep
                 }
                 Log.StatusPerformStep(++i);
             }
-                return idSklepoweDoToworzenia2;
+                return null;
         }
 
         /// <summary>
@@ -1511,7 +1509,7 @@ namespace ShoperSklep
         public static Dictionary<string, int> getProducersIds(string session)
         {
             Dictionary<string, int> producenci = new Dictionary<string, int>();
-            List<int> _idProdusentowDoUsuniecia = new List<int>();
+            List<int> idProducentowDoUsuniecia = new List<int>();
             
             object[] methodParams = new object[3] { session, "producer.list", new object[] { true, "" } };
             object response = sendApiRequest("call", methodParams);
@@ -1533,7 +1531,7 @@ namespace ShoperSklep
                             producenci.Add(n, id);
                         else
                         {
-                            _idProdusentowDoUsuniecia.Add(id);
+                            idProducentowDoUsuniecia.Add(id);
                         }
                     }
                     catch { }
@@ -1541,9 +1539,9 @@ namespace ShoperSklep
             }
 
                 //Jeżeli są producenci duplikujący się, to usunąć
-                if (_idProdusentowDoUsuniecia.Count > 0)
+                if (idProducentowDoUsuniecia.Count > 0)
                 {
-                    deleteProducers(session, _idProdusentowDoUsuniecia);
+                    deleteProducers(session, idProducentowDoUsuniecia);
                 }
 
             Log.Tip("Pobranych producentów: " + producenci.Count);

@@ -223,7 +223,6 @@ namespace ShoperSklep
                 foreach (string part in parts)
                     finalfulltext += (string.IsNullOrEmpty(finalfulltext) ? part.Trim() : " / " + part.Trim());
 
-                string prevvalue = "";
                 // On each miss the last segment is dropped so the nearest known ancestor is found.
                 // For "A/B/C", the lookups are "A / B / C", then "A / B", then "A".
                 foreach (string part in parts)

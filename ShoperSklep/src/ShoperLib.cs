@@ -17,8 +17,8 @@ namespace ShoperSklep
 
             foreach (var t in towary)
             {
-                var sklejkaProdukty = '|'.ToString();
-                var sklejkaWarianty = '|'.ToString();
+                var sklejkaProdukty = "|";
+                var sklejkaWarianty = "|";
                 StworzSklejoneAtrybuty(t.Value, ref sklejkaProdukty, ref sklejkaWarianty);
 
 
@@ -110,7 +110,7 @@ namespace ShoperSklep
             // The variant key becomes a hash of the joined field names, so products whose fields
             // (sorted, minus "opis*") match share one option group. Example: fields Kolor and
             // Rozmiar give "|Kolor|Rozmiar|", which is hashed.
-            sklejkaWarianty = SynchronizatorECommerce2Ksiegowy.Extensions.WygenerujKluczSHA(sklejkaWarianty).ToString();
+            sklejkaWarianty = SynchronizatorECommerce2Ksiegowy.Extensions.WygenerujKluczSHA(sklejkaWarianty);
             // The product key is always the literal "Sync", so every product without a family
             // lands in one attribute group of that name; the field list built above is discarded.
             sklejkaProdukty = "Sync";

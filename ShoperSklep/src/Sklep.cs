@@ -761,8 +761,7 @@ namespace ShoperSklep
                 Log.Tip("Deaktywowanie pustych kategorii");
                 foreach (int idkategorii in kategorieDoUsuniecia)
                 {
-                    int id = idkategorii;
-                    ShoperAPI.SaveUnactiveCategory(KluczSesji, id);
+                    ShoperAPI.SaveUnactiveCategory(KluczSesji, idkategorii);
                     Log.StatusPerformStep(++i);
                 }
             }
@@ -784,8 +783,7 @@ namespace ShoperSklep
                 Log.Tip("Ponowne aktywowanie kategorii, które wcześniej były nieaktywne");
                 foreach (int idkategorii in przywrocIDDrzewo)
                 {
-                    int id = idkategorii;
-                    ShoperAPI.SaveActiveCategory(KluczSesji, id);
+                    ShoperAPI.SaveActiveCategory(KluczSesji, idkategorii);
                     Log.StatusPerformStep(++i);
                 }
             }
@@ -1007,7 +1005,7 @@ namespace ShoperSklep
 
         public List<string> PobierzDostawy()
         {
-            return ShoperAPI.getDeilvery(KluczSesji);
+            return ShoperAPI.getDelivery(KluczSesji);
         }
 
         public void UsunProducentow()
